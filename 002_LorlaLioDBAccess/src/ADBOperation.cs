@@ -28,7 +28,7 @@ namespace LorlaLio.DBAccess
         protected DBAccess opdb;//数据操作类的实例指针
         protected bool transactioning;//是否开始事物
         protected bool usePooling;//是否使用连接池
-        protected Progress.ProgressForm curProgressForm;//进度表单对象
+        protected ProgressForm curProgressForm;//进度表单对象
         protected UpdateTableType curUpdateType;//当前更新类型
         protected DataTable errTableInfo;//发生了更新异常的记录表（剥离式提交）
         protected Hashtable primaryInfo;//主键键值列表，由外部传来，根据此列表来操作指定记录
@@ -230,7 +230,7 @@ namespace LorlaLio.DBAccess
         /// <summary>
         /// 获取或者设置进度表单对象（数据集能支持的更新情况下，指定进度表单能有效监视跟踪进度）
         /// </summary>
-        public Progress.ProgressForm progressform
+        public ProgressForm progressform
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -686,7 +686,7 @@ namespace LorlaLio.DBAccess
                 bool blUseAdp = true;
                 if (CurUpdateType == UpdateTableType.ForceParseSqlUpdate)
                     blUseAdp = false;
-                bool flag = temUserSqlUpdateTableOpClass.ForceUpdateDB(blUseAdp);
+                bool flag = blUseAdp ? temUserSqlUpdateTableOpClass.ForceUpdateDB() : temUserSqlUpdateTableOpClass.ForceUpdateDBEx();
                 if (!flag)
                 {
                     errMsg = temUserSqlUpdateTableOpClass.ErrMsg;

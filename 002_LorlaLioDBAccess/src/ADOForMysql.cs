@@ -42,8 +42,6 @@ namespace LorlaLio.DBAccess
                     else
                     {
                         MySqlParameter t = null;
-                        // Any ParamType not listed here leaves t null, so the assignment below
-                        // throws NullReferenceException.
                         switch (sv.curType)
                         {
                             case LorlaLio.DBAccess.ParamType.Char:
@@ -93,6 +91,10 @@ namespace LorlaLio.DBAccess
 
                             case LorlaLio.DBAccess.ParamType.NoneDef:
                                 t = new MySqlParameter(sv.ParamName, MySqlDbType.VarChar);
+                                break;
+
+                            case LorlaLio.DBAccess.ParamType.Oracle_Clob:
+                                t = new MySqlParameter(sv.ParamName, MySqlDbType.LongText);
                                 break;
                         }
                         t.Value = sv.ParamValue;

@@ -659,22 +659,22 @@ namespace LorlaLio.DBAccess
                     }
                     break;
                 case DBKind.SQLServer:
-                    _dbObject = new DBOperationSQLServer(ConnStr);
+                    _dbObject = new Helper_SQLServer(ConnStr);
                     break;
                 case DBKind.MySQL:
-                    _dbObject = new DBOperationMySQL(ConnStr);
+                    _dbObject = new ADOForMysql(ConnStr);
                     break;
                 case DBKind.Access:
-                    _dbObject = new DBOperationOLEDB(ConnStr);
+                    _dbObject = new OleDbAccess.OleDbOperation(ConnStr);
                     break;
                 case DBKind.OLEDB:
-                    _dbObject = new DBOperationOLEDB(ConnStr);
+                    _dbObject = new OleDbAccess.OleDbOperation(ConnStr);
                     break;
                 case DBKind.OracleDisUserClient:
                     _dbObject = new DBOperationOracleDisUserClient(ConnStr);
                     break;
                 case DBKind.SQLAnyWhere:
-                    _dbObject = new DBOperationOLEDB(ConnStr);
+                    _dbObject = new OleDbAccess.OleDbOperation(ConnStr);
                     break;
                 case DBKind.WebService:
                     _dbObject = new DBOperationWebService(ConnStr, curDBKind, WebDBAccessPath);
@@ -685,7 +685,7 @@ namespace LorlaLio.DBAccess
                     IsRemotingSevice = true;
                     break;
                 case DBKind.SQLite:
-                    _dbObject = new DBOperationSQLite(ConnStr);
+                    _dbObject = new Helper_SQLite(ConnStr);
                     break;
                 // Industrial connection strings are '|'-separated. Field 5, when present, is
                 // either a Remoting host or the marker "MonitorChnage".
@@ -708,7 +708,7 @@ namespace LorlaLio.DBAccess
                         // The direct industrial object gets true only when field 5 is exactly
                         // "MonitorChnage". This is the form a Remoting server receives from the
                         // branch above.
-                        _dbObject = new DBOperationIndustrial(ConnStr, RemotingServerURL.Equals("MonitorChnage"));
+                        _dbObject = new IndustrialAccess.IndustrialOperation(ConnStr, RemotingServerURL.Equals("MonitorChnage"));
                     }
                     break;
             }

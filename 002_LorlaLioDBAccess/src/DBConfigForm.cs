@@ -398,8 +398,8 @@ namespace LorlaLio.DBAccess
 			DBName.Enabled = true;
 			DBNameTitle.Enabled = true;
 			BrownBtn.Visible = false;
-			Port.Enabled = false;
-			PortTitle.Enabled = false;
+			Port.Enabled = true;
+			PortTitle.Enabled = true;
 			check_DisUseClient.Visible = false;
 			BUseOEMLocatorBox.Visible = false;
 			DBPathTitle.Text = "数据库地址：";
@@ -1095,10 +1095,10 @@ namespace LorlaLio.DBAccess
 		{
 			string serverStr = this.GetDriverServerStr();
             DebugMsg(serverStr);
-			IndustrialDataAccess dataAccess = null;
+			IndustrialAccess.IndustrialOperation dataAccess = null;
 			try
 			{
-				dataAccess = new IndustrialDataAccess(serverStr, false);
+				dataAccess = new IndustrialAccess.IndustrialOperation(serverStr, false);
 				return dataAccess.OpenConnection();
 			}
 			catch (Exception exception)

@@ -55,10 +55,12 @@ namespace LorlaLio.DBAccess
                 {
                     // A missing file is created empty before opening, so the first open of a new
                     // path yields a new database rather than an error.
-                    if (!File.Exists(connStr))
-                        SQLiteConnection.CreateFile(connStr);
+                    //路径中的“\”按本系统的目录分隔符处理
+                    string dbFile = connStr.Replace('\\', Path.DirectorySeparatorChar);
+                    if (!File.Exists(dbFile))
+                        SQLiteConnection.CreateFile(dbFile);
                     SQLiteConnectionStringBuilder conBuilder = new SQLiteConnectionStringBuilder();
-                    conBuilder.DataSource=ConnStr;
+                    conBuilder.DataSource=dbFile;
                     // The password is applied only when one was given after '|', so a new file
                     // stays unprotected when the connection string has no password part.
                     if (!string.IsNullOrEmpty(pwd))
@@ -125,14 +127,14 @@ namespace LorlaLio.DBAccess
                         switch (DR.curType)
                         {
                             case ParamType.Char://字符						
-                                PP = new SQLiteParameter(DR.ParamName, SqlDbType.Char);
+                                PP = new SQLiteParameter(DR.ParamName, DbType.String);
                                 break;
                             case ParamType.VarChar://字符串
                                 // A size of zero or less means no declared length; a positive size
                                 // becomes the length of a string parameter.
                                 if (DR.TypeSize == -1 || DR.TypeSize <= 0)
                                 {
-                                    PP = new SQLiteParameter(DR.ParamName, SqlDbType.VarChar);
+                                    PP = new SQLiteParameter(DR.ParamName, DbType.String);
                                 }
                                 else
                                 {
@@ -141,29 +143,28 @@ namespace LorlaLio.DBAccess
                                 break;
                             case ParamType.Date:
                             case ParamType.DateTime://日期
-                                PP = new SQLiteParameter(DR.ParamName, SqlDbType.DateTime);
+                                PP = new SQLiteParameter(DR.ParamName, DbType.DateTime);
                                 break;
                             case ParamType.Double://双精度
-                                PP = new SQLiteParameter(DR.ParamName, SqlDbType.Decimal);
+                                PP = new SQLiteParameter(DR.ParamName, DbType.Decimal);
                                 break;
                             case ParamType.Float://单精度
-                                PP = new SQLiteParameter(DR.ParamName, SqlDbType.Float);
+                                PP = new SQLiteParameter(DR.ParamName, DbType.Double);
                                 break;
                             case ParamType.Int16:
                             case ParamType.Int32://整数
-                                PP = new SQLiteParameter(DR.ParamName, SqlDbType.Int);
+                                PP = new SQLiteParameter(DR.ParamName, DbType.Int32);
                                 break;
                             case ParamType.Sql_Image://图片												
                             case ParamType.Oracle_Blob://二进制
-                                PP = new SQLiteParameter(DR.ParamName, SqlDbType.Binary);
+                                PP = new SQLiteParameter(DR.ParamName, DbType.Binary);
                                 break;
                             case ParamType.NoneDef:
-                                PP = new SQLiteParameter(DR.ParamName, SqlDbType.VarChar);
+                            case ParamType.Oracle_Clob://长文本
+                                PP = new SQLiteParameter(DR.ParamName, DbType.String);
                                 break;
 
                         }
-                        // A ParamType with no case here, such as Oracle_Clob, leaves PP null and
-                        // this line throws.
                         PP.Value = DR.ParamValue;
                         comm.Parameters.Add(PP);
                     }

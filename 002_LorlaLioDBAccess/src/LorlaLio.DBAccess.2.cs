@@ -878,9 +878,9 @@ namespace LorlaLio.DBAccess
 
             Conn += "Server=";
             Conn += this.DBIP;
-            if (!this.Port.Equals(1521))
+            if (!string.IsNullOrEmpty(this.Port))
             {
-                Conn += "," + this.Port;
+                Conn += ";Port=" + this.Port;
             }
             Conn += ";uid=";
             Conn += this.DBUser;

@@ -43,7 +43,7 @@ namespace LorlaLio.DBAccess
         /// <param name="SQLFilePath">SQL语句文件（集中）</param>
         /// <param name="curDBKind">数据库类型</param>
         /// <param name="ConnStr">连接string</param>
-        public DBAccessEx(string SQLFilePath, DBAccess.DBKind curDBKind, string ConnStr)
+        public DBAccessEx(string SQLFilePath, DBKind curDBKind, string ConnStr)
             : base()
         {
             this.m_curSQLFilePath = SQLFilePath;
@@ -121,7 +121,7 @@ namespace LorlaLio.DBAccess
             }
             this.m_curSQLFilePath = SQLFilePath;
             ManageDBConfig curConfig = new ManageDBConfig(DBConfigPath);
-            DBAccess.DBKind curDBKind = DBKind.None;
+            DBKind curDBKind = DBKind.None;
             string WebPath = "";
             string curConn = curConfig.GetCurDBConnEx(out curDBKind,out WebPath);
             if (string.IsNullOrEmpty(WebPath))
@@ -151,7 +151,7 @@ namespace LorlaLio.DBAccess
             }
             this.m_curSQLFilePath = SQLFilePath;
             ManageDBConfig curConfig = new ManageDBConfig(DBConfigPath);
-            DBAccess.DBKind curDBKind = DBKind.None;
+            DBKind curDBKind = DBKind.None;
             string WebPath = "";
             string curConn = curConfig.GetCurDBConnEx(out curDBKind,out WebPath);
             if (string.IsNullOrEmpty(WebPath))
@@ -178,7 +178,7 @@ namespace LorlaLio.DBAccess
                 throw new Exception("配置文件不存在，无法构造！");
             }
             ManageDBConfig curConfig = new ManageDBConfig(DBConfigPath);
-            DBAccess.DBKind curDBKind = DBKind.None;
+            DBKind curDBKind = DBKind.None;
             string WebPath = "";
             string curConn = curConfig.GetCurDBConnEx(out curDBKind,out WebPath);
             if (string.IsNullOrEmpty(WebPath))
@@ -204,7 +204,7 @@ namespace LorlaLio.DBAccess
                 throw new Exception("配置文件不存在，无法构造！");
             }
             ManageDBConfig curConfig = new ManageDBConfig(DBConfigPath);
-            DBAccess.DBKind curDBKind = DBKind.None;
+            DBKind curDBKind = DBKind.None;
             string WebPath = "";
             string curConn = curConfig.GetCurDBConnEx(out curDBKind,out WebPath);
             if (string.IsNullOrEmpty(WebPath))
@@ -231,7 +231,7 @@ namespace LorlaLio.DBAccess
                 throw new Exception("配置文件不存在，无法构造！");
             }
             this.m_curSQLFilePath = SQLFilePath;
-            DBAccess.DBKind curDBKind = DBKind.None;
+            DBKind curDBKind = DBKind.None;
             ManageDBConfig curConfig = new ManageDBConfig(DBConfigPath);
             string WebPath = "";
             string curConn = curConfig.GetCurDBConnEx(ID, out curDBKind,out WebPath);
@@ -262,7 +262,7 @@ namespace LorlaLio.DBAccess
                 throw new Exception("配置文件不存在，无法构造！");
             }
             this.m_curSQLFilePath = SQLFilePath;
-            DBAccess.DBKind curDBKind = DBKind.None;
+            DBKind curDBKind = DBKind.None;
             ManageDBConfig curConfig = new ManageDBConfig(DBConfigPath);
             string WebPath = "";
             string curConn = curConfig.GetCurDBConnEx(ID, out curDBKind,out WebPath);
@@ -285,7 +285,7 @@ namespace LorlaLio.DBAccess
         public DBAccessEx(DBConfigStruct m_DBConfigStruct)
             : base()
         {
-            DBAccess.DBKind curDBKind = DBKind.None;
+            DBKind curDBKind = DBKind.None;
             string WebPath = m_DBConfigStruct.WebDBAccessPath;
             string curConn = m_DBConfigStruct.GetCurDBConn(out curDBKind);
             if (string.IsNullOrEmpty(WebPath))

@@ -920,7 +920,8 @@ namespace LorlaLio.DBAccess
         private string GetMySQLServerConnStr(DataRow dr)
         {
             string retStr = "";
-            retStr += "Server=" + MySecurity.SDecryptString(dr["DbLocalServer"].ToString()) + ";uid="
+            string port = MySecurity.SDecryptString(dr["Port"].ToString());
+            retStr += "Server=" + MySecurity.SDecryptString(dr["DbLocalServer"].ToString()) + (port == "" ? "" : ";Port=" + port) + ";uid="
                 + MySecurity.SDecryptString(dr["DbUserName"].ToString()) + ";pwd="
                 + MySecurity.SDecryptString(dr["DbUserPwd"].ToString()) + ";database=" + MySecurity.SDecryptString(dr["DbDataBaseName"].ToString());
             return retStr;

@@ -420,7 +420,9 @@ String b = StrSql.Substring(i + 1).Replace("\r\n", " ");
                 if (curLast.Contains(b) && curLast.Contains(e))
                 {
                     i_2 = curLast.IndexOf(b);
-                    curLast = curLast.Substring(0, i_2) + curLast.Substring(curLast.IndexOf(e, i_2) + e.Length);
+                    //注释没有结束标志时，注释到串尾
+                    int i_3 = curLast.IndexOf(e, i_2);
+                    curLast = curLast.Substring(0, i_2) + (i_3 < 0 ? "" : curLast.Substring(i_3 + e.Length));
                 }
                 else
                 {

@@ -204,8 +204,8 @@ namespace LorlaLio.DBAccess
         public UserSqlUpdateTableOpClass(DBAccess opDB, string TableName)
         {
             // No DataTable is attached here, so m_OPTable stays null. Only members that do not
-            // touch the table can be used, such as GetTablePrimaryInfo on databases other than
-            // SQLite and the primary lookups keyed by table name.
+            // touch the table can be used, such as GetTablePrimaryInfo and the primary lookups
+            // keyed by table name.
             m_OPDB = opDB;
             m_CurDBKind = opDB.curDBKind;
             m_ConnStr = opDB.ConnStr;
@@ -1898,7 +1898,7 @@ namespace LorlaLio.DBAccess
                 }
             }
 
-            // SQLServer, OLEDB, Access and any unlisted kind all read keys through an
+            // SQLServer, OLEDB, Access and any unlisted kind other than MySQL read keys through an
             // OleDbConnection with m_ConnStr. So the connection string must also be valid for OLE
             // DB.
             switch (m_OPDB.curDBKind)
@@ -1913,6 +1913,9 @@ namespace LorlaLio.DBAccess
                     break;
                 case DBKind.SQLite:
                     InitSQLiteTablePrimary();
+                    break;
+                case DBKind.MySQL:
+                    PrimaryList = GetTablePrimaryInfo().PrimaryFieldList.ConvertAll(curField => curField.FieldName).ToArray();
                     break;
                 default:
                     InitOleDBTablePrimary();
@@ -2890,6 +2893,7 @@ namespace LorlaLio.DBAccess
                     InitOraclePrimaryFieldInfo(ref primaryInfo, primaryTable);
                     break;
                 case DBKind.SQLServer:
+                case DBKind.MySQL:
                     InitSQLServerPrimaryFieldInfo(ref primaryInfo);
                     break;
                 case DBKind.OLEDB:
@@ -2988,7 +2992,7 @@ namespace LorlaLio.DBAccess
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitSQLitePrimaryFieldInfo(ref TablePrimaryInfo primaryInfo)
         {
-            string tableName = m_OPTable.TableName;
+            string tableName = m_TableName;
             string sql = "";
             DataTable curTable = new DataTable();
             sql = "pragma table_info ('" + EscapeSqlValue(tableName) + "')";

@@ -1,0 +1,151 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using LorlaLio.DBAccess;
+using Xunit;
+
+namespace ETL.Tests
+{
+    public class DBAccessTests
+    {
+        [Theory]
+        [InlineData(DBKind.SQLite)]
+        [InlineData(DBKind.MySQL)]
+        public void RunsSqlAndReadsBack(DBKind kind)
+        {
+            DBAccess db = TestDb.Open(kind, "T_ITEM");
+            Assert.True(db.ExecSql("create table T_ITEM (ID int not null primary key, NAME varchar(50), MEMO text, D datetime, B blob)"));
+            DateTime d = new DateTime(2024, 5, 6, 7, 8, 9);
+            Assert.True(db.ExecSql("insert into T_ITEM (ID, NAME, MEMO, D, B) values (@ID, @NAME, @MEMO, @D, @B)", new[] {
+                TestDb.Param(":ID", ParamType.Int32, 1), TestDb.Param(":NAME", ParamType.VarChar, "甲'乙"),
+                TestDb.Param(":MEMO", ParamType.Oracle_Clob, new string('x', 5000)),
+                TestDb.Param(":D", ParamType.DateTime, d), TestDb.Param(":B", ParamType.Oracle_Blob, new byte[] { 1, 2, 3 }) }));
+            for (int i = 2; i <= 5; i++)
+                db.ExecSql("insert into T_ITEM (ID, NAME) values (" + i + ", 'N" + i + "')");
+
+            DataTable t = db.GetDataTable("select * from T_ITEM order by ID");
+            Assert.Equal(5, t.Rows.Count);
+            Assert.Equal("甲'乙", t.Rows[0]["NAME"]);
+            Assert.Equal(5000, t.Rows[0]["MEMO"].ToString().Length);
+            Assert.Equal(d, Convert.ToDateTime(t.Rows[0]["D"]));
+            Assert.Equal(new byte[] { 1, 2, 3 }, (byte[])t.Rows[0]["B"]);
+
+            DataTable page = db.GetDataTable("select ID from T_ITEM order by ID", 2, 2);
+            Assert.Equal(new[] { 3, 4 }, page.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+            Assert.Single(db.GetDataSet("select * from T_ITEM").Tables);
+            Assert.Equal(5, Convert.ToInt32(db.ExecuteScalar("select count(*) from T_ITEM")));
+            Assert.Equal(4, db.GetSqlRecordCount("select * from T_ITEM where ID > 1 order by ID"));
+            Assert.Equal(2, db.ExecSqlReturnCount("delete from T_ITEM where ID > 3"));
+        }
+
+        [Theory]
+        [InlineData(DBKind.SQLite, UpdateTableType.Normal)]
+        [InlineData(DBKind.SQLite, UpdateTableType.ParseSqlUpdate)]
+        [InlineData(DBKind.SQLite, UpdateTableType.ForceUpdate)]
+        [InlineData(DBKind.SQLite, UpdateTableType.ForceParseSqlUpdate)]
+        [InlineData(DBKind.MySQL, UpdateTableType.Normal)]
+        [InlineData(DBKind.MySQL, UpdateTableType.ParseSqlUpdate)]
+        [InlineData(DBKind.MySQL, UpdateTableType.ForceUpdate)]
+        [InlineData(DBKind.MySQL, UpdateTableType.ForceParseSqlUpdate)]
+        public void UpdatesChangedTableBack(DBKind kind, UpdateTableType mode)
+        {
+            DBAccess db = TestDb.Open(kind, "T_UPD");
+            db.ExecSql("create table T_UPD (ID int not null primary key, NAME varchar(20))");
+            db.ExecSql("insert into T_UPD values (1, 'a')");
+            db.ExecSql("insert into T_UPD values (2, 'b')");
+            DataTable t = db.GetDataTable("select * from T_UPD", true);
+            t.TableName = "T_UPD";
+            t.Rows.Find(1)["NAME"] = "a2";
+            t.Rows.Find(2).Delete();
+            t.Rows.Add(3, "c");
+
+            db.CurUpdateType = mode;
+            Assert.True(db.UpdateDateTable(t, "select * from T_UPD"), db.ErrMsg);
+
+            db.CurUpdateType = UpdateTableType.Normal;
+            DataTable back = db.GetDataTable("select ID, NAME from T_UPD order by ID");
+            // ForceParseSqlUpdate writes inserts and updates only; deleted rows stay in the database
+            string[] expected = mode == UpdateTableType.ForceParseSqlUpdate ? new[] { "1a2", "2b", "3c" } : new[] { "1a2", "3c" };
+            Assert.Equal(expected, back.Rows.Cast<DataRow>().Select(r => r[0] + "" + r[1]));
+        }
+
+        [Theory]
+        [InlineData(DBKind.SQLite)]
+        [InlineData(DBKind.MySQL)]
+        public void TransactionCommitsOrRollsBack(DBKind kind)
+        {
+            DBAccess db = TestDb.Open(kind, "T_TRS");
+            db.ExecSql("create table T_TRS (ID int not null primary key, NAME varchar(20))");
+
+            db.BeginTransaction();
+            DataTable t = db.GetDataTable("select * from T_TRS", true);
+            t.Rows.Add(1, "kept");
+            Assert.True(db.UpdateDateTable(t, "select * from T_TRS"));
+            db.Commit();
+
+            db.BeginTransaction();
+            db.ExecSql("insert into T_TRS values (2, 'dropped')");
+            db.RollBack();
+
+            Assert.Equal(new object[] { "kept" }, db.GetDataTable("select NAME from T_TRS").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
+        }
+
+        [Theory]
+        [InlineData(DBKind.SQLite)]
+        [InlineData(DBKind.MySQL)]
+        public void ReadsPrimaryKeyOfTable(DBKind kind)
+        {
+            DBAccess db = TestDb.Open(kind, "T_KEY");
+            db.ExecSql("create table T_KEY (A varchar(10) not null, B int not null, C varchar(10), primary key (A, B))");
+            TablePrimaryInfo info = db.GetSpecTablePrimaryInfo("T_KEY");
+            Assert.Equal(new[] { "A", "B" }, info.PrimaryFieldList.Select(f => f.FieldName).OrderBy(n => n));
+            Assert.Equal("'", info.PrimaryFieldList.Single(f => f.FieldName == "A").HeadStr);
+        }
+
+        [Fact]
+        public void OpensDefaultProfileOfConfigFile()
+        {
+            string dataFile = TestDb.NewSQLiteFile();
+            new DBAccess(DBKind.SQLite, dataFile).ExecSql("create table T_CFG (ID int)");
+
+            DataTable dt = new DataTable("DBConfig");
+            foreach (string c in new[] { "LocalUnitCode", "LocalUnitName", "DbType", "DbUserName", "DbUserPwd", "DbDataBaseName", "DbLocalServer", "Port", "TempleateName", "ServerNameMode", "Default", "IsMSDE2005", "UseODAC", "WebDBAccessPath", "SID" })
+                dt.Columns.Add(c, typeof(string));
+            dt.Rows.Add("", "", MySecurity.SEncryptString("Oracle"), "", "", "", "", MySecurity.SEncryptString("1521"), "默认", MySecurity.SEncryptString("0"), "0", MySecurity.SEncryptString("0"), "", "", "0");
+            dt.Rows.Add("", "", MySecurity.SEncryptString("SQLite"), "", "", "", MySecurity.SEncryptString(dataFile), "", "仓库", MySecurity.SEncryptString("0"), "1", MySecurity.SEncryptString("0"), "", "", "0");
+            string cfg = Path.ChangeExtension(TestDb.NewSQLiteFile(), ".bddb");
+            dt.WriteXml(cfg, XmlWriteMode.WriteSchema);
+            Assert.DoesNotContain("SQLite", File.ReadAllText(cfg));
+
+            DBAccess db = new DBAccess(cfg);
+            Assert.Equal(DBKind.SQLite, db.curDBKind);
+            Assert.Equal(0, Convert.ToInt32(db.ExecuteScalar("select count(*) from T_CFG")));
+        }
+
+        [Fact]
+        public void RunsNamedSqlOfSqlFileWithParameters()
+        {
+            string dataFile = TestDb.NewSQLiteFile();
+            DataSet file = new DataSet("SQLFile");
+            DataTable list = file.Tables.Add("SQLList");
+            foreach (string c in new[] { "ID", "Name", "Oracle", "SQLServer", "Access", "SQLite", "Normal", "EnCrypt", "UpdateTime" })
+                list.Columns.Add(c, typeof(string));
+            list.Rows.Add(Guid.NewGuid().ToString(), "新增", "", "", "", "insert into T_SQL values (:ID, :NAME)", "", "0", "");
+            list.Rows.Add(Guid.NewGuid().ToString(), "查询", "", "", "", "", MySecurity.SEncryptString("select NAME from T_SQL where ID = :ID\n-- 按编号查询"), "1", "");
+            DataTable param = file.Tables.Add("ParameList");
+            foreach (string c in new[] { "Name", "Kind", "DefaultValue", "Remark" })
+                param.Columns.Add(c, typeof(string));
+            param.Rows.Add("ID", "数字", "", "");
+            param.Rows.Add("NAME", "字符", "", "");
+            string sqlFile = Path.ChangeExtension(dataFile, ".bdsql");
+            file.WriteXml(sqlFile, XmlWriteMode.WriteSchema);
+
+            DBAccessEx db = new DBAccessEx(sqlFile, DBKind.SQLite, dataFile);
+            db.ExecSql("create table T_SQL (ID int, NAME varchar(20))");
+            Assert.True(db.ExecSqlEx("新增", new[] { new SQLParams("ID", 7), new SQLParams("NAME", "O'Neil") }));
+            DataTable t = db.GetDataTableEx("查询", new[] { new SQLParams("ID", 7) });
+            Assert.Equal("O'Neil", t.Rows.Cast<DataRow>().Single()[0]);
+        }
+    }
+}
