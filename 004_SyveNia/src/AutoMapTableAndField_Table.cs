@@ -85,13 +85,13 @@ namespace SyveNia
 
             string strSourceTableName = "";
 
-            TableMatchState curMatchState = TableMatchState.NotConfig;
+            TableMatchState curMatchState = TableMatchState.UnMathch;
 
             int iCurNo = 0;
-            frmProgress.ModifyProgress(LorlaLio.DBAccess.ProgressForm.OPProgressKind.ResetProgress, "");
+            frmProgress.ModifyProgress(LorlaLio.DBAccess.ProgressForm.OPProgressKind.SetProgress, "");
             // The maximum counts every row, deleted ones included, so the bar can stop short of
             // full.
-            frmProgress.ModifyProgress(LorlaLio.DBAccess.ProgressForm.OPProgressKind.SetMaxStep, dtETL_TaskTableList.Rows.Count);
+            frmProgress.ModifyProgress(LorlaLio.DBAccess.ProgressForm.OPProgressKind.ModifyMaxValue, dtETL_TaskTableList.Rows.Count);
 
             // Both connections hold a transaction that is always rolled back at the end, so
             // nothing is written to either database.
@@ -109,11 +109,11 @@ namespace SyveNia
 
                 // The step is counted before the empty-name check, so rows skipped below still
                 // advance the bar.
-                frmProgress.ModifyProgress(LorlaLio.DBAccess.ProgressForm.OPProgressKind.ModifyProgress, ++iCurNo);
+                frmProgress.ModifyProgress(LorlaLio.DBAccess.ProgressForm.OPProgressKind.SetCurValue, ++iCurNo);
 
                 strSourceTableID = dr["SourceTableName"].ToString();
 
-                frmProgress.ModifyProgress(LorlaLio.DBAccess.ProgressForm.OPProgressKind.UpdateStatusBarText, "正在匹配表[" + strSourceTableID + "]...");
+                frmProgress.ModifyProgress(LorlaLio.DBAccess.ProgressForm.OPProgressKind.SetTitle, "正在匹配表[" + strSourceTableID + "]...");
 
                 if (string.IsNullOrEmpty(strSourceTableID)) continue;
 
@@ -145,7 +145,7 @@ namespace SyveNia
 
                     if (string.IsNullOrEmpty(strTargetTableID))
                     {
-                        dr["MatchState"] = (int)TableMatchState.NotConfig;
+                        dr["MatchState"] = (int)TableMatchState.UnMathch;
                         continue;
                     }
                     else
@@ -179,7 +179,7 @@ namespace SyveNia
             // generate rows.
             if (curRows.Length == 0)
             {
-                curMatchState = TableMatchState.NotConfig;
+                curMatchState = TableMatchState.UnMathch;
                 return false;
             }
 
@@ -191,7 +191,7 @@ namespace SyveNia
                     // in NotMapModifyed; flagged rows are left unmapped on purpose.
                     if (sourceFieldItem["NotMapModifyed"].ToString() != "1")
                     {
-                        curMatchState = TableMatchState.MatchFail;
+                        curMatchState = TableMatchState.PartialMatch;
                         return true;
                     }
                 }
@@ -199,7 +199,7 @@ namespace SyveNia
 
             // Reached when every row has a target field or carries the flag; returning true marks
             // the table as configured.
-            curMatchState = TableMatchState.MatchSuccess;
+            curMatchState = TableMatchState.AllMatch;
 
             return true;
         }
@@ -215,7 +215,7 @@ namespace SyveNia
                                                  string strSourceTableName,
                                                  string strTargetTableName)
         {
-            TableMatchState result = TableMatchState.NotConfig;
+            TableMatchState result = TableMatchState.UnMathch;
 
             // Names are upper-cased before the field lookup; the matching in GetMapField, however,
             // uses the target's name as returned.
@@ -262,22 +262,22 @@ namespace SyveNia
                 dtETL_TaskTableFieldConfig.Rows.Add(dr);
             }
 
-            // For example, 5 target columns with 3 found in the source give MatchFail, 5 of 5 give
-            // MatchSuccess and 0 of 5 give NotConfig; a target table with no columns also gives
-            // NotConfig.
+            // For example, 5 target columns with 3 found in the source give PartialMatch, 5 of 5 give
+            // AllMatch and 0 of 5 give UnMathch; a target table with no columns also gives
+            // UnMathch.
             if (iMatchSuccessCount == 0)
             {
-                result = TableMatchState.NotConfig;
+                result = TableMatchState.UnMathch;
             }
             else
             {
                 if (iMatchFailCount == 0)
                 {
-                    result = TableMatchState.MatchSuccess;
+                    result = TableMatchState.AllMatch;
                 }
                 else
                 {
-                    result = TableMatchState.MatchFail;
+                    result = TableMatchState.PartialMatch;
                 }
             }
 
@@ -337,7 +337,7 @@ namespace SyveNia
 
             string strSourceTableName = "";
 
-            TableMatchState curMatchState = TableMatchState.NotConfig;
+            TableMatchState curMatchState = TableMatchState.UnMathch;
 
             foreach (DataRow dr in dtETL_TaskTableList.Rows)
             {
@@ -347,7 +347,7 @@ namespace SyveNia
 
                 if (string.IsNullOrEmpty(strSourceTableID))
                 {
-                    dr["MatchState"] = (int)TableMatchState.NotConfig;
+                    dr["MatchState"] = (int)TableMatchState.UnMathch;
                     continue;
                 }
 
@@ -365,12 +365,12 @@ namespace SyveNia
                     {
                         // A target is set but no field rows exist yet, so the table stays
                         // unconfigured until mapping runs.
-                        dr["MatchState"] = (int)TableMatchState.NotConfig;
+                        dr["MatchState"] = (int)TableMatchState.UnMathch;
                     }
                 }
                 else
                 {
-                    dr["MatchState"] = (int)TableMatchState.NotConfig;
+                    dr["MatchState"] = (int)TableMatchState.UnMathch;
                 }
             }
         }

@@ -82,7 +82,7 @@ namespace SyveNia
 
                 curTableFieldMapping.TagetFiledName = drTargetFiled["字段名"].ToString();
                 curTableFieldMapping.TagetFiledMC = drTargetFiled["字段中文描述"].ToString();
-                curTableFieldMapping.FiledMappingType = ETLWebInterface.FiledMapType.FieldMapping;
+                curTableFieldMapping.FiledMappingType = ETLWebInterface.FiledMapType.TableField;
                 curTableFieldMapping.Enable = true;
                 // Matching is by identical field name only. If there is no match, SourceValue is
                 // an empty string, not null.

@@ -88,7 +88,7 @@ namespace SyveNia
                     if (updateErrCounrt < curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                     {
                         treadRunProgress.OpErrCount++;
-                        curTaskStruct.logInfo.WriteLog(ExecErrType.Error, curDataBlock.strSourceTableName + " 语句执行:[" + strQueryCmd + "] 出错，错误原因" + dbAccessSource.ErrMsg);
+                        curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, curDataBlock.strSourceTableName + " 语句执行:[" + strQueryCmd + "] 出错，错误原因" + dbAccessSource.ErrMsg);
                     }
                     continue;
                 }
@@ -194,7 +194,7 @@ namespace SyveNia
         private bool SmartUpdate()
         {
             //不是Oracle库不支持
-            if (dbAccessSource.curDBKind != DBKind.DKOracle)
+            if (dbAccessSource.curDBKind != DBKind.Oracle)
             {
                 return false;
             }
@@ -316,10 +316,9 @@ namespace SyveNia
                     {
                         switch (dbAccessSource.curDBKind)
                         {
-                            case DBKind.DKOracle:
-                            case DBKind.DKMysql:
-                            case DBKind.DKSQL2005:
-                            case DBKind.DKSQL2008:
+                            case DBKind.Oracle:
+                            case DBKind.MySQL:
+                            case DBKind.SQLServer:
                                 strSubCondition.Append("to_char(");
                                 strSubCondition.Append(strSouceFdName);
                                 strSubCondition.Append(",'YYYY-MM-DD HH24:MI:SS')");

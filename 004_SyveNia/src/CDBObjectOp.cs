@@ -160,7 +160,7 @@ namespace SyveNia
         {
             // Only Access 2003 and 2007 targets check for keywords; every other target kind always
             // gets false.
-            if (dbAccess_Target.curDBKind != DBKind.Access2003 && dbAccess_Target.curDBKind != DBKind.Access2007)
+            if (dbAccess_Target.curDBKind != DBKind.OLEDB && dbAccess_Target.curDBKind != DBKind.Access)
             {
                 return false;
             }
@@ -330,13 +330,13 @@ namespace SyveNia
                 if (!curTableOrderDic.ContainsKey(strTabelName_t))
                 {
 
-                    curTable.TaskTablePriority = QueuePriority.InfimaSecretaries;
+                    curTable.TaskTablePriority = QueuePriority.Low;
                     continue;
                 }
 
                 iTableOrder = curTableOrderDic[strTabelName_t];
-                // Order 1 maps to High, 2 to Normal, and 3 or anything else to InfimaSecretaries;
-                // for example, order 5 gets InfimaSecretaries.
+                // Order 1 maps to High, 2 to Normal, and 3 or anything else to Low;
+                // for example, order 5 gets Low.
                 switch (iTableOrder)
                 {
                     case 1:
@@ -346,10 +346,10 @@ namespace SyveNia
                         curTableQueuePriority = QueuePriority.Normal;
                         break;
                     case 3:
-                        curTableQueuePriority = QueuePriority.InfimaSecretaries;
+                        curTableQueuePriority = QueuePriority.Low;
                         break;
                     default:
-                        curTableQueuePriority = QueuePriority.InfimaSecretaries;
+                        curTableQueuePriority = QueuePriority.Low;
                         break;
                 }
                 curTable.TaskTablePriority = curTableQueuePriority;

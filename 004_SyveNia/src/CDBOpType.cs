@@ -24,11 +24,11 @@ namespace SyveNia
             BlobPageCount = 0;
             EnThread = true;
             ThreadCount = 1;
-            UpdateModel = DBUpdateType.DIUT_DirectInsert;
+            UpdateModel = DBUpdateType.ForceInsert;
             AutoCreateTable = true;
             TransComitCount = 10000;
             TableErrLogLimite = 100;
-            ScreenDataOp = ScreenDelDataOp.JustWarning;
+            ScreenDataOp = ScreenDelDataOp.WriteLog;
             InitBaseInfo(dtETL_TaskDBOpConfig);
         }
         /// <summary>

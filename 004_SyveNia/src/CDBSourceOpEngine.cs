@@ -44,7 +44,7 @@ namespace SyveNia
 		public void BeginExecute()
 		{
 			curTaskStruct.curRunState.TaskBeginTime = DateTime.Now;
-			if (curTaskStruct.dstTarget == DataSourceType.FtpTo)
+			if (curTaskStruct.dstTarget == DataSourceType.FTP)
 			{//数据目标是文件
 				if (!JugeFTP())
 				{//判定服务状态是否异常继续原流程否则退出
@@ -53,7 +53,7 @@ namespace SyveNia
 					return;
 				}
 			}
-			if (curTaskStruct.dstTarget == DataSourceType.DB2Excle)
+			if (curTaskStruct.dstTarget == DataSourceType.Excel)
 			{
 				// Spreadsheet output is handled entirely by CDataUpdateToExcle, and this engine
 				// stops here.
@@ -61,7 +61,7 @@ namespace SyveNia
 				opExcel.BeginExecute();
 				return;
 			}
-			if (curTaskStruct.TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.Db2Access)
+			if (curTaskStruct.TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.File)
 			{//数据目标是数据库
 				BuilderDataDic();
 			}
@@ -78,8 +78,8 @@ namespace SyveNia
 			curTaskStruct.curRunState.ReadThreadCount = curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.ThreadCount;		
 			// Access sources are read on one thread, because the shared file does not allow
 			// parallel readers.
-			if (curTaskStruct.dstSource == DataSourceType.Db2Access
-			   || curTaskStruct.dbAccess_Source.curDBKind == DBKind.ACCESS)
+			if (curTaskStruct.dstSource == DataSourceType.File
+			   || curTaskStruct.dbAccess_Source.curDBKind == DBKind.Access)
 			{//防止ACCESS数据源时的多线程异常
 				curTaskStruct.curRunState.ReadThreadCount = 1;
 			}
@@ -94,8 +94,8 @@ namespace SyveNia
 			if (curTaskStruct.dbAccess_Target != null)
 			{
 				// Access and Excel targets are written by a single thread for the same reason.
-				if (curTaskStruct.dbAccess_Target.curDBKind == DBKind.ACCESS
-				   || curTaskStruct.dbAccess_Target.curDBKind == DBKind.EXECEL)
+				if (curTaskStruct.dbAccess_Target.curDBKind == DBKind.Access
+				   || curTaskStruct.dbAccess_Target.curDBKind == DBKind.FileDb)
 				{//防止ACCESS数据源时的多线程异常
 					curTaskStruct.curRunState.UpdateThreadCount = 1;
 				}
@@ -156,7 +156,7 @@ namespace SyveNia
 						// source.
 						dbAccessSouce.Commit();
 						DBConnOp dbconn = new DBConnOp(curTableConfig.TaskSourceTableConfig.SourceDBConfig);
-						DBKind kind = DBKind.System;
+						DBKind kind = DBKind.None;
 						string connstr = dbconn.GetConnStr(ref kind);
 						try
 						{
@@ -241,7 +241,7 @@ namespace SyveNia
 					break;
 				}
 				dt = new DataTable();
-				if (dbAccessSouce.curDBKind == DBKind.POSTGRESQL)
+				if (dbAccessSouce.curDBKind == DBKind.PostgreSQL)
 				{
 					// Rows are numbered from 1, so page N covers rownumber beginIndex+1 through
 					// endIndex. For example, pageIndex 2 with pageCount 500 selects rows 1001 to
@@ -296,7 +296,7 @@ namespace SyveNia
 					else
 					{
 						this.strErrMsg = dbAccessSouce.ErrMsg;
-						curTaskStruct.logInfo.WriteLog(ExecErrType.ExecSqlError, curTableConfig.TaskSourceTableConfig.SourceTableName,
+						curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, curTableConfig.TaskSourceTableConfig.SourceTableName,
 						                               "执行SQL错误" + baseDataBlock.strSourceTableName + ",停止读取该表");
 						curTableConfig.CurTableUpdateLogInfo.CurTableRunResult = TableRunResult.Faile;
 						isWork = false;
@@ -308,7 +308,7 @@ namespace SyveNia
 					if (dbAccessSouce.GetDataTable(strRealSQL, ref dt, pageIndex * pageCount, pageCount) == false)
 					{
 						this.strErrMsg = dbAccessSouce.ErrMsg;
-						curTaskStruct.logInfo.WriteLog(ExecErrType.ExecSqlError, curTableConfig.TaskSourceTableConfig.SourceTableName,
+						curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, curTableConfig.TaskSourceTableConfig.SourceTableName,
 						                               "执行SQL错误" + baseDataBlock.strSourceTableName + ",停止读取该表");
 						curTableConfig.CurTableUpdateLogInfo.CurTableRunResult = TableRunResult.Faile;
 						isWork = false;
@@ -331,9 +331,9 @@ namespace SyveNia
 				readRowCount += dt.Rows.Count;
 				CNeedSaveDataBlock curDataBlock = baseDataBlock.Copy();
 				// An untouched copy of the source rows is kept before RepairTableColumn rewrites
-				// dt. Source-side SetField events and ReplaceData sync need the original values.
+				// dt. Source-side ModifyFieldValueBySource events and RowMarkUpdate sync need the original values.
 				if (curDataBlock.EventNeedModifySourceTableFiled
-				    || curDataBlock.InncrementSyn == ETLWebInterface.InncrementSynType.ReplaceData)
+				    || curDataBlock.InncrementSyn == ETLWebInterface.InncrementSynType.RowMarkUpdate)
 					curDataBlock.dtSoureData = dt.Copy();
 				RepairTableColumn(curTableConfig, dt);
 				curDataBlock.dtDataBlock = dt;
@@ -381,8 +381,8 @@ namespace SyveNia
 		TableMapping curTableConfig, ref bool TableIsNewCreate)
 		{
 			// File and spreadsheet targets need no table checks.
-			if (curTaskStruct.dstTarget == DataSourceType.FtpTo
-			    || curTaskStruct.dstTarget == DataSourceType.DB2Excle)
+			if (curTaskStruct.dstTarget == DataSourceType.FTP
+			    || curTaskStruct.dstTarget == DataSourceType.Excel)
 			{
 				return true;
 			}
@@ -419,7 +419,7 @@ namespace SyveNia
 				{//新建表
 					// Tables and views are copied by structure from the source. Other source types
 					// run their query for one row to derive the columns.
-					if (curTableConfig.TaskSourceTableConfig.sourceTableType == TableType.TableOrView)
+					if (curTableConfig.TaskSourceTableConfig.sourceTableType == TableType.Normal)
 					{
 						TableIsNewCreate = true;
 						bool boFromDB = curTaskStruct.curDBObject.FromDBAutoCreateDataTable(sourceTableName);
@@ -500,12 +500,12 @@ namespace SyveNia
 			TablePrimaryInfo curTargetTablePrimaryInfo = null;
 			// For FTP targets the key comes from the source table, because there is no target
 			// table.
-			if (curTaskStruct.dstTarget == DataSourceType.FtpTo)
+			if (curTaskStruct.dstTarget == DataSourceType.FTP)
 			{//目标数据源为文件的情况 
 				newDataBlock.strTargetUpdateFieldList = "";
 				curTargetTablePrimaryInfo = sourceDBGetPrimary.GetTablePrimaryInfo(newDataBlock.strSourceTableName);
 			}
-			else if (curTaskStruct.dstTarget == DataSourceType.DB2Excle)
+			else if (curTaskStruct.dstTarget == DataSourceType.Excel)
 			{
 				newDataBlock.strTargetUpdateFieldList = "";
 				// Excel targets get no block, so they never reach the database read path.
@@ -516,7 +516,7 @@ namespace SyveNia
 				newDataBlock.strTargetUpdateFieldList = curTableConfig.GetTargetDBTableQueryFieldList();
 				if (String.IsNullOrEmpty(newDataBlock.strTargetUpdateFieldList))
 				{//没有定义字段映射关系的情况下
-					if (curTaskStruct.dstTarget != DataSourceType.TODB)
+					if (curTaskStruct.dstTarget != DataSourceType.DB)
 					{
 						newDataBlock.strTargetUpdateFieldList = "";
 					}
@@ -549,10 +549,10 @@ namespace SyveNia
 					catch (System.Exception)
 					{
 						// A key lookup failure is logged only when a key matters: not for new
-						// tables and not for IsAlways updates. An empty key info is used in its
+						// tables and not for ForceInsert updates. An empty key info is used in its
 						// place.
 						if (TableIsNewCreate == false
-						    && curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TaskDBUpdateType != DBUpdateType.IsAlways)
+						    && curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TaskDBUpdateType != DBUpdateType.ForceInsert)
 							curTaskStruct.logInfo.WriteLog(ExecErrType.NoPrimaryKey,
 							                               strAddTitle + "主键验证失败");
 						curTargetTablePrimaryInfo = new TablePrimaryInfo();
@@ -567,7 +567,7 @@ namespace SyveNia
 					catch (System.Exception)
 					{
 						if (TableIsNewCreate == false
-						    && curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TaskDBUpdateType != DBUpdateType.IsAlways)
+						    && curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TaskDBUpdateType != DBUpdateType.ForceInsert)
 							curTaskStruct.logInfo.WriteLog(ExecErrType.NoPrimaryKey,
 							                               newDataBlock.strTargetTableName + "主键验证失败");
 						curTargetTablePrimaryInfo = new TablePrimaryInfo();
@@ -580,7 +580,7 @@ namespace SyveNia
 			{
 				switch (curEven.EventTigger)
 				{
-					case TableEvent.AfterRowSaved:
+					case TableEvent.AfterRowSave:
 						newDataBlock.AfterRowSaveHaveEvent = true;
 						break;
 					case TableEvent.BeforeRowSave:
@@ -590,11 +590,11 @@ namespace SyveNia
 						newDataBlock.RowSaveFailHaveEvent = true;
 						break;
 				}
-				// Only SetField events aimed at source data require keeping a copy of the source
+				// Only ModifyFieldValueBySource events aimed at source data require keeping a copy of the source
 				// rows.
-				if (curEven.EventFunction == EventFunction.SetField)
+				if (curEven.EventFunction == EventFunction.ModifyFieldValueBySource)
 				{//修改字段 暂时只判定去源数据修改
-					if (curEven.EventsTarget == DataDirectionType.SoourceData)
+					if (curEven.EventsTarget == DataDirectionType.Source)
 						newDataBlock.EventNeedModifySourceTableFiled = true;
 				}
 			}
@@ -605,22 +605,22 @@ namespace SyveNia
 			string strIncrementType = curTableConfig.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType.ToString();
 			string strIncrementField = curTableConfig.TaskSourceTableConfig.TableInncrementConfig.InncrementSynField;
 			// Without both an increment type and a field, the table is read as a full copy with
-			// NoSyn.
+			// None.
 			if (string.IsNullOrEmpty(strIncrementType)
 			   || string.IsNullOrEmpty(strIncrementField))
 			{
-				newDataBlock.InncrementSyn = ETLWebInterface.InncrementSynType.NoSyn;
+				newDataBlock.InncrementSyn = ETLWebInterface.InncrementSynType.None;
 			}
 			else
 			{
 				// The type string is compared with each enum's numeric value. A string that
 				// matches none leaves the default.
-				if (strIncrementType == (((int)ETLWebInterface.InncrementSynType.NoSyn)).ToString())
-					newDataBlock.InncrementSyn = ETLWebInterface.InncrementSynType.NoSyn;
-				if (strIncrementType == (((int)ETLWebInterface.InncrementSynType.MD5Protect)).ToString())
-					newDataBlock.InncrementSyn = ETLWebInterface.InncrementSynType.MD5Protect;				
-				if (strIncrementType == (((int)ETLWebInterface.InncrementSynType.ReplaceData)).ToString())
-					newDataBlock.InncrementSyn = ETLWebInterface.InncrementSynType.ReplaceData;			
+				if (strIncrementType == (((int)ETLWebInterface.InncrementSynType.None)).ToString())
+					newDataBlock.InncrementSyn = ETLWebInterface.InncrementSynType.None;
+				if (strIncrementType == (((int)ETLWebInterface.InncrementSynType.TimeBlock)).ToString())
+					newDataBlock.InncrementSyn = ETLWebInterface.InncrementSynType.TimeBlock;				
+				if (strIncrementType == (((int)ETLWebInterface.InncrementSynType.RowMarkUpdate)).ToString())
+					newDataBlock.InncrementSyn = ETLWebInterface.InncrementSynType.RowMarkUpdate;			
 				newDataBlock.InncrementSynField = strIncrementField;
 			}
 			return newDataBlock;
@@ -635,8 +635,8 @@ namespace SyveNia
 				return false;
 			foreach (TableEvenConfig curEven in curTable.TaskTableEvenConfig)
 			{
-				if (curEven.EventsTarget == DataDirectionType.SoourceData
-				    && curEven.EventFunction == EventFunction.SetField)
+				if (curEven.EventsTarget == DataDirectionType.Source
+				    && curEven.EventFunction == EventFunction.ModifyFieldValueBySource)
 					return true;
 			}
 			return false;
@@ -651,7 +651,7 @@ namespace SyveNia
 		{
 			// Target rows are preloaded only for database targets, and only for tables that were
 			// not just created (a new table is empty).
-			if (curTaskStruct.dstTarget != DataSourceType.TODB)
+			if (curTaskStruct.dstTarget != DataSourceType.DB)
 				return;//目前不出来非数据库情况下的缓存
 
 			if (baseDataBlock.NewCreateTable)
@@ -671,7 +671,7 @@ namespace SyveNia
 				strQuerySql = disp.GetRealSQL(strQuerySql);
 			}
 			DBAccess dbAccessTarget;
-			if (curTaskStruct.dbAccess_Target.curDBKind == DBKind.ACCESS)
+			if (curTaskStruct.dbAccess_Target.curDBKind == DBKind.Access)
 			{
 				dbAccessTarget = new DBAccess(curTaskStruct.dbAccess_Target.curDBKind,
 				                              curTaskStruct.dbAccess_Target.ConnStr);
@@ -796,23 +796,23 @@ namespace SyveNia
 			}
 			switch (curTaskStruct.dstTarget)
 			{
-				case DataSourceType.TODB:
+				case DataSourceType.DB:
 				{
 					CDataBlockUpdateToDB opWrite = new CDataBlockUpdateToDB(curTaskStruct,
 					                                                        curDataBlock, dbAccessTarget, treadRunProgress);
 					opWrite.BeginExecute();
 					break;
 				}
-				case DataSourceType.Db2Access:
+				case DataSourceType.File:
 				{
 					CDataBlockUpdateToDB opWrite = new CDataBlockUpdateToDB(curTaskStruct,
 					                                                        curDataBlock, dbAccessTarget, treadRunProgress);
 					opWrite.BeginExecute();
 					break;
 				}
-				case DataSourceType.DB2Excle:
+				case DataSourceType.Excel:
 					break;
-				case DataSourceType.FtpTo:
+				case DataSourceType.FTP:
 				{
 					CDataBlockUpdateToFTP opWrite = new CDataBlockUpdateToFTP(curTaskStruct,
 					                                                          curDataBlock, treadRunProgress);
@@ -844,12 +844,12 @@ namespace SyveNia
 				}
 				switch (curFieldConfig.FiledMappingType)
 				{
-					case ETLWebInterface.FiledMapType.CopyFromTableFieldMap:
+					case ETLWebInterface.FiledMapType.TableField:
 						break;//直接进行复制无需限制
 					case ETLWebInterface.FiledMapType.FixFieldValue:
 						SetFixValueField(curFieldConfig, curTable, curModifyFieldName);
 						break;
-					case ETLWebInterface.FiledMapType.GUIDFieldValue:
+					case ETLWebInterface.FiledMapType.GUID:
 						SetGUIDFiled(curTable,curModifyFieldName);
 						break;
 					case ETLWebInterface.FiledMapType.SQLFieldFromTarget:
@@ -1034,7 +1034,7 @@ namespace SyveNia
 			if (dbAccessSouce.GetDataTable(strRealSql, ref dt) == false)
 			{
 				this.strErrMsg = dbAccessSouce.ErrMsg;
-				curTaskStruct.logInfo.WriteLog(ExecErrType.ExecSqlError, curTableConfig.TaskSourceTableConfig.SourceTableName,
+				curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, curTableConfig.TaskSourceTableConfig.SourceTableName,
 				                               "执行SQL错误" + dataBlock.strSourceTableName + " 信息" + dbAccessSouce.ErrMsg);
 				curTableConfig.CurTableUpdateLogInfo.CurTableRunResult = TableRunResult.Faile;
 				return;
@@ -1050,7 +1050,7 @@ namespace SyveNia
 			}
 			// Same as the main reader: copy the source rows before the field mappings change them.
 			if (dataBlock.EventNeedModifySourceTableFiled
-			    || dataBlock.InncrementSyn == ETLWebInterface.InncrementSynType.ReplaceData)
+			    || dataBlock.InncrementSyn == ETLWebInterface.InncrementSynType.RowMarkUpdate)
 				dataBlock.dtSoureData = dt.Copy();
 			RepairTableColumn(curTableConfig, dt);
 			dataBlock.dtDataBlock = dt;
@@ -1101,8 +1101,8 @@ namespace SyveNia
 						// For FTP it stays null and no commits are made.
 						if (dbAccessTarget == null)
 						{
-							if (curTaskStruct.dstTarget == DataSourceType.TODB
-							    || curTaskStruct.dstTarget == DataSourceType.Db2Access)
+							if (curTaskStruct.dstTarget == DataSourceType.DB
+							    || curTaskStruct.dstTarget == DataSourceType.File)
 							{							
 								dbAccessTarget = new DBAccess(curTaskStruct.dbAccess_Target.curDBKind,
 								                              curTaskStruct.dbAccess_Target.ConnStr);
@@ -1220,8 +1220,8 @@ namespace SyveNia
 
 		private void ModifyTablePriority()
 		{
-			if (curTaskStruct.dstTarget == DataSourceType.Db2Access
-			    || curTaskStruct.dstTarget == DataSourceType.DB2Excle)
+			if (curTaskStruct.dstTarget == DataSourceType.File
+			    || curTaskStruct.dstTarget == DataSourceType.Excel)
 				return;
 
 			if (curTaskStruct.dbAccess_Target != null)
@@ -1229,12 +1229,12 @@ namespace SyveNia
 				// Table order is adjusted only for PostgreSQL targets (or sources when there is no
 				// target), so that foreign-key order is respected. A failure only logs and keeps
 				// the configured order.
-				if (curTaskStruct.dbAccess_Target.curDBKind != DBKind.POSTGRESQL)
+				if (curTaskStruct.dbAccess_Target.curDBKind != DBKind.PostgreSQL)
 					return;
 			}
 			else
 			{
-				if (curTaskStruct.dbAccess_Source.curDBKind != DBKind.POSTGRESQL)
+				if (curTaskStruct.dbAccess_Source.curDBKind != DBKind.PostgreSQL)
 					return;
 			}
 			try
@@ -1331,7 +1331,7 @@ namespace SyveNia
 				DBAccess dbAccessSouce = curTaskStruct.dbAccess_Source;
 				if (curTableConfig.TaskSourceTableConfig.SourceDBConfig != null)
 				{
-					DBKind kind = DBKind.System;
+					DBKind kind = DBKind.None;
 					string connstr = "";
 					DBConnOp dbconn = new DBConnOp(curTableConfig.TaskSourceTableConfig.SourceDBConfig);
 					connstr = dbconn.GetConnStr(ref kind);
@@ -1372,10 +1372,10 @@ namespace SyveNia
 				if(istableexit==false)
 				{//已存在的表
 					// An existing target without a primary key cannot be matched row by row, so it
-					// is skipped unless the update type is IsAlways.
+					// is skipped unless the update type is ForceInsert.
 					if(newDataBlock.targetTablePrimaryInfo.PrimaryFieldList.Count==0)
 					{
-						if(curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TaskDBUpdateType != DBUpdateType.IsAlways)
+						if(curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TaskDBUpdateType != DBUpdateType.ForceInsert)
 						{
 							if(string.IsNullOrEmpty(newDataBlock.strTargetTableName))
 							{
@@ -1403,7 +1403,7 @@ namespace SyveNia
 				// Hashtable.Add throws when a TableID appears twice in the mapping list.
 				basSaveDataBlockList.Add(newDataBlock.strTableID, newDataBlock);
 
-				curTableConfig.TaskThreadState = ThreadOpState.Waitting;
+				curTableConfig.TaskThreadState = ThreadOpState.OpNotBegin;
 				HaveVaildTable = true;
 			}
 			curTaskStruct.dbAccess_Source.Commit();

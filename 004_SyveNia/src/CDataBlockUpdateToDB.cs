@@ -50,12 +50,12 @@ namespace SyveNia
                 // so no table log is written.
                 switch (curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TaskDBUpdateType)
                 {
-                    case DBUpdateType.DataSetOp: //使用数据集合保存更新
+                    case DBUpdateType.ETLDataSetNormal: //使用数据集合保存更新
                         DataSetUpdateDB updateDB = new DataSetUpdateDB(dbAccessTarget, this.curTaskStruct, curDataBlock, treadRunProgress);
                         updateDB.BeginExecute();
                         curTableRunLogInfo = updateDB.curTableRunLogInfo;
                         break;
-                    case DBUpdateType.SqlOp: //使用Sql执行 语句进行保存更新
+                    case DBUpdateType.ParseSQLNormal: //使用Sql执行 语句进行保存更新
                         SqlUpdateDB sqlUpdate = new SqlUpdateDB(dbAccessTarget, this.curTaskStruct, curDataBlock, treadRunProgress);
                         sqlUpdate.BeginExecute();
                         curTableRunLogInfo = sqlUpdate.curTableRunLogInfo;
@@ -65,7 +65,7 @@ namespace SyveNia
                         forceInsertUpdotDB.BeginExecute();
                         curTableRunLogInfo = forceInsertUpdotDB.curTableRunLogInfo;
                         break;
-                    case DBUpdateType.FirstDelForceInsert: //先清空数据再插入的方式
+                    case DBUpdateType.DeleteAndInsert: //先清空数据再插入的方式
                         FirstDelForceInsertUpdateDB forceInsertDelUpdate = new FirstDelForceInsertUpdateDB(dbAccessTarget, this.curTaskStruct, curDataBlock, treadRunProgress);
                         forceInsertDelUpdate.BeginExecute();
                         curTableRunLogInfo = forceInsertDelUpdate.curTableRunLogInfo;
@@ -90,7 +90,7 @@ namespace SyveNia
                 if (!newDBObject.UpdateDateTable(curDataBlock.dtSoureData, curDataBlock.strSql))
                 {
                     //更新标记信息
-                    curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecErr, "回写增量同步信息失败！"+newDBObject.ErrMsg);
+                    curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, "回写增量同步信息失败！"+newDBObject.ErrMsg);
                 }
                 newDBObject.Commit();
             }
@@ -106,9 +106,9 @@ namespace SyveNia
                 {
                     //调用错误方法记录标识信息内容
                     TableMapping tableMapping = this.curTaskStruct.GetSpecTableMappingConfig(this.curDataBlock.strTableID);
-                    // Only a table still marked RunningSuccess is lowered to PartError, so a worse
+                    // Only a table still marked Success is lowered to PartError, so a worse
                     // result set earlier is kept.
-                    if (tableMapping.CurTableUpdateLogInfo.CurTableRunResult == TableRunResult.RunningSuccess)
+                    if (tableMapping.CurTableUpdateLogInfo.CurTableRunResult == TableRunResult.Success)
                     {
                         tableMapping.CurTableUpdateLogInfo.CurTableRunResult = TableRunResult.PartError;
                     }

@@ -52,7 +52,7 @@ namespace SyveNia
             Byte[] byteArray = SerializeDataBlock.SerializeBinary(this.curDataBlock);
 
             //压缩数据
-            byte[] compressData = OPZLib.CompressBytes(byteArray);
+            byte[] compressData = MyMethod.CompressBytes(byteArray);
 
             //修改为最新进行计算
             this.treadRunProgress.OpRowCount += this.curDataBlock.dtDataBlock.Rows.Count;
@@ -76,7 +76,7 @@ namespace SyveNia
             {
                 this.treadRunProgress.OpErrCount++;
 
-                this.curTaskStruct.logInfo.WriteLog(ExecErrType.File, ex.Message);
+                this.curTaskStruct.logInfo.WriteLog(ExecErrType.FtpServerError, ex.Message);
             }
 
             #endregion

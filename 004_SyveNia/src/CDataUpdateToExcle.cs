@@ -50,7 +50,7 @@ namespace SyveNia
             curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
             curTaskStruct.curRunState.ReadThreadCount = 0;
             curTaskStruct.curRunState.UpdateThreadCount = 0;
-            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.ExecutedCompleted;
+            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.End;
 
             // Called only after the counters and state are set, so the saved log sees the
             // completed state.

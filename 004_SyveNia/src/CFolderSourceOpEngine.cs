@@ -54,7 +54,7 @@ namespace SyveNia
             newOpGetDataThread.RunWorkerAsync();
 
             curTaskStruct.curRunState.UpdateThreadCount = curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.ThreadCount;
-            if (curTaskStruct.dbAccess_Target.curDBKind == DBKind.MySqlServer)
+            if (curTaskStruct.dbAccess_Target.curDBKind == DBKind.MySQL)
             {
                 //mysql 多线程存在死琐  只好设置单线程了
                 curTaskStruct.curRunState.UpdateThreadCount = 1;
@@ -115,7 +115,7 @@ namespace SyveNia
                     }
 
                     byte[] datablock = MyMethod.FileToByte(curFilePath);
-                    byte[] uncompressData = OPZLib.DecompressBytes(datablock);
+                    byte[] uncompressData = MyMethod.DecompressBytes(datablock);
                     CNeedSaveDataBlock needSaveDatablock = (CNeedSaveDataBlock)SerializeDataBlock.DeSerializeBinary(uncompressData);
 
                     curTaskStruct.dataBlockQueue.Enqueue(needSaveDatablock);
@@ -142,11 +142,11 @@ namespace SyveNia
                     updateErrCounrt++;
                     if (updateErrCounrt < 10)
                     {
-                        curTaskStruct.logInfo.WriteLog(ExecErrType.Err_Run, "处理文件 " + curFilePath + "出错:" + ee.Message);
+                        curTaskStruct.logInfo.WriteLog(ExecErrType.ProgramError, "处理文件 " + curFilePath + "出错:" + ee.Message);
                     }
                     if (updateErrCounrt == 10)
                     {
-                        curTaskStruct.logInfo.WriteLog(ExecErrType.Err_Normal, "处理文件错误超过十次,以后不显示记录异常信息");
+                        curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "处理文件错误超过十次,以后不显示记录异常信息");
                     }
                     continue;
                 }
@@ -215,7 +215,7 @@ namespace SyveNia
             DBAccess dbAccessTarget = null;
 
             #region 组合目的连接
-            if (this.curTaskStruct.dstTarget == DataSourceType.Database || this.curTaskStruct.dstTarget == DataSourceType.Database_Old)
+            if (this.curTaskStruct.dstTarget == DataSourceType.DB)
             {
                 dbAccessTarget = new DBAccess(this.curTaskStruct.dbAccess_Target.curDBKind, this.curTaskStruct.dbAccess_Target.ConnStr);
                 dbAccessTarget.NeedThrowException = false;
@@ -275,7 +275,7 @@ namespace SyveNia
                     if (curDataBlockInfo.dtDataBlock.Rows.Count < pagecount)
                     {
                         CTableEventOp curTableEvenOp = new CTableEventOp(curTaskStruct, curDataBlockInfo.strTableID);
-                        curTableEvenOp.RunTableEven(TableEvent.OneTableEnd);
+                        curTableEvenOp.RunTableEven(TableEvent.TableRunEnd);
                     }
                     #endregion
                 }
@@ -293,7 +293,7 @@ namespace SyveNia
                 RunTaskEvent();
                 curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
                 curTaskStruct.logInfo.SaveLogInfo(true);
-                curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.Over;
+                curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.End;
             }
 
             curTaskStruct.curRunState.SubtractUpdateThreadCount();
@@ -312,7 +312,7 @@ namespace SyveNia
             }
             switch (curTaskStruct.dstTarget)
             {
-                case DataSourceType.Database:
+                case DataSourceType.DB:
                     if (curDataBlock.curTaskType == TaskType.Normal)
                     {
                         CDataBlockUpdateToDB updateToDB = new CDataBlockUpdateToDB(curTaskStruct, curDataBlock, dbAccessTarget, treadRunProgress);
@@ -324,11 +324,8 @@ namespace SyveNia
                         updateToDB.BeginExecute();
                     }
                     break;
-                case DataSourceType.Database_Old:
                 case DataSourceType.File:
                 case DataSourceType.FTP:
-                case DataSourceType.File_Old:
-                case DataSourceType.FTP_Old:
                     break;
             }
         }
@@ -339,14 +336,14 @@ namespace SyveNia
         private void RunTaskEvent()
         {
             CTaskEventOp curTaskEventOP = new CTaskEventOp(curTaskStruct);
-            curTaskEventOP.RunTaskEven(TaskEvent.OneTaskEnd);
+            curTaskEventOP.RunTaskEven(TaskEvent.TaskRunEnd);
             if (curTaskStruct.curRunState.OpErrCount == 0)
             {
-                curTaskEventOP.RunTaskEven(TaskEvent.OneTaskRunOK);
+                curTaskEventOP.RunTaskEven(TaskEvent.TaskRunSuccess);
             }
             else
             {
-                curTaskEventOP.RunTaskEven(TaskEvent.OneTaskRunErr);
+                curTaskEventOP.RunTaskEven(TaskEvent.TaskRunFaile);
             }
         }
     }

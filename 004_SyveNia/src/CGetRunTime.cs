@@ -62,9 +62,9 @@ namespace SyveNia
         {
             string curRunTime = "";
             DateTime curDateTime = DateTime.Now;
-            // With RunCount.EveryDay the returned time is either now, which makes the task due, or
+            // With RunCount.Once the returned time is either now, which makes the task due, or
             // the end of tomorrow when the last finish is later than the end of today.
-            if (curRunCount == RunCount.EveryDay)
+            if (curRunCount == RunCount.Once)
             {
                 curDateTime = DateTime.Now;
                 curRunTime = curDateTime.ToString("yyyy-MM-dd") + " " + "23:59:59";
@@ -94,7 +94,7 @@ namespace SyveNia
         {
             string curRunTime = "";
             DateTime curDateTime = DateTime.Now;
-            if (curRunCount == RunCount.EveryDay)
+            if (curRunCount == RunCount.Once)
             {
                 curDateTime = DateTime.Now;
                 // The "yyyy-MM 23:59:59" string carries no day, so it is left to DateTime.Parse to
@@ -124,7 +124,7 @@ namespace SyveNia
         {
             string curRunTime = "";
             DateTime curDateTime = DateTime.Now;
-            if (curRunCount == RunCount.EveryDay)
+            if (curRunCount == RunCount.Once)
             {
                 curDateTime = DateTime.Now;
                 // The string holds only a year and a time, so it is left to DateTime.Parse to read

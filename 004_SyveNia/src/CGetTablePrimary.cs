@@ -53,7 +53,7 @@ namespace SyveNia
             // Access goes through the overload with an extra true argument, while other kinds use
             // the two-argument form. The Access and SQL Server parsers rely on
             // StructTable.PrimaryKey being filled by this read.
-            if (opDB.curDBKind == DBKind.ODBCAccess || opDB.curDBKind == DBKind.OLEDBAccess)
+            if (opDB.curDBKind == DBKind.Access || opDB.curDBKind == DBKind.OLEDB)
             {
                 if (!opDB.GetDataTable(SelectSql, ref StructTable, true))
                 {
@@ -71,17 +71,17 @@ namespace SyveNia
             switch (opDB.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OraDirect:
-                case DBKind.OracleDB:
-                case DBKind.OraDirectDB:
+                case DBKind.OracleDisUserClient:
+                case DBKind.WebService:
+                case DBKind.RemotingService:
                     curTable = GetOraclePrimaryKeyInfoTable(TableName);
                     ParseOraclePrimaryKeyList(ref curPrimaryInfo, curTable);
                     break;
-                case DBKind.SqlServer:
+                case DBKind.SQLServer:
                     ParseSQLServerPrimaryKeyList(ref curPrimaryInfo);
                     break;
-                case DBKind.ODBCAccess:
-                case DBKind.OLEDBAccess:
+                case DBKind.Access:
+                case DBKind.OLEDB:
                     ParseAccessPrimaryKeyList(ref curPrimaryInfo);
                     break;
                 case DBKind.SQLite:

@@ -158,7 +158,7 @@ namespace SyveNia
                 curRow["LogTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
                 // Entries from this overload always carry the table-run error type, plus the table
                 // name and the query condition that failed.
-                curRow["ExecErrType"] = (int)ExecErrType.ErrEtlTask_TableRunErr;
+                curRow["ExecErrType"] = (int)ExecErrType.DBOpErr;
                 curRow["OpTarget"] = TableName;
                 curRow["QueryCondition"] = QueryCondition;
                 curRow["ErrContent"] = ErrInfo;
@@ -233,7 +233,7 @@ namespace SyveNia
                         case TableRunResult.Success:
                             tableSuccess++;
                             break;
-                        case TableRunResult.Err:
+                        case TableRunResult.Faile:
                             tableErr++;
                             break;
                     }

@@ -15,7 +15,7 @@ namespace SyveNia
         /// <summary>
         /// 当前任务类型
         /// </summary>
-        public TaskType curTaskType = TaskType.DataShuffling;
+        public TaskType curTaskType = TaskType.Normal;
         
         /// <summary>
         /// 任务执行SQL语句
@@ -109,7 +109,7 @@ namespace SyveNia
         /// <summary>
         /// 增量同步方式
         /// </summary>
-        public InncrementSynType InncrementSyn = InncrementSynType.NoInncrement;
+        public InncrementSynType InncrementSyn = InncrementSynType.None;
 
         /// <summary>
         /// 增量标识字段

@@ -55,14 +55,14 @@ namespace SyveNia
                 curTaskStruct.logInfo.SaveLogInfo(true);
                 return;
             }
-            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.Runing;
+            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.Executing;
 
             BackgroundWorker newOpGetDataThread = new BackgroundWorker();
             newOpGetDataThread.WorkerSupportsCancellation = true;
             newOpGetDataThread.DoWork += new DoWorkEventHandler(newOpGetDataThread_DoWork);
             newOpGetDataThread.RunWorkerAsync();
 
-            if (curTaskStruct.dstTarget == DataSourceType.Database)
+            if (curTaskStruct.dstTarget == DataSourceType.DB)
             {
                 curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.ThreadCount = 1;
             }
@@ -125,7 +125,7 @@ namespace SyveNia
             }
             catch (Exception ex)
             {
-                curTaskStruct.logInfo.WriteLog(ExecErrType.Err_Read, "在 数据库中 创建日志分页表 出错:" + ex.Message);
+                curTaskStruct.logInfo.WriteLog(ExecErrType.QueryDataError, "在 数据库中 创建日志分页表 出错:" + ex.Message);
                 curTaskStruct.curRunState.SubtractReadThreadCount();
                 return;
             }
@@ -135,7 +135,7 @@ namespace SyveNia
                 try
                 {
                     CNeedSaveDataBlock curLogInfo = new CNeedSaveDataBlock();
-                    curLogInfo.curTaskType = TaskType.OracleLog;
+                    curLogInfo.curTaskType = TaskType.OracleTask;
 
                     DataTable dtLogTableInfoPage = new DataTable();
                     dtLogTableInfoPage = LogMiner.GetLogInfoPage(dbAccessSource, strTempDicBackUp, selTableList, curPageNumber * curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.PageCount, curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.PageCount);
@@ -157,7 +157,7 @@ namespace SyveNia
                 }
                 catch (Exception ex)
                 {
-                    this.curTaskStruct.logInfo.WriteLog(ExecErrType.Err_Read, "在 数据库中 创建日志分页表 出错:" + ex.Message);
+                    this.curTaskStruct.logInfo.WriteLog(ExecErrType.QueryDataError, "在 数据库中 创建日志分页表 出错:" + ex.Message);
                 }
 
             }
@@ -206,7 +206,7 @@ namespace SyveNia
             TreadRunProgress curTreadRunProgress = new TreadRunProgress();
             curTaskStruct.curRunState.AddtreadRunPreogressList(curTreadRunProgress);
 
-            if (curTaskStruct.dstTarget == DataSourceType.Database || curTaskStruct.dstTarget == DataSourceType.Database_Old)
+            if (curTaskStruct.dstTarget == DataSourceType.DB)
             {
                 dbAccessTarget = new DBAccess(curTaskStruct.dbAccess_Target.curDBKind, curTaskStruct.dbAccess_Target.ConnStr);
                 dbAccessTarget.NeedThrowException = false;
@@ -253,7 +253,7 @@ namespace SyveNia
                     if (curDataBlockInfo.dtDataBlock.Rows.Count < curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.PageCount)
                     {
                         CTableEventOp curTableEvenOp = new CTableEventOp(curTaskStruct, curDataBlockInfo.strTableID);
-                        curTableEvenOp.RunTableEven(TableEvent.OneTableEnd);
+                        curTableEvenOp.RunTableEven(TableEvent.TableRunEnd);
                     }
                 }
             }
@@ -270,7 +270,7 @@ namespace SyveNia
                 RunTaskEvent();
                 curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
                 curTaskStruct.logInfo.SaveLogInfo(true);
-                curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.Over;
+                curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.End;
             }
 
             curTaskStruct.curRunState.SubtractUpdateThreadCount();
@@ -285,7 +285,7 @@ namespace SyveNia
         {
             switch (curTaskStruct.dstTarget)
             {
-                case DataSourceType.Database:
+                case DataSourceType.DB:
                     COracleLogDataBlockUpdateToDB updateToDB = new COracleLogDataBlockUpdateToDB(curTaskStruct, curDataBlock, dbAccessTarget, treadRunProgress);
                     updateToDB.BeginExecute();
                     break;
@@ -304,14 +304,14 @@ namespace SyveNia
         private void RunTaskEvent()
         {
             CTaskEventOp curTaskEventOP = new CTaskEventOp(curTaskStruct);
-            curTaskEventOP.RunTaskEven(TaskEvent.OneTaskEnd);
+            curTaskEventOP.RunTaskEven(TaskEvent.TaskRunEnd);
             if (curTaskStruct.curRunState.OpErrCount == 0)
             {
-                curTaskEventOP.RunTaskEven(TaskEvent.OneTaskRunOK);
+                curTaskEventOP.RunTaskEven(TaskEvent.TaskRunSuccess);
             }
             else
             {
-                curTaskEventOP.RunTaskEven(TaskEvent.OneTaskRunErr);
+                curTaskEventOP.RunTaskEven(TaskEvent.TaskRunFaile);
             }
         }
 
@@ -330,7 +330,7 @@ namespace SyveNia
             #region 条件1
             if (string.IsNullOrEmpty(dicPath))
             {
-                this.curTaskStruct.logInfo.WriteLog(ExecErrType.Err_Config, @"未配置oracle字典路径 【文件 -> 包 ->数据库配置】检查包是否被移动过 或者数据库中的一致性");
+                this.curTaskStruct.logInfo.WriteLog(ExecErrType.PrepareError, @"未配置oracle字典路径 【文件 -> 包 ->数据库配置】检查包是否被移动过 或者数据库中的一致性");
                 return false;
             }
             #endregion
@@ -338,14 +338,14 @@ namespace SyveNia
             #region 条件2
             if (string.IsNullOrEmpty(logPath))
             {
-                this.curTaskStruct.logInfo.WriteLog(ExecErrType.Err_Config, @"未配置日志路径 【文件 -> 包 ->数据库配置】检查包是否被移动过 或者数据库中的一致性");
+                this.curTaskStruct.logInfo.WriteLog(ExecErrType.PrepareError, @"未配置日志路径 【文件 -> 包 ->数据库配置】检查包是否被移动过 或者数据库中的一致性");
                 return false;
             }
             #endregion
 
             if (!this.curTaskStruct.dbAccess_Source.OpenConnection())
             {
-                this.curTaskStruct.logInfo.WriteLog(ExecErrType.Err_Connect, "连接数据库失败");
+                this.curTaskStruct.logInfo.WriteLog(ExecErrType.PrepareError, "连接数据库失败");
                 return false;
             }
             this.curTaskStruct.dbAccess_Source.CloseConnection();

@@ -58,12 +58,12 @@ namespace SyveNia
             //检测需要同步表列表
             CheckDataListAndPrepare();
             //设置运行状态成同步数据
-            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.取目标与源数据中的数据时;
+            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.Executing;
             // This is true when every enabled table was ignored during the check, so no workers
             // are started.
             if (curTaskStruct.JugeAllTableReadComplete())
             {
-                curTaskStruct.logInfo.WriteLog(ExecErrType.运行信息, "没有需要筛选删除的数据！");
+                curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "没有需要筛选删除的数据！");
                 curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
                 curTaskStruct.logInfo.SaveLogInfo(true);
                 return;
@@ -84,7 +84,7 @@ namespace SyveNia
             curTaskStruct.curRunState.UpdateThreadCount = curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.ThreadCount;            
             // For the Advantage driver only one update thread is started. The number of read
             // threads stays at ThreadCount.
-            if (curTaskStruct.dbAccess_Target != null && (curTaskStruct.dbAccess_Target.curDBKind == DBKind.通用驱动Advantage数据库))
+            if (curTaskStruct.dbAccess_Target != null && (curTaskStruct.dbAccess_Target.curDBKind == DBKind.OLEDB))
             {
                 curTaskStruct.curRunState.UpdateThreadCount = 1;
             }
@@ -103,7 +103,7 @@ namespace SyveNia
         private void CheckDataListAndPrepare()
         {
             //设置运行状态成同步数据
-            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.做同步前准备工作;
+            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.BeginPrepare;
             ModifyTablePriority();
             OpDataCheck();
         }
@@ -113,7 +113,7 @@ namespace SyveNia
         /// </summary>
         private void OpDataCheck()
         {
-            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.做同步前准备工作;
+            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.BeginPrepare;
             int i = 0;
 
             // Metadata probing for all tables runs inside one transaction per database, which is
@@ -140,7 +140,7 @@ namespace SyveNia
                 //检测源库及目标库中是否存在该表
                 if (JugeTableExist(curTable) == false)
                 {
-                    curTable.TaskThreadState = ThreadOpState.任务执行完成;
+                    curTable.TaskThreadState = ThreadOpState.OpComplete;
                     curTaskStruct.curRunState.IgnoreTableCount++;
                     continue;
                 }
@@ -154,13 +154,13 @@ namespace SyveNia
                 {
                     if (string.IsNullOrEmpty(newDataBlock.strTargetTableName))
                     {
-                        curTaskStruct.logInfo.WriteLog(ExecErrType.系统错误, "表" + newDataBlock.strSourceTableName + "没有检测到主键，已忽略");
+                        curTaskStruct.logInfo.WriteLog(ExecErrType.NoPrimaryKey, "表" + newDataBlock.strSourceTableName + "没有检测到主键，已忽略");
                     }
                     else
                     {
-                        curTaskStruct.logInfo.WriteLog(ExecErrType.系统错误, "表" + newDataBlock.strTargetTableName + "没有检测到主键，已忽略");
+                        curTaskStruct.logInfo.WriteLog(ExecErrType.NoPrimaryKey, "表" + newDataBlock.strTargetTableName + "没有检测到主键，已忽略");
                     }
-                    curTable.TaskThreadState = ThreadOpState.任务执行完成;        
+                    curTable.TaskThreadState = ThreadOpState.OpComplete;        
                     curTaskStruct.curRunState.IgnoreTableCount++;
                     continue;
                 }
@@ -168,8 +168,8 @@ namespace SyveNia
                 // mapping, so the table is skipped here.
                 if (string.IsNullOrEmpty(newDataBlock.strSouceGetFieldList))
                 {
-                    curTaskStruct.logInfo.WriteLog(ExecErrType.程序信息, "表" + newDataBlock.strTargetTableName + "指定查询字段全部无效，已忽略");
-                    curTable.TaskThreadState = ThreadOpState.任务执行完成;    
+                    curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "表" + newDataBlock.strTargetTableName + "指定查询字段全部无效，已忽略");
+                    curTable.TaskThreadState = ThreadOpState.OpComplete;    
                     curTaskStruct.curRunState.IgnoreTableCount++;
                     continue;
                 }
@@ -177,8 +177,8 @@ namespace SyveNia
                 // condition cannot be mapped.
                 if (newDataBlock.strTargetGetSqlCondition == "发生错误")
                 {
-                    curTaskStruct.logInfo.WriteLog(ExecErrType.程序信息, "表" + newDataBlock.strTargetTableName + "指定查询时映射关系中没有相关图表，已忽略");
-                    curTable.TaskThreadState = ThreadOpState.任务执行完成;    
+                    curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "表" + newDataBlock.strTargetTableName + "指定查询时映射关系中没有相关图表，已忽略");
+                    curTable.TaskThreadState = ThreadOpState.OpComplete;    
                     curTaskStruct.curRunState.IgnoreTableCount++;
                     continue;
                 }
@@ -247,24 +247,24 @@ namespace SyveNia
         { 
             // Priorities are only adjusted when SQL Server is involved. A failure is logged, and
             // the task continues with the configured priorities.
-            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.取技术表优先级时;
+            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.BeginPrepare;
             
             //文本方式，循环中不需要判断每个表是否存在
-            if ((curTaskStruct.dstTarget == DataSourceType.文本文件) || (curTaskStruct.dstTarget == DataSourceType.XML文件))
+            if ((curTaskStruct.dstTarget == DataSourceType.File) || (curTaskStruct.dstTarget == DataSourceType.Excel))
             {
                 return;
             }
             //只有SQLSERVER数据库时，才需要设置优先级，
             if (curTaskStruct.dbAccess_Target != null)
             {
-                if (curTaskStruct.dbAccess_Target.curDBKind != DBKind.SQLSERVER数据库)
+                if (curTaskStruct.dbAccess_Target.curDBKind != DBKind.SQLServer)
                 {
                     return;
                 }
             }
             else 
             {
-                if (curTaskStruct.dbAccess_Source.curDBKind != DBKind.SQLSERVER数据库)
+                if (curTaskStruct.dbAccess_Source.curDBKind != DBKind.SQLServer)
                 {
                     return;
                 }
@@ -276,7 +276,7 @@ namespace SyveNia
             }
             catch (Exception oepr)
             {
-                curTaskStruct.logInfo.WriteLog(ExecErrType.运行信息, "取优先级出错 ：" + oepr.Message);
+                curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "取优先级出错 ：" + oepr.Message);
             }
         }
 
@@ -291,7 +291,7 @@ namespace SyveNia
             string strSourceTable = curTable.TaskSourceTableConfig.SourceTableName;
             if (curTaskStruct.curDBObject.JugeSourceDBTableExist(strSourceTable) == false)
             {
-                curTaskStruct.logInfo.WriteLog(ExecErrType.源表不存在, "数据表 " + strSourceTable + " 在源数据库中不存在，已忽略该表的同步");
+                curTaskStruct.logInfo.WriteLog(ExecErrType.SourceTableNotExist, "数据表 " + strSourceTable + " 在源数据库中不存在，已忽略该表的同步");
                 return false;
             }
 
@@ -301,7 +301,7 @@ namespace SyveNia
             }
             if (curTaskStruct.curDBObject.JugeTargetDBTableExist(strTargetTableName) == false)
             {
-                curTaskStruct.logInfo.WriteLog(ExecErrType.目标表不存在, "数据表 " + strTargetTableName + " 在目标数据库中不存在，已忽略该表的同步");
+                curTaskStruct.logInfo.WriteLog(ExecErrType.TargetTableNotExist, "数据表 " + strTargetTableName + " 在目标数据库中不存在，已忽略该表的同步");
                 return false;
             }
             return true;
@@ -416,13 +416,13 @@ namespace SyveNia
             #region 分析时操作库中的字段映射类型
             switch (FieldMapInfo.FiledMappingType)
             {
-                case FiledMapType.表达式与常量操作:    //表达式或常量方式
+                case FiledMapType.FixFieldValue:    //表达式或常量方式
                     // An expression or constant is wrapped in parentheses and aliased to the
                     // target field name. For example, a source value a+b for field ID gives (a+b)
                     // as ID.
                     strMapFieldStr = "(" + sourceFieldValue + ") as " + strFieldName;
                     break;
-                case FiledMapType.字段对应字段:    //源表与目标之间的字段映射方法
+                case FiledMapType.TableField:    //源表与目标之间的字段映射方法
                     // When the names differ only in case, the source column is used without an
                     // alias.
                     if (strFieldName.ToUpper() == sourceFieldValue.ToUpper())
@@ -542,7 +542,7 @@ namespace SyveNia
             #region 分析时操作库中的字段映射类型
             switch (FieldMapInfo.FiledMappingType)
             {
-                case FiledMapType.字段对应字段:    //源表与目标之间的字段映射方法
+                case FiledMapType.TableField:    //源表与目标之间的字段映射方法
                     break;
                 default:
                     strMapFieldStr = "";
@@ -609,7 +609,7 @@ namespace SyveNia
             CNeedSaveDataBlock dataBlock = (CNeedSaveDataBlock)basSaveDataBlockList[curTableConfig.TableID];
             if (dataBlock == null)
             {
-                curTaskStruct.logInfo.WriteLog(ExecErrType.程序信息, "表" + curTableConfig.TaskSourceTableConfig.SourceTableName + "的同步相关处理信息为空");
+                curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "表" + curTableConfig.TaskSourceTableConfig.SourceTableName + "的同步相关处理信息为空");
                 return;
             }
             int PageCount = curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.PageCount;
@@ -634,7 +634,7 @@ namespace SyveNia
                     break;
                 }
                 dt = new DataTable();
-                if (dbAccessTarget.curDBKind == DBKind.SQLSERVER数据库)
+                if (dbAccessTarget.curDBKind == DBKind.SQLServer)
                 {
                     // SQL Server paging filters on a ROWNUM column that the generated SQL must
                     // expose. Page n covers ROWNUM in (n*PageCount, (n+1)*PageCount]; for example,
@@ -645,7 +645,7 @@ namespace SyveNia
                     if (dbAccessTarget.GetDataTable(tempSql, ref dt) == false)
                     {
                         strErrMsg = dbAccessTarget.ErrMsg;
-                        curTaskStruct.logInfo.WriteLog(ExecErrType.程序运行错误, "表" + dataBlock.strSourceTableName + "分页读数出错退出该线程");
+                        curTaskStruct.logInfo.WriteLog(ExecErrType.QueryDataError, "表" + dataBlock.strSourceTableName + "分页读数出错退出该线程");
                         boolRun = false;
                         break;
                     }
@@ -661,7 +661,7 @@ namespace SyveNia
                     if (dbAccessTarget.GetDataTable(strSql, ref dt, UpdatePage * PageCount, PageCount) == false)
                     {
                         strErrMsg = dbAccessTarget.ErrMsg;
-                        curTaskStruct.logInfo.WriteLog(ExecErrType.程序运行错误, "表" + dataBlock.strSourceTableName + "分页读数出错退出该线程");
+                        curTaskStruct.logInfo.WriteLog(ExecErrType.QueryDataError, "表" + dataBlock.strSourceTableName + "分页读数出错退出该线程");
                         boolRun = false;
                         break;
                     }
@@ -698,7 +698,7 @@ namespace SyveNia
             // The table is marked complete only after all of its pages are queued or reading has
             // stopped on an error or ForceStop.
             dbAccessTarget.Commit();
-            curTableConfig.TaskThreadState = ThreadOpState.任务执行完成;
+            curTableConfig.TaskThreadState = ThreadOpState.OpComplete;
 
         }
 
@@ -720,7 +720,7 @@ namespace SyveNia
             DBAccess dbAccessTarget = null;
             // A target connection exists only in real-delete mode. Otherwise it stays null, and it
             // is used only under the same mode check in UpdateDataBlock.
-            if (curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TaskScreenDelDataOP == ScreenDelDataOp.真实删除)
+            if (curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TaskScreenDelDataOP == ScreenDelDataOp.DelFromDB)
             {
                 dbAccessTarget = new DBAccess(curTaskStruct.dbAccess_Target.curDBKind, curTaskStruct.dbAccess_Target.ConnStr);
                 dbAccessTarget.NeedThrowException = false;
@@ -795,7 +795,7 @@ namespace SyveNia
             }
 
             curTaskStruct.curRunState.SubtractUpdateThreadCount();
-            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.任务执行完成;
+            curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.End;
 
         }
 
@@ -828,7 +828,7 @@ namespace SyveNia
                     return;
                 }
                 //执行删除操作
-                if (curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TaskScreenDelDataOP == ScreenDelDataOp.真实删除)
+                if (curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TaskScreenDelDataOP == ScreenDelDataOp.DelFromDB)
                 {
                     DelDataToDB(dtDelLog, dbAccessTarget);
                 }
@@ -844,14 +844,14 @@ namespace SyveNia
         {
             CTaskEventOp TaskEventOp = new CTaskEventOp(curTaskStruct);
             //开始相关任务事件
-            TaskEventOp.RunTaskEven(TaskEvent.操作开始时事件);
+            TaskEventOp.RunTaskEven(TaskEvent.TaskRunEnd);
             if (curTaskStruct.curRunState.OpErrCount == 0)
             {
-                TaskEventOp.RunTaskEven(TaskEvent.操作成功时事件);
+                TaskEventOp.RunTaskEven(TaskEvent.TaskRunSuccess);
             }
             else
             {
-                TaskEventOp.RunTaskEven(TaskEvent.操作失败时事件);
+                TaskEventOp.RunTaskEven(TaskEvent.TaskRunFaile);
             }
         }
 
@@ -886,7 +886,7 @@ namespace SyveNia
             string tableName = "ETL_DELLOG";
             if (dbOper.GetDataTable(tableName,ref dtDelLog) == false)
             {
-                curTaskStruct.logInfo.WriteLog(ExecErrType.记数据库异常, "取日志表出错：" + dbOper.ErrMsg);
+                curTaskStruct.logInfo.WriteLog(ExecErrType.ErrEtlTask_TableRunLogTableErr, "取日志表出错：" + dbOper.ErrMsg);
                 return false;
             }
 
@@ -937,7 +937,7 @@ namespace SyveNia
             // New rows added to the loaded table are saved back to the log table in one call.
             if (dbOper.UpdateDateTable(dtDelLog, tableName)==false)
             {
-                curTaskStruct.logInfo.WriteLog(ExecErrType.运行信息, "记日志时出错：" + dbOper.ErrMsg);
+                curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "记日志时出错：" + dbOper.ErrMsg);
                 return false;
             }
             return true;
@@ -962,7 +962,7 @@ namespace SyveNia
                 if (dbAccessTarget.ExecSql(strSql) == false)
                 {
                     // A failed delete is logged and the loop goes on to the next row.
-                    curTaskStruct.logInfo.WriteLog(ExecErrType.执行SQL出错, "删除：" + strSql + "\r\n执行时出错：" + dbAccessTarget.ErrMsg);
+                    curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, "删除：" + strSql + "\r\n执行时出错：" + dbAccessTarget.ErrMsg);
                 }
             }
         }

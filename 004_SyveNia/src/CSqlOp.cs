@@ -81,7 +81,7 @@ namespace SyveNia
 
             // Custom SQL is taken as written. It skips the field mapping, the user filter and the
             // incremental condition, and only gets the variable substitution below.
-            if (curTable.TaskSourceTableConfig.sourceTableType == TableType.CUSTOM)
+            if (curTable.TaskSourceTableConfig.sourceTableType == TableType.VirtualTable)
             {
                 sql = curTable.TaskSourceTableConfig.CustomSQL;
             }
@@ -107,7 +107,7 @@ namespace SyveNia
 
             // On the custom-SQL path curSqlStruct is left untouched. Only the generated path fills
             // it in.
-            if (curTable.TaskSourceTableConfig.sourceTableType == TableType.CUSTOM)
+            if (curTable.TaskSourceTableConfig.sourceTableType == TableType.VirtualTable)
             {
                 sql = curTable.TaskSourceTableConfig.CustomSQL;
             }
@@ -205,7 +205,7 @@ namespace SyveNia
 
             // In flag-field mode the flag column must be in the result even when it is not mapped,
             // so it is tracked here. It is compared and appended in lower case.
-            if (curTable.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType == InncrementSynType.FIELD)
+            if (curTable.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType == InncrementSynType.RowMarkUpdate)
             {
                 needAddInncrementField = true;
 
@@ -308,7 +308,7 @@ namespace SyveNia
                     return "*";
                 }
 
-                if (this.curTaskStruct.dstSource == DataSourceType.FILE)
+                if (this.curTaskStruct.dstSource == DataSourceType.File)
                 {
                     // 如果目标表名已经存在，而条件中字段为空，则为通配 *
                     return "*";
@@ -347,7 +347,7 @@ namespace SyveNia
 
                 switch (TaskMappingField.FiledMappingType)
                 {
-                    case FiledMapType.ORIGINAL:		// 字段原生对应,则为源字段，但如果目的表字段和源字段不相等，需要处理
+                    case FiledMapType.TableField:		// 字段原生对应,则为源字段，但如果目的表字段和源字段不相等，需要处理
                         // ORINALE:TABLENAME[FIELDNAME]=>TARGETTABLENAME[FiledName];
                         if (string.IsNullOrEmpty(strTagetField))
                         {
@@ -367,7 +367,7 @@ namespace SyveNia
                             }
                         }
                         break;
-                    case FiledMapType.CONST:	// 固定值对应，为源字段AS目的字段
+                    case FiledMapType.FixFieldValue:	// 固定值对应，为源字段AS目的字段
                         // CONST:'*'=>TARGETTABLENAME[filedname];
                         if (this.FiledSourceTableExist(curTable.TaskSourceTableConfig.SourceTableName, strTagetField))
                         {
@@ -390,9 +390,7 @@ namespace SyveNia
                             fieldList = fieldList + "'" + strTargetFieldType + "' as " + strTagetField;
                         }
                         break;
-                    case FiledMapType.CURDATETIME:			// 当前日期
-                    case FiledMapType.CURDATE:				// 当前日期
-                    case FiledMapType.CURTIME:			// 当前时间
+                    case FiledMapType.SystemDataMap:			// 当前日期/时间
                         // CURDATETIME:''=>TARGETTABLENAME[fieldname];
                         // CURDATE:''=>TARGETTABLENAME[fieldname];
                         // CURTIME:''=>TARGETTABLENAME[fieldname];
@@ -548,7 +546,7 @@ namespace SyveNia
 
                 conditionItem.FieldName = dr["name"].ToString();
 
-                conditionItem.curEditType = ConditionEditType.EDIT;
+                conditionItem.curEditType = ConditionEditType.String;
 
                 strFiledType = dr["type"].ToString().ToLower().Trim();
 
@@ -557,16 +555,16 @@ namespace SyveNia
                 {
                     case "varchar":
                     case "char":
-                        conditionItem.curEditType = ConditionEditType.EDIT;
+                        conditionItem.curEditType = ConditionEditType.String;
                         break;
                     case "int":
-                        conditionItem.curEditType = ConditionEditType.INT;
+                        conditionItem.curEditType = ConditionEditType.Number;
                         break;
                     case "float":
-                        conditionItem.curEditType = ConditionEditType.INT;
+                        conditionItem.curEditType = ConditionEditType.Number;
                         break;
                     case "datetime":
-                        conditionItem.curEditType = ConditionEditType.DATETIME;
+                        conditionItem.curEditType = ConditionEditType.Date;
                         break;
                     default:
                         continue;
@@ -617,7 +615,7 @@ namespace SyveNia
 
                 conditionItem.FieldName = dr["name"].ToString();
 
-                conditionItem.curEditType = ConditionEditType.EDIT;
+                conditionItem.curEditType = ConditionEditType.String;
 
                 strFiledType = dr["type"].ToString().ToLower().Trim();
 
@@ -626,16 +624,16 @@ namespace SyveNia
                 {
                     case "varchar":
                     case "char":
-                        conditionItem.curEditType = ConditionEditType.EDIT;
+                        conditionItem.curEditType = ConditionEditType.String;
                         break;
                     case "int":
-                        conditionItem.curEditType = ConditionEditType.INT;
+                        conditionItem.curEditType = ConditionEditType.Number;
                         break;
                     case "float":
-                        conditionItem.curEditType = ConditionEditType.INT;
+                        conditionItem.curEditType = ConditionEditType.Number;
                         break;
                     case "datetime":
-                        conditionItem.curEditType = ConditionEditType.DATETIME;
+                        conditionItem.curEditType = ConditionEditType.Date;
                         break;
                     default:
                         continue;
@@ -656,7 +654,7 @@ namespace SyveNia
 
             string strTableRealSQL = "";
 
-            if (curTable.TaskSourceTableConfig.sourceTableType == TableType.CUSTOM)
+            if (curTable.TaskSourceTableConfig.sourceTableType == TableType.VirtualTable)
             {
                 sql = curTable.TaskSourceTableConfig.CustomSQL;
             }
@@ -699,18 +697,18 @@ namespace SyveNia
                 return "";
             }
 
-            if (curTable.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType == InncrementSynType.NONE)
+            if (curTable.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType == InncrementSynType.None)
             {
                 return "";
             }
 
-            if (curTable.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType == InncrementSynType.TIME)
+            if (curTable.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType == InncrementSynType.TimeBlock)
             {
                 // 时间增量更新
                 strConditionstr = GetTimeInncrementCondition(curTable);
             }
 
-            if (curTable.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType == InncrementSynType.FIELD)
+            if (curTable.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType == InncrementSynType.RowMarkUpdate)
             {
                 // 中间字段辅助增量更新
                 strConditionstr = "(" + strKindField + " not in(select " + strKindField + "))";
@@ -775,12 +773,12 @@ namespace SyveNia
                 // Oracle and MDB get #value#, and the rest get 'value'.
                 switch (this.curTaskStruct.dbAccess_Source.curDBKind)
                 {
-                    case DBKind.SQLSERVER2000:
+                    case DBKind.SQLServer:
                         strFiledSynCondition = strFiledSynCondition + "'" + strLastTime + "'";
                         break;
-                    case DBKind.ACCESS:
-                    case DBKind.ORACEL:
-                    case DBKind.MDB:
+                    case DBKind.Access:
+                    case DBKind.Oracle:
+                    case DBKind.OLEDB:
                         strFiledSynCondition = strFiledSynCondition + "#" + strLastTime + "#";
                         break;
                     default:

@@ -93,7 +93,7 @@ namespace SyveNia
 
                 switch (curTableEvenConfig.EventFunction)
                 {
-                    case EventFunction.ExecSql: //执行SQL语句
+                    case EventFunction.ExecSQL: //执行SQL语句
                         this.ExecSQLFunction(curTableEvenConfig);
                         break;
                     case EventFunction.SetVarBySQL: //根据查询语句为变量赋值
@@ -137,7 +137,7 @@ namespace SyveNia
                         if (!dbAccess_Source.ExecSql(strRealSQL))
                         {
                             //写失败日志
-                            curTaskStruct.logInfo.WriteLog(ExecErrType.SQLError, "执行自定义SQL语句【" + strRealSQL + "】有误,错误信息:" + dbAccess_Source.ErrMsg);
+                            curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, "执行自定义SQL语句【" + strRealSQL + "】有误,错误信息:" + dbAccess_Source.ErrMsg);
                         }
                         break;
                     case DataDirectionType.Target:
@@ -152,7 +152,7 @@ namespace SyveNia
                         if (!dbAccess_Target.ExecSql(strRealSQL))
                         {
                             //写失败日志
-                            curTaskStruct.logInfo.WriteLog(ExecErrType.SQLError, "执行自定义SQL语句【" + strRealSQL + "】有误,错误信息:" + dbAccess_Target.ErrMsg);
+                            curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, "执行自定义SQL语句【" + strRealSQL + "】有误,错误信息:" + dbAccess_Target.ErrMsg);
                         }
                         break;
                 }
@@ -193,7 +193,7 @@ namespace SyveNia
                         if (!dbAccess_Source.GetDataTable(strRealSQL, ref dt))
                         {
                             //写失败日志
-                            curTaskStruct.logInfo.WriteLog(ExecErrType.SQLError, "执行语句【" + strRealSQL + "】赋值有误,错误信息:" + dbAccess_Source.ErrMsg);
+                            curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, "执行语句【" + strRealSQL + "】赋值有误,错误信息:" + dbAccess_Source.ErrMsg);
                         }
                         break;
                     case DataDirectionType.Target:
@@ -207,7 +207,7 @@ namespace SyveNia
                         if (!dbAccess_Target.GetDataTable(strRealSQL, ref dt))
                         {
                             //写失败日志
-                            curTaskStruct.logInfo.WriteLog(ExecErrType.SQLError, "执行语句【" + strRealSQL + "】赋值有误,错误信息:" + dbAccess_Target.ErrMsg);
+                            curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, "执行语句【" + strRealSQL + "】赋值有误,错误信息:" + dbAccess_Target.ErrMsg);
                         }
                         break;
                 }

@@ -14,7 +14,7 @@ namespace SyveNia
     public class CTaskEventOp
     {
         /// <summary>
-        /// This class runs events for the whole task. Only ExecSql and SetVarBySQL are handled.
+        /// This class runs events for the whole task. Only ExecSQL and SetVarBySQL are handled.
         /// There is no row here, so ModifyFieldValueBySource events are ignored.
         /// </summary>
         CTaskRunInfoStruct curTaskStruct;
@@ -46,7 +46,7 @@ namespace SyveNia
 
                 switch (curTaskRunEven.EventFunction)
                 {
-                    case EventFunction.ExecSql: //执行SQL语句
+                    case EventFunction.ExecSQL: //执行SQL语句
                         this.ExecSQLFunction(curTaskRunEven);
                         break;
                     case EventFunction.SetVarBySQL: //根据查询语句为变量赋值

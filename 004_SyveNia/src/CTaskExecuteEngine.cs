@@ -69,7 +69,7 @@ namespace SyveNia
             //获取任务的参数
             TaskSaveAndLoad tskSave;
             tskSave = new TaskSaveAndLoad(curTaskStruct.dbAccess_ETL.curDBKind, curTaskStruct.dbAccess_ETL.ConnStr);
-            curTaskStruct.TaskConfigStructInfo = tskSave.GetTaskConfigInfo(this.curTaskStruct.strTaskID, out strErrMsg);
+            curTaskStruct.TaskConfigStructInfo = tskSave.GetTaskConfigInfo(this.curTaskStruct.strTaskID, ref strErrMsg);
             // Failure to load settings leaves taskRunMoments at ExstractTaskConfig rather than
             // TaskRunError.
             if (curTaskStruct.TaskConfigStructInfo == null)
@@ -103,7 +103,7 @@ namespace SyveNia
             // state.
             switch (curTaskStruct.TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName)
             {
-                case (TaskType.NormalTask):
+                case (TaskType.Normal):
                     {
                         NormalRun();
                         break;
@@ -164,7 +164,7 @@ namespace SyveNia
                  " FROM " + ETLTableName.Tab_TskBiTaskConfig + " WHERE " +
                  TaskConfigTableField.TaskID + "=" + curTaskStruct.strTaskID;
             DataTable dtTemp = new DataTable();
-            if (!dbTempAccess.GetDataTable(strSql, out dtTemp)) return false;
+            if (!dbTempAccess.GetDataTable(strSql, ref dtTemp)) return false;
             if (dtTemp == null || dtTemp.Rows.Count == 0) return false;
             // The enable flag is compared as text against the integer value of
             // TaskEnStartFlag.Enable, so a stored value with padding or a different numeric format
@@ -174,7 +174,7 @@ namespace SyveNia
             TaskSaveAndLoad tsk = new TaskSaveAndLoad();
             RunCycleConfig runCycleConfig = new RunCycleConfig();
 
-            if (!tsk.InitTaskRunCycleConfig(dtTemp, out runCycleConfig)) return false;
+            if (!tsk.InitTaskRunCycleConfig(dtTemp, ref runCycleConfig)) return false;
 
             //获取上次运行的时间
             string strRunTime = GetTaskLastRunTime(dbTempAccess);
@@ -197,7 +197,7 @@ namespace SyveNia
             // Only the first row is fetched; with the ORDER BY on end time descending this is the
             // most recent run. An empty string is returned both on query failure and when the task
             // has never run, and JugeTaskEnRun receives that empty value unchanged.
-            if (!opDB.GetDataTable(sql, out dttemp,0,1)) return "";//如果执行sql语句失败
+            if (!opDB.GetDataTable(sql, ref dttemp,0,1)) return "";//如果执行sql语句失败
             else if (dttemp.Rows.Count == 0) return "";
             else
                 return dttemp.Rows[0]["TaskEndTime"].ToString();//获取最后一次执行时间
@@ -210,9 +210,9 @@ namespace SyveNia
         {
             switch (this.curTaskStruct.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType)
             {
-                case (DataSourceType.UseSPGet):
+                case (DataSourceType.DB):
                     {
-                        this.curTaskStruct.dstSource = DataSourceType.UseSPGet;
+                        this.curTaskStruct.dstSource = DataSourceType.DB;
                         break;
                     }
                 case (DataSourceType.OtherTaskResult):
@@ -220,9 +220,9 @@ namespace SyveNia
                         this.curTaskStruct.dstSource = DataSourceType.OtherTaskResult;
                         break;
                     }
-                case (DataSourceType.Local):
+                case (DataSourceType.File):
                     {
-                        this.curTaskStruct.dstSource = DataSourceType.Local;
+                        this.curTaskStruct.dstSource = DataSourceType.File;
                         break;
                     }
                 case (DataSourceType.FileFolder):
@@ -236,21 +236,21 @@ namespace SyveNia
                         break;
                     }
             }
-            // Only UseSPGet and Local sources get an access object here. For FileFolder,
+            // Only DB and File sources get an access object here. For FileFolder,
             // OtherTaskResult and OracleLog, dbAccess_Source stays as it was, which matters for
             // code that opens the source unconditionally.
-            if (this.curTaskStruct.dstSource == DataSourceType.UseSPGet)
+            if (this.curTaskStruct.dstSource == DataSourceType.DB)
             {
-                DBKind eKind = DBKind.Kind_AnyDB;
-                DBConfigInfo dbConfigInfo = this.curTaskStruct.TaskConfigStructInfo.TaskDBSourceConfig.DBConfig;
+                DBKind eKind = DBKind.None;
+                DBLinkConfig dbConfigInfo = this.curTaskStruct.TaskConfigStructInfo.TaskDBSourceConfig.DBConfig;
                 string connStr = "";
                 DBConnOp dbConnOp=new DBConnOp(dbConfigInfo);
-                connStr=dbConnOp.GetConnStr(out eKind);
+                connStr=dbConnOp.GetConnStr(ref eKind);
                 this.curTaskStruct.dbAccess_Source = new DBAccess(eKind, connStr);
             }
-            else if (this.curTaskStruct.dstSource == DataSourceType.Local)
+            else if (this.curTaskStruct.dstSource == DataSourceType.File)
             {
-                DBKind eKind = DBKind.Kind_Text;
+                DBKind eKind = DBKind.FileDb;
                 string connStr = this.curTaskStruct.TaskConfigStructInfo.TaskDBSourceConfig.SelFileOrFolderPath;
                 // The folder path gets a trailing separator appended before it is used as the
                 // text-source connection string; the open/close below only probes the source, and
@@ -263,9 +263,9 @@ namespace SyveNia
             //初始化目标
             switch (this.curTaskStruct.TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType)
             {
-                case (DataSourceType.UseSPGet):
+                case (DataSourceType.DB):
                     {
-                        this.curTaskStruct.dstTarget = DataSourceType.UseSPGet;
+                        this.curTaskStruct.dstTarget = DataSourceType.DB;
                         break;
                     }
                 case (DataSourceType.OtherTaskResult):
@@ -273,9 +273,9 @@ namespace SyveNia
                         this.curTaskStruct.dstTarget = DataSourceType.OtherTaskResult;
                         break;
                     }
-                case (DataSourceType.Local):
+                case (DataSourceType.File):
                     {
-                        this.curTaskStruct.dstTarget = DataSourceType.Local;
+                        this.curTaskStruct.dstTarget = DataSourceType.File;
                         break;
                     }
                 case (DataSourceType.FileFolder):
@@ -289,18 +289,18 @@ namespace SyveNia
                         break;
                     }
             }
-            if (this.curTaskStruct.dstTarget == DataSourceType.UseSPGet)
+            if (this.curTaskStruct.dstTarget == DataSourceType.DB)
             {
-                DBKind eKind = DBKind.Kind_AnyDB;
-                DBConfigInfo dbConfigInfo = this.curTaskStruct.TaskConfigStructInfo.TaskDBTargetConfig.DBConfig;
+                DBKind eKind = DBKind.None;
+                DBLinkConfig dbConfigInfo = this.curTaskStruct.TaskConfigStructInfo.TaskDBTargetConfig.DBConfig;
                 string connStr = "";
                 DBConnOp dbConnOp=new DBConnOp(dbConfigInfo);
-                connStr = dbConnOp.GetConnStr(out eKind);
+                connStr = dbConnOp.GetConnStr(ref eKind);
                 curTaskStruct.dbAccess_Target = new DBAccess(eKind, connStr);
             }
-            else if (this.curTaskStruct.dstTarget == DataSourceType.Local )
+            else if (this.curTaskStruct.dstTarget == DataSourceType.File )
             {
-                DBKind eKind = DBKind.Kind_Text;
+                DBKind eKind = DBKind.FileDb;
                 string connStr = this.curTaskStruct.TaskConfigStructInfo.TaskDBTargetConfig.SelFileOrFolderPath;
                 string strDataFilePath = connStr;
                 // A local target file is deleted before the run, so every run writes a fresh file.
@@ -334,11 +334,11 @@ namespace SyveNia
         {
             this.curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.TaskStartRun;
             CTaskEventOp taskEvent = new CTaskEventOp(this.curTaskStruct);
-            taskEvent.RunTaskEven(TaskEvent.OnBegin);
+            taskEvent.RunTaskEven(TaskEvent.TaskBefore);
             switch (this.curTaskStruct.dstSource)
             {
-                case (DataSourceType.UseSPGet):
-                case DataSourceType.Local:
+                case (DataSourceType.DB):
+                case DataSourceType.File:
                     {
                         //尝试连接数据库
                         if (!TestSourceAndTargetDB()) this.curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.TaskRunError;
@@ -431,7 +431,7 @@ namespace SyveNia
             //先保存记录信息
             this.curTaskStruct.logInfo = new CLogInfo(curTaskStruct);
             CTaskEventOp taskEvent = new CTaskEventOp(curTaskStruct);
-            taskEvent.RunTaskEven(TaskEvent.OnBegin);
+            taskEvent.RunTaskEven(TaskEvent.TaskBefore);
             // If either the dictionary file or the log file is missing, the run returns without
             // writing a log entry; only a source connection failure is logged.
             if (!JugeOracleLogExist()) return;//判断日志文件是否存在
@@ -469,12 +469,12 @@ namespace SyveNia
             this.curTaskStruct.logInfo = new CLogInfo(curTaskStruct);
             this.curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.TaskStartRun;
             CTaskEventOp taskEvent = new CTaskEventOp(this.curTaskStruct);
-            taskEvent.RunTaskEven(TaskEvent.OnBegin);
-            // Filtered delete runs only against a UseSPGet database source; every other source
-            // kind ends silently after the OnBegin event.
+            taskEvent.RunTaskEven(TaskEvent.TaskBefore);
+            // Filtered delete runs only against a DB database source; every other source
+            // kind ends silently after the TaskBefore event.
             switch (this.curTaskStruct.dstSource)
             {
-                case DataSourceType.UseSPGet:
+                case DataSourceType.DB:
                     {
                         CScreenDelDataOp taskOp = new CScreenDelDataOp(this.curTaskStruct);
                         taskOp.BeginExecute();

@@ -77,9 +77,9 @@ namespace SyveNia
                             cm.TaskThreadState = ThreadOpState.OpIng;
                             return cm;
                         }
-                        else if (cm.TaskThreadState == ThreadOpState.OpWaitLogDo)
+                        else if (cm.TaskThreadState == ThreadOpState.Analysis)
                         {
-                            // A table in OpWaitLogDo may still become available, so the scan is
+                            // A table in Analysis may still become available, so the scan is
                             // repeated rather than returning null.
                             HaveNoComplete = true;
                         }
@@ -153,8 +153,8 @@ namespace SyveNia
             this.varList = null;
             this.dbAccess_Source = null;
             this.dbAccess_Target = null;
-            this.dstSource = DataSourceType.Oracle;
-            this.dstTarget = DataSourceType.Oracle;
+            this.dstSource = DataSourceType.OracleLog;
+            this.dstTarget = DataSourceType.OracleLog;
             this.dataBlockQueue = new CNeedSaveDataBlockQueue();
             this.curRunState = new CTaskRunStateInfo();
             this.curDBObject = null;

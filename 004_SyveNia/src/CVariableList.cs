@@ -133,16 +133,16 @@ namespace SyveNia
             switch (curVariableConfig.VarTypeName)
             {
                 case VarSysDB.DateAndTime:
-                    curFiledType = LorlaLio.DBAccess.FieldType.ftDateTime;
+                    curFiledType = LorlaLio.DBAccess.FieldType.DATE;
                     break;
                 case VarSysDB.Date:
-                    curFiledType = LorlaLio.DBAccess.FieldType.ftDateTimeOnlyDate;
+                    curFiledType = LorlaLio.DBAccess.FieldType.DATE;
                     break;
                 case VarSysDB.ISInt:
-                    curFiledType = LorlaLio.DBAccess.FieldType.ftNumber;
+                    curFiledType = LorlaLio.DBAccess.FieldType.NUMBER;
                     break;
                 default:
-                    curFiledType = LorlaLio.DBAccess.FieldType.ftString;
+                    curFiledType = LorlaLio.DBAccess.FieldType.VARCHAR;
                     break;
             }
             return strRet;
@@ -154,7 +154,7 @@ namespace SyveNia
         /// </summary>
         public SQLParams GetSqlParam(string strVarName)
         {
-            LorlaLio.DBAccess.FieldType curFiledType = LorlaLio.DBAccess.FieldType.ftString;
+            LorlaLio.DBAccess.FieldType curFiledType = LorlaLio.DBAccess.FieldType.VARCHAR;
             LorlaLio.DBAccess.SQLParams curSQLParams = new LorlaLio.DBAccess.SQLParams();
             curSQLParams.ParamName = strVarName;
             curSQLParams.ParamValue = this.GetVarValue(strVarName, ref curFiledType);

@@ -286,7 +286,7 @@ namespace SyveNia
                     {
                         // A failed page stops this table only. Rows already written stay on the
                         // sheet, and the next table still runs.
-                        curTaskStruct.logInfo.WriteLog(ExecErrType.Err_SqlExecuteError, "数据导出Excel失败：在获取【" + curDefine.TableName + "】数据时，遇到异常：查看系统日志查看错误详情");
+                        curTaskStruct.logInfo.WriteLog(ExecErrType.QueryDataError, "数据导出Excel失败：在获取【" + curDefine.TableName + "】数据时，遇到异常：查看系统日志查看错误详情");
                         break;
                     }
 
@@ -374,7 +374,7 @@ namespace SyveNia
             // to the table name when empty.
             if (dt_TableDic == null || dt_TableDic.Rows.Count == 0)
             {
-                TableMC = curTaskStruct.curDBObject.GetTableMC(curDefine.TableName.ToUpper().Trim(), DataDirectionType.SelDatabase);
+                TableMC = curTaskStruct.curDBObject.GetTableMC(curDefine.TableName.ToUpper().Trim(), DataDirectionType.Source);
                 if (string.IsNullOrEmpty(TableMC))
                 {
                     TableMC = curDefine.TableName;

@@ -171,7 +171,7 @@ namespace SyveNia
 
             //查询得到记录
             DataTable dtQuery = new DataTable();
-            if (!dbAccessTarget.GetDataTable(strSql, out dtQuery))
+            if (!dbAccessTarget.GetDataTable(strSql, ref dtQuery))
             {
                 this.updateErrCounrt++;
                 // Logs errors 1 to limit-1 in full; the one notice comes at exactly the limit;
@@ -179,7 +179,7 @@ namespace SyveNia
                 // the notice.
                 if (updateErrCounrt < curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                 {
-                    curTaskStruct.logInfo.WriteLog(ExecErrType.DBQueryErr, "执行目标写数据时发生错误！数据库表:" + this.curDataBlock.strTargetTableName + " 执行的SQL:" + strSql + ",错误消息:" + dbAccessTarget.ErrMsg);
+                    curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, "执行目标写数据时发生错误！数据库表:" + this.curDataBlock.strTargetTableName + " 执行的SQL:" + strSql + ",错误消息:" + dbAccessTarget.ErrMsg);
                 }
 
                 if (updateErrCounrt == curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)

@@ -77,17 +77,17 @@ namespace SyveNia
                 if (curDataBlock.BeforeRowSaveHaveEvent)
                 {
                     CTableEventOp curTableEvenOp = new CTableEventOp(curTaskStruct, curDataBlock.strTableID);
-                    curTableEvenOp.RunTableEven(TableEvent.BeforeSave);
+                    curTableEvenOp.RunTableEven(TableEvent.BeforeRowSave);
                 }
                 bSucOp = OpDataRow(curRow);
                 //操作后检查是否需要事件
                 if (curDataBlock.AfterRowSaveHaveEvent)
                 {
                     CTableEventOp curTableEvenOp = new CTableEventOp(curTaskStruct, curDataBlock.strTableID);
-                    curTableEvenOp.RunTableEven(TableEvent.AfterSave);
+                    curTableEvenOp.RunTableEven(TableEvent.AfterRowSave);
                 }
 
-                if (curDataBlock.InncrementSyn == InncrementSynType.FlagsInnSyn)
+                if (curDataBlock.InncrementSyn == InncrementSynType.RowMarkUpdate)
                 {
                     curDataBlock.dtSoureData.Rows[curRowIndex][curDataBlock.InncrementSynField] = 1;
                 }
@@ -150,22 +150,22 @@ namespace SyveNia
                         break;
                     case "system.string":
                         #region 设置头尾
-                        if (dbAccessTarget.curDBKind == DBKind.KindOleDB)
+                        if (dbAccessTarget.curDBKind == DBKind.OLEDB)
                         {
                             curInfo.HeadStr = "'";
                             curInfo.EndStr = "'";
                         }
-                        else if (dbAccessTarget.curDBKind == DBKind.KindMSSQL)
+                        else if (dbAccessTarget.curDBKind == DBKind.SQLServer)
                         {
                             curInfo.HeadStr = "N'";
                             curInfo.EndStr = "'";
                         }
-                        else if (dbAccessTarget.curDBKind == DBKind.KindMySQL)
+                        else if (dbAccessTarget.curDBKind == DBKind.MySQL)
                         {
                             curInfo.HeadStr = "N'";
                             curInfo.EndStr = "'";
                         }
-                        else if (dbAccessTarget.curDBKind == DBKind.KindOracle)
+                        else if (dbAccessTarget.curDBKind == DBKind.Oracle)
                         {
                             curInfo.HeadStr = "N'";
                             curInfo.EndStr = "'";
@@ -195,7 +195,7 @@ namespace SyveNia
         /// </summary>
         private void RemoveInnSynFlag()
         {
-            if (curDataBlock.InncrementSyn != InncrementSynType.FlagsInnSyn)
+            if (curDataBlock.InncrementSyn != InncrementSynType.RowMarkUpdate)
                 return;
             if (curDataBlock.strTargetUpdateFieldList.Contains(curDataBlock.InncrementSynField) == false)
             {
@@ -230,7 +230,7 @@ namespace SyveNia
                         }
                         if (updateErrCounrt == this.curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                         {
-                            curTaskStruct.logInfo.WriteLog(ExecErrType.IsMax, "写入日志达到限制条数后，不再写入错误日志");
+                            curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "写入日志达到限制条数后，不再写入错误日志");
                         }
                         return false;
                     }
@@ -255,7 +255,7 @@ namespace SyveNia
                         }
                         if (updateErrCounrt == this.curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                         {
-                            curTaskStruct.logInfo.WriteLog(ExecErrType.IsMax, "写入日志达到限制条数后，不再写入错误日志");
+                            curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "写入日志达到限制条数后，不再写入错误日志");
                         }
                         return false;
                     }
@@ -313,7 +313,7 @@ namespace SyveNia
                 strHaderCols = strHaderCols + curFiledInfo.FieldHeadStr + curFiledInfo.Name + curFiledInfo.FieldEndStr;
                 if (curFiledInfo.FiledType == "system.datetime")
                 {
-                    if (this.dbAccessTarget.curDBKind == DBKind.KindOracle)
+                    if (this.dbAccessTarget.curDBKind == DBKind.Oracle)
                     {
                         if (strColumnValue.Length > 10)
                         {
@@ -368,7 +368,7 @@ namespace SyveNia
             {
                 index++;
                 DBParams curParam = new DBParams();
-                curParam.curType = ParamType.BLOB;
+                curParam.curType = ParamType.Oracle_Blob;
                 curParam.ParamName = item;
                 curParam.ParamValue = curRow[item];
                 lstParams[index] = curParam;
@@ -377,7 +377,7 @@ namespace SyveNia
             {
                 index++;
                 DBParams curParam = new DBParams();
-                curParam.curType = ParamType.CLOB;
+                curParam.curType = ParamType.Oracle_Clob;
                 curParam.ParamName = item;
                 curParam.ParamValue = curRow[item];
                 lstParams[index] = curParam;
@@ -409,9 +409,9 @@ namespace SyveNia
                 if (curFiledInfo.IsBLOB || curFiledInfo.IsCLOB)
                 {
                     #region  获得BLOB或者CLOB对象
-                    if (dbAccessTarget.curDBKind == DBKind.KindOleDB
-                        || dbAccessTarget.curDBKind == DBKind.KindODBC
-                        || dbAccessTarget.curDBKind == DBKind.KindDB2 || dbAccessTarget.curDBKind == DBKind.KindSQLite)
+                    if (dbAccessTarget.curDBKind == DBKind.OLEDB
+                        || dbAccessTarget.curDBKind == DBKind.ODBC
+                        || dbAccessTarget.curDBKind == DBKind.DB2 || dbAccessTarget.curDBKind == DBKind.SQLite)
                     {
                         strColValue = strColValue + ":" + curFiledInfo.Name;
                     }

@@ -81,18 +81,18 @@ namespace SyveNia
 			if(!HasFind)//如果没有找到需要Insert
 			{
 				strRetSQL = this.GetInsertSQL(rowJuge);
-				curRowUpdateState = ETLWebInterface.RowUpdateState.Insert;
+				curRowUpdateState = ETLWebInterface.RowUpdateState.Inserted;
 				return strRetSQL;
 			}
 			else 
 			{
 				//判断行数据是否完全相同，如果不完全相同则返回Update语句
 				strRetSQL = this.GetUpdateSQL(rowJuge,RowFind);
-				curRowUpdateState = ETLWebInterface.RowUpdateState.Update;
+				curRowUpdateState = ETLWebInterface.RowUpdateState.Modify;
 				if(string.IsNullOrEmpty(strRetSQL))
 				{
 					//RowUpdateState是一个Flag类型，按位计算
-					curRowUpdateState = ETLWebInterface.RowUpdateState.NotUpdate;
+					curRowUpdateState = ETLWebInterface.RowUpdateState.OPIgnoreNotSave;
 				}
 				return strRetSQL;
 			}
@@ -165,7 +165,7 @@ namespace SyveNia
 		/// <returns>行的更新状态</returns>
 		private ETLWebInterface.RowUpdateState JugeDataRow(DataRow rowCur,DataRow  rowFind)
 		{
-			ETLWebInterface.RowUpdateState curRowUpdateState = ETLWebInterface.RowUpdateState.NotUpdate;
+			ETLWebInterface.RowUpdateState curRowUpdateState = ETLWebInterface.RowUpdateState.OPIgnoreNotSave;
 
 			//判断一行记录是否前后不相等
 			Object o1 = null;
@@ -184,7 +184,7 @@ namespace SyveNia
 
 			if(JugeRowIsEqual)
 			{
-				curRowUpdateState = ETLWebInterface.RowUpdateState.Update;
+				curRowUpdateState = ETLWebInterface.RowUpdateState.Modify;
 			}
 
 			return curRowUpdateState;

@@ -27,7 +27,7 @@ namespace SyveNia
         public bool NeedRun()
         {
             // Manually run tasks are never started by the scheduler.
-            if (TaskRunCycleConfig.taskRunModel == RunModel.Hand)
+            if (TaskRunCycleConfig.taskRunModel == RunModel.ManualRun)
             {
                 return false;
             }

@@ -9,7 +9,6 @@ using System.Collections;
 using System.Runtime.CompilerServices;
 using TeldeZa;
 using System.Net.NetworkInformation;
-using LorlaLio.DBAccess.Model;
 
 namespace SyveNia
 {
@@ -202,7 +201,7 @@ namespace SyveNia
                 }
 
                 DataTable dt = new DataTable();
-                string sql = "select * from task where TaskID='" + safeTaskID + "'";
+                string sql = "select * from BD_ETL_TaskListInfo where TaskID='" + safeTaskID + "'";
                 if (!opDB.GetDataTable(sql, ref dt))
                 {
                     ErrMsg = opDB.ErrMsg;

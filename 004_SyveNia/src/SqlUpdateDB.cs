@@ -86,7 +86,7 @@ namespace SyveNia
         {
             // The column is removed only in target-sync-state mode, and only when the target
             // update list does not itself contain the flag field.
-            if ((curDataBlock.InncrementSyn != InncrementSynType.目标同步状态) ||
+            if ((curDataBlock.InncrementSyn != InncrementSynType.RowMarkUpdate) ||
                 (curDataBlock.strTargetUpdateFieldList.Contains(curDataBlock.InncrementSynField)))
                 return;
             // The column is removed from dtDataBlock only. NormalUpdate and batchOpTable still
@@ -124,7 +124,7 @@ namespace SyveNia
                     }
                 }
 
-                if (dbAccessTarget.curDBKind == DBKind.ORACLE)
+                if (dbAccessTarget.curDBKind == DBKind.Oracle)
                 {
                     // On Oracle, a column name for which IsKeyStr is true is wrapped in single
                     // quotes wherever the name is written into SQL.
@@ -149,22 +149,22 @@ namespace SyveNia
                         break;
 
                     case "system.datetime":
-                        if (dbAccessTarget.curDBKind == DBKind.SQL)
+                        if (dbAccessTarget.curDBKind == DBKind.SQLServer)
                         {
                             colTemp.HeadStr = "'";
                             colTemp.EndStr = "'";
                         }
-                        else if (dbAccessTarget.curDBKind == DBKind.ORACLE)
+                        else if (dbAccessTarget.curDBKind == DBKind.Oracle)
                         {
                             colTemp.HeadStr = "'";
                             colTemp.EndStr = "'";
                         }
-                        else if (dbAccessTarget.curDBKind == DBKind.ACCESS)
+                        else if (dbAccessTarget.curDBKind == DBKind.Access)
                         {
                             colTemp.HeadStr = "'";
                             colTemp.EndStr = "'";
                         }
-                        else if (dbAccessTarget.curDBKind == DBKind.MYSQL)
+                        else if (dbAccessTarget.curDBKind == DBKind.MySQL)
                         {
                             // MySQL datetime literals are wrapped in cast('...' as datetime).
                             // Every other kind uses a plain quoted literal.
@@ -224,13 +224,13 @@ namespace SyveNia
                     CTableEventOp RowEvenOP = new CTableEventOp(curTaskStruct,
                         this.GetTableMappingObject(curDataBlock.strTableID), 
                         dataRowSource, curRow);
-                    RowEvenOP.RunTableEven(TableEvent.保存行前);
+                    RowEvenOP.RunTableEven(TableEvent.BeforeRowSave);
                 }
                 //行事件执行
                 treadRunProgress.OpRowCount++;
                 curTableRunLogInfo.curUpdateTotal.OpRowCount++;
 
-                curExecState = RowUpdateState.取消操作;
+                curExecState = RowUpdateState.NoNeedRun;
                 if (opJugeBuffer == null)
                 {
                     curExecState = OpDataRow(curRow);
@@ -242,36 +242,36 @@ namespace SyveNia
                 
                 switch (curExecState)
                 {
-                    case RowUpdateState.插入行:
+                    case RowUpdateState.Inserted:
                         treadRunProgress.OpInsertCount++;
                         curTableRunLogInfo.curUpdateTotal.OpInsertCount++;
                         break;
 
-                    case RowUpdateState.修改行:
+                    case RowUpdateState.Modify:
                         treadRunProgress.OpUpdateCount++;
                         curTableRunLogInfo.curUpdateTotal.OpUpdateCount++;
                         break;
 
-                    case RowUpdateState.执行错误:
+                    case RowUpdateState.OpErr:
                         treadRunProgress.OpErrCount++;
                         curTableRunLogInfo.curUpdateTotal.OpErrCount++;
                         break;
 
-                    case RowUpdateState.缺少主键:
+                    case RowUpdateState.OpIgnore:
                         break;
 
-                    case RowUpdateState.忽略执行:
+                    case RowUpdateState.OPIgnoreNotSave:
                         treadRunProgress.OPIgnoreCount++;
                         curTableRunLogInfo.curUpdateTotal.OPIgnoreCount++;
                         break;
 
-                    case RowUpdateState.取消操作:
+                    case RowUpdateState.NoNeedRun:
                         break;
                 }
 
                 // Every outcome except an execution error counts as a success, including ignored,
                 // cancelled and missing-key rows. Each of these also sets the sync flag.
-                if (curExecState != RowUpdateState.执行错误)
+                if (curExecState != RowUpdateState.OpErr)
                 {
                     treadRunProgress.OpSucCount++;
 
@@ -285,11 +285,11 @@ namespace SyveNia
                         CTableEventOp RowEvenOP = new CTableEventOp(curTaskStruct,
                             this.GetTableMappingObject(curDataBlock.strTableID), 
                             dataRowSource, curRow);
-                        RowEvenOP.RunTableEven(TableEvent.保存行后); 
+                        RowEvenOP.RunTableEven(TableEvent.AfterRowSave); 
                     }
                     //行事件执行
 
-                    if (curDataBlock.InncrementSyn == InncrementSynType.目标同步状态)
+                    if (curDataBlock.InncrementSyn == InncrementSynType.RowMarkUpdate)
                         curDataBlock.dtSoureData.Rows[index][curDataBlock.InncrementSynField] = 1;
                 }
                 else
@@ -304,7 +304,7 @@ namespace SyveNia
                         CTableEventOp RowEvenOP = new CTableEventOp(curTaskStruct,
                             this.GetTableMappingObject(curDataBlock.strTableID),
                             dataRowSource, curRow);
-                        RowEvenOP.RunTableEven(TableEvent.保存行失败); 
+                        RowEvenOP.RunTableEven(TableEvent.RowSaveFail); 
                     }
                     //行事件执行
                 }
@@ -331,7 +331,7 @@ namespace SyveNia
         RowUpdateState OpDataRow(DataRow curRow)
         {
             bool reState = true;
-            RowUpdateState curState = RowUpdateState.取消操作;
+            RowUpdateState curState = RowUpdateState.NoNeedRun;
 
             string strQueryCondition = "";
             string strQuerySql = GetQuerySqlStr(curRow, ref strQueryCondition);
@@ -344,17 +344,17 @@ namespace SyveNia
                 this.updateErrCounrt++;
                 if (updateErrCounrt < curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                 {
-                    curTaskStruct.logInfo.WriteLog(ExecErrType.数据库操作,
+                    curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError,
                         "目标表" + curDataBlock.strTargetTableName +
                         " 执行更新语句查询出错,Sql=\r\n" + strQuerySql + "\r\n报错信息：\r\n" + dbAccessTarget.ErrMsg);
                 }
 
                 if (updateErrCounrt == curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                 {
-                    curTaskStruct.logInfo.WriteLog(ExecErrType.其他, "当前表停止写入错误的操作信息");
+                    curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "当前表停止写入错误的操作信息");
                 }
 
-                return RowUpdateState.执行错误;                
+                return RowUpdateState.OpErr;                
             }
 
             // Extra target columns are dropped so that UpdateDataToRow only compares columns the
@@ -372,7 +372,7 @@ namespace SyveNia
             #region 未找到行
             if (dtQuery.Rows.Count == 0)
             {
-                curState = RowUpdateState.插入行;
+                curState = RowUpdateState.Inserted;
                 string strInsertSql = GetInsertSQL(curRow);
                 // "!BLOB!" is a marker, not SQL. It means the row holds binary data or text too
                 // long to inline, and the insert must go through the parameter path.
@@ -388,7 +388,7 @@ namespace SyveNia
                     // DataTable update. The row counts as an error only when both fail.
                     if (!OpErrUpdate(curRow, dtQuery, strQuerySql))
                     {
-                        curState = RowUpdateState.执行错误;
+                        curState = RowUpdateState.OpErr;
                         this.updateErrCounrt++;
                         if (updateErrCounrt < curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                         {
@@ -402,7 +402,7 @@ namespace SyveNia
 
                         if (updateErrCounrt == curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                         {
-                            curTaskStruct.logInfo.WriteLog(ExecErrType.其他, "当前表停止写入错误的操作信息");
+                            curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "当前表停止写入错误的操作信息");
                         }
                     }
                 }
@@ -417,16 +417,16 @@ namespace SyveNia
                 // values as the Original version, and GetUpdateSQL uses those values for the WHERE
                 // clause and to find the changed columns.
                 curState = UpdateDataToRow(dtQuery, curRow);
-                if (curState == RowUpdateState.忽略执行)
+                if (curState == RowUpdateState.OPIgnoreNotSave)
                     return curState;
                 #endregion
 
-                curState = RowUpdateState.修改行;
+                curState = RowUpdateState.Modify;
                 string strUpdateSql = GetUpdateSQL(dtQuery.Rows[0] );
                 // An empty SQL string means nothing differs after conversion, so the row is
                 // counted as ignored and not as updated.
                 if (strUpdateSql == "")
-                    return RowUpdateState.忽略执行;
+                    return RowUpdateState.OPIgnoreNotSave;
 
                 if (strUpdateSql == "!BLOB!")
                 {
@@ -438,7 +438,7 @@ namespace SyveNia
                 {
                     if (!OpErrUpdate(curRow, dtQuery, strQuerySql))
                     {
-                        curState = RowUpdateState.执行错误;
+                        curState = RowUpdateState.OpErr;
                         this.updateErrCounrt++;
                         if (updateErrCounrt < curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                         {
@@ -452,7 +452,7 @@ namespace SyveNia
 
                         if (updateErrCounrt == curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                         {
-                            curTaskStruct.logInfo.WriteLog(ExecErrType.其他, "当前表停止写入错误的操作信息");
+                            curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "当前表停止写入错误的操作信息");
                         }
                     }
                 }
@@ -499,7 +499,7 @@ namespace SyveNia
             // MySQL treats a backslash as an escape character inside string literals, so
             // backslashes are doubled before quotes are doubled. Reversing the order would double
             // the backslash of an escaped quote.
-            if (dbAccessTarget.curDBKind == DBKind.MYSQL)
+            if (dbAccessTarget.curDBKind == DBKind.MySQL)
                 strValue = strValue.Replace("\\", "\\\\");
             return strValue.Replace("'", "''");
         }
@@ -548,7 +548,7 @@ namespace SyveNia
 
                 if (curCol.FiledType == "system.datetime")
                 {    
-                    if(dbAccessTarget.curDBKind == DBKind.MYSQL)
+                    if(dbAccessTarget.curDBKind == DBKind.MySQL)
                     {
                         // Values longer than 10 characters are taken to hold a time part. When the
                         // time is midnight, only the date is cast. For example, "2020-01-02
@@ -600,7 +600,7 @@ namespace SyveNia
             foreach (string curStr in BolbFileds)
             {
                 DBParams  curParam=new DBParams();
-                curParam.curType = ParamType.Blob;
+                curParam.curType = ParamType.Oracle_Blob;
                 curParam.ParamName = curStr;
                 curParam.ParamValue = curRow[curStr];
 
@@ -610,7 +610,7 @@ namespace SyveNia
             foreach (string curStr in ColbFileds)
             {
                 DBParams curParam = new DBParams();
-                curParam.curType = ParamType.Clob;
+                curParam.curType = ParamType.Oracle_Clob;
                 curParam.ParamName = curStr;
                 curParam.ParamValue = curRow[curStr];
                 dbParams[++index] = curParam;
@@ -650,8 +650,8 @@ namespace SyveNia
                     // These four kinds get parameter markers that start with ":". All other kinds
                     // get markers that start with "?". The DB access layer has to bind the names
                     // in that form.
-                    if (dbAccessTarget.curDBKind == DBKind.SQL || dbAccessTarget.curDBKind == DBKind.ODBC
-                        || dbAccessTarget.curDBKind == DBKind.OLEDB || dbAccessTarget.curDBKind == DBKind.SYBASE)
+                    if (dbAccessTarget.curDBKind == DBKind.SQLServer || dbAccessTarget.curDBKind == DBKind.ODBC
+                        || dbAccessTarget.curDBKind == DBKind.OLEDB || dbAccessTarget.curDBKind == DBKind.SQLAnyWhere)
                         strValTempRight += ":" + curCol.Name;
                     else
                     {
@@ -684,7 +684,7 @@ namespace SyveNia
         /// <returns></returns>
         RowUpdateState UpdateDataToRow(DataTable curTable, DataRow curRow)
         {
-            RowUpdateState rowState = RowUpdateState.修改行;
+            RowUpdateState rowState = RowUpdateState.Modify;
 
             bool bHaveDiff = false;
             DataRow curRowTarg = curTable.Rows[0];
@@ -699,7 +699,7 @@ namespace SyveNia
 
             if (!bHaveDiff)
             {
-                rowState = RowUpdateState.忽略执行;
+                rowState = RowUpdateState.OPIgnoreNotSave;
             }
 
             return rowState;
@@ -724,7 +724,7 @@ namespace SyveNia
                     if (curCol.FiledType == "system.datetime")
                     {
                         strDateValue = curRow[curCol.Name, DataRowVersion.Original].ToString();
-                        if (dbAccessTarget.curDBKind == DBKind.MYSQL)
+                        if (dbAccessTarget.curDBKind == DBKind.MySQL)
                         {
                             if (strDateValue.Length > 10)
                             {
@@ -807,7 +807,7 @@ namespace SyveNia
                     if (curCol.FiledType == "system.datetime")
                     {
                         strDateValue = strValue;
-                        if (dbAccessTarget.curDBKind == DBKind.MYSQL)
+                        if (dbAccessTarget.curDBKind == DBKind.MySQL)
                         {
                             if (strDateValue.Length > 10)
                             {
@@ -874,7 +874,7 @@ namespace SyveNia
                         if (curCol.FiledType == "system.datetime")
                         {                                              
                             strDateValue = curRow[curCol.Name].ToString();
-                            if (dbAccessTarget.curDBKind == DBKind.MYSQL)
+                            if (dbAccessTarget.curDBKind == DBKind.MySQL)
                             {
                                 if (strDateValue.Length > 10)
                                 {
@@ -910,7 +910,7 @@ namespace SyveNia
                         if (curCol.FiledType == "system.datetime")
                         {
                             strDateValue = curRow[curCol.Name, DataRowVersion.Original].ToString();
-                            if (dbAccessTarget.curDBKind == DBKind.MYSQL)
+                            if (dbAccessTarget.curDBKind == DBKind.MySQL)
                             {
                                 if (strDateValue.Length > 10)
                                 {
@@ -1006,7 +1006,7 @@ namespace SyveNia
                         if (curCol.FiledType == "system.datetime")
                         {
                             strDateValue = strValue;
-                            if (dbAccessTarget.curDBKind == DBKind.MYSQL)
+                            if (dbAccessTarget.curDBKind == DBKind.MySQL)
                             {
                                 if (strDateValue.Length > 10)
                                 {
@@ -1082,7 +1082,7 @@ namespace SyveNia
                         if (curCol.FiledType == "system.datetime")
                         {
                             strValue = curRow[curCol.Name].ToString();
-                            if (dbAccessTarget.curDBKind == DBKind.MYSQL)
+                            if (dbAccessTarget.curDBKind == DBKind.MySQL)
                             {
                                 if (strValue.Length > 10)
                                 {
@@ -1115,7 +1115,7 @@ namespace SyveNia
                         if (curCol.FiledType == "system.datetime")
                         {
                             strValue = curRow[curCol.Name, DataRowVersion.Original].ToString();
-                            if (dbAccessTarget.curDBKind == DBKind.MYSQL)
+                            if (dbAccessTarget.curDBKind == DBKind.MySQL)
                             {
                                 if (strValue.Length > 10)
                                 {
@@ -1218,7 +1218,7 @@ namespace SyveNia
                         strTemp = strTemp + curCol.FieldHeadStr + curCol.Name + curCol.FieldEndStr + "=";
                         if (curCol.FiledType == "system.datetime")
                         {
-                            if (dbAccessTarget.curDBKind == DBKind.MYSQL)
+                            if (dbAccessTarget.curDBKind == DBKind.MySQL)
                             {
                                 if (strValue.Length > 10)
                                 {
@@ -1307,7 +1307,7 @@ namespace SyveNia
             foreach (string curStr in BolbFileds)
             {
                 DBParams curParam = new DBParams();
-                curParam.curType = ParamType.Blob;
+                curParam.curType = ParamType.Oracle_Blob;
                 curParam.ParamName = curStr;
                 curParam.ParamValue = curRow[curStr];
                 dbParams[++index] = curParam;
@@ -1316,7 +1316,7 @@ namespace SyveNia
             foreach (string curStr in ColbFileds)
             {
                 DBParams curParam = new DBParams();
-                curParam.curType = ParamType.Clob;
+                curParam.curType = ParamType.Oracle_Clob;
                 curParam.ParamName = curStr;
                 curParam.ParamValue = curRow[curStr];
                 dbParams[++index] = curParam;
@@ -1443,8 +1443,8 @@ namespace SyveNia
                         }
 
                         strTemp = strTemp + curCol.FieldHeadStr + curCol.Name + curCol.FieldEndStr + "=";
-                        if (dbAccessTarget.curDBKind == DBKind.SQL || dbAccessTarget.curDBKind == DBKind.ODBC
-                            || dbAccessTarget.curDBKind == DBKind.OLEDB || dbAccessTarget.curDBKind == DBKind.SYBASE)
+                        if (dbAccessTarget.curDBKind == DBKind.SQLServer || dbAccessTarget.curDBKind == DBKind.ODBC
+                            || dbAccessTarget.curDBKind == DBKind.OLEDB || dbAccessTarget.curDBKind == DBKind.SQLAnyWhere)
                             strTemp = strTemp + ":" + curCol.Name;
                         else
                         {
@@ -1507,7 +1507,7 @@ namespace SyveNia
         {
             // Smart batch update runs only against the SQL database kind, only when the block asks
             // for it, and only when no earlier block has disabled it for this source table.
-            if (dbAccessTarget.curDBKind != DBKind.SQL)
+            if (dbAccessTarget.curDBKind != DBKind.SQLServer)
                 return false;
 
             if (curTaskStruct.dataBlockQueue.SmartParseSQLUpdateDisable.Contains(curDataBlock.strSourceTableName))
@@ -1610,16 +1610,16 @@ namespace SyveNia
                     if (fildIndex > 0)
                         strBud.Append(" and ");
 
-                    // For the SQL, ODBC, SYBASE and OLEDB kinds, a datetime key is compared
+                    // For the SQLServer, ODBC, SQLAnyWhere and OLEDB kinds, a datetime key is compared
                     // through CONVERT(VARCHAR(10),x,120), which gives only the "yyyy-MM-dd" part.
                     // For example, 2020-01-02 13:45:00 becomes 2020-01-02.
                     if (curField.TypeName.ToLower() == "system.datetime")
                     {
                         switch (dbAccessTarget.curDBKind)
                         {
-                            case DBKind.SQL:
+                            case DBKind.SQLServer:
                             case DBKind.ODBC:
-                            case DBKind.SYBASE:
+                            case DBKind.SQLAnyWhere:
                             case DBKind.OLEDB:
                                 strBud.Append("CONVERT(VARCHAR(10),");
                                 strBud.Append(curField.FieldName);
@@ -1764,7 +1764,7 @@ namespace SyveNia
                 iBatchRowEnd = curDataBlock.dtDataBlock.Rows.Count;
 
             DataRow curRow = null;
-            RowUpdateState curExecState = RowUpdateState.取消操作;
+            RowUpdateState curExecState = RowUpdateState.NoNeedRun;
             for (int i = iBatchRowBegin; i < iBatchRowEnd; i++)
             {
                 if (curTaskStruct.curRunState.ForceStop)
@@ -1790,34 +1790,34 @@ namespace SyveNia
 
                 switch (curExecState)
                 {
-                    case RowUpdateState.插入行:
+                    case RowUpdateState.Inserted:
                         treadRunProgress.OpInsertCount++;
                         curTableRunLogInfo.curUpdateTotal.OpInsertCount++;
                         break;
 
-                    case RowUpdateState.修改行:
+                    case RowUpdateState.Modify:
                         treadRunProgress.OpUpdateCount++;
                         curTableRunLogInfo.curUpdateTotal.OpUpdateCount++;
                         break;
 
-                    case RowUpdateState.执行错误:
+                    case RowUpdateState.OpErr:
                         treadRunProgress.OpErrCount++;
                         curTableRunLogInfo.curUpdateTotal.OpErrCount++;
                         break;
 
-                    case RowUpdateState.缺少主键:
+                    case RowUpdateState.OpIgnore:
                         break;
 
-                    case RowUpdateState.忽略执行:
+                    case RowUpdateState.OPIgnoreNotSave:
                         treadRunProgress.OPIgnoreCount++;
                         curTableRunLogInfo.curUpdateTotal.OPIgnoreCount++;
                         break;
 
-                    case RowUpdateState.取消操作:
+                    case RowUpdateState.NoNeedRun:
                         break;
                 }
 
-                if (curExecState != RowUpdateState.执行错误)
+                if (curExecState != RowUpdateState.OpErr)
                 {
                     treadRunProgress.OpSucCount++;
 
@@ -1834,11 +1834,11 @@ namespace SyveNia
                             this.GetTableMappingObject(curDataBlock.strTableID), dataRowSource, curRow);
                         
  
-                        RowEvenOP.RunTableEven(TableEvent.保存行后); 
+                        RowEvenOP.RunTableEven(TableEvent.AfterRowSave); 
                     }
                     //行事件执行
 
-                    if (curDataBlock.InncrementSyn == InncrementSynType.目标同步状态)
+                    if (curDataBlock.InncrementSyn == InncrementSynType.RowMarkUpdate)
                         curDataBlock.dtSoureData.Rows[i][curDataBlock.InncrementSynField] = 1;
                 }
                 else
@@ -1852,7 +1852,7 @@ namespace SyveNia
 
                         CTableEventOp RowEvenOP = new CTableEventOp(curTaskStruct,
                             GetTableMappingObject(curDataBlock.strTableID), dataRowSource, curRow);
-                        RowEvenOP.RunTableEven(TableEvent.保存行失败);
+                        RowEvenOP.RunTableEven(TableEvent.RowSaveFail);
                     }
                     //行事件执行
                 }
@@ -1959,14 +1959,14 @@ namespace SyveNia
             }
 
             if (!bHaveDiff)
-                return RowUpdateState.忽略执行;
+                return RowUpdateState.OPIgnoreNotSave;
 
-            return RowUpdateState.修改行;
+            return RowUpdateState.Modify;
         }
 
         RowUpdateState BatchInsertRow(DataRow rowCur, DataTable tableBatchGet)
         {
-            RowUpdateState curState = RowUpdateState.取消操作;
+            RowUpdateState curState = RowUpdateState.NoNeedRun;
             bool reState = true;
 
             string strInsertSql = GetInsertSQL(rowCur);
@@ -1988,7 +1988,7 @@ namespace SyveNia
 
                 if (!OpErrUpdate(rowCur, curDataTable, strQuerySql))
                 {
-                    curState = RowUpdateState.执行错误;
+                    curState = RowUpdateState.OpErr;
 
                     this.updateErrCounrt++;
                     if (updateErrCounrt < curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
@@ -2002,17 +2002,17 @@ namespace SyveNia
 
                     if (updateErrCounrt == curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                     {
-                        curTaskStruct.logInfo.WriteLog(ExecErrType.其他, "当前表停止写入错误的操作信息");
+                        curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "当前表停止写入错误的操作信息");
                     }
                 }
                 else
                 {
-                    curState = RowUpdateState.插入行;
+                    curState = RowUpdateState.Inserted;
                 }
             }
             else
             {
-                curState = RowUpdateState.插入行;
+                curState = RowUpdateState.Inserted;
             }
 
             return curState;
@@ -2024,17 +2024,17 @@ namespace SyveNia
             bool reState = true;
 
             //1:加载源
-            RowUpdateState curState = RowUpdateState.取消操作;
+            RowUpdateState curState = RowUpdateState.NoNeedRun;
             curState = UpdateDataToRow(rowCur, rowSourceTarget, ref rowTarget);
 
-            if (curState == RowUpdateState.忽略执行)
+            if (curState == RowUpdateState.OPIgnoreNotSave)
                 return curState;
 
-            curState = RowUpdateState.修改行;
+            curState = RowUpdateState.Modify;
 
             string strUpdateSql = GetUpdateSQL(rowTarget);
             if (strUpdateSql == "")
-                return RowUpdateState.忽略执行;
+                return RowUpdateState.OPIgnoreNotSave;
 
             if (strUpdateSql == "!BLOB!")
             {
@@ -2056,7 +2056,7 @@ namespace SyveNia
 
                 if (!OpErrUpdate(rowCur, curDataTable, strQuerySql))
                 {
-                    curState = RowUpdateState.执行错误;
+                    curState = RowUpdateState.OpErr;
 
                     this.updateErrCounrt++;
                     if (updateErrCounrt < curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
@@ -2070,17 +2070,17 @@ namespace SyveNia
 
                     if (updateErrCounrt == curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                     {
-                        curTaskStruct.logInfo.WriteLog(ExecErrType.其他, "当前表停止写入错误的操作信息");
+                        curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "当前表停止写入错误的操作信息");
                     }
                 }
                 else
                 {
-                    curState = RowUpdateState.修改行;
+                    curState = RowUpdateState.Modify;
                 }
             }
             else
             { 
-                curState = RowUpdateState.修改行;
+                curState = RowUpdateState.Modify;
             }
 
             return curState;
@@ -2138,13 +2138,13 @@ namespace SyveNia
             bool reState = true;
             DataTable dtQuery = null;
 
-            RowUpdateState curState = RowUpdateState.取消操作;
-            string strExecSql = opJugeBuffer.GetExecSQL(curRow, ref curState);
+            RowUpdateState curState = RowUpdateState.NoNeedRun;
+            string strExecSql = opJugeBuffer.GetExecSQL(curRow, out curState);
             // The buffer judged the row unchanged.
-            if (curState == RowUpdateState.忽略执行)
+            if (curState == RowUpdateState.OPIgnoreNotSave)
                 return curState;
 
-            if (curState == RowUpdateState.插入行)
+            if (curState == RowUpdateState.Inserted)
             {
                 if (strExecSql == "!BLOB!")
                 {
@@ -2159,7 +2159,7 @@ namespace SyveNia
 
                     if (!OpErrUpdate(curRow, dtQuery, strExecSql))
                     {
-                        curState = RowUpdateState.执行错误;
+                        curState = RowUpdateState.OpErr;
 
                         this.updateErrCounrt++;
                         if (updateErrCounrt < curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
@@ -2177,7 +2177,7 @@ namespace SyveNia
 
                         if (updateErrCounrt == curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                         {
-                            curTaskStruct.logInfo.WriteLog(ExecErrType.其他, "当前表停止写入错误的操作信息");
+                            curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "当前表停止写入错误的操作信息");
                         }
                     }
                 }
@@ -2185,7 +2185,7 @@ namespace SyveNia
                 return curState;
             }
 
-            if (curState == RowUpdateState.修改行)
+            if (curState == RowUpdateState.Modify)
             {
                 if (strExecSql == "!BLOB!")
                 {
@@ -2205,7 +2205,7 @@ namespace SyveNia
 
                     if (!OpErrUpdate(curRow, dtQuery, strExecSql))
                     {
-                        curState = RowUpdateState.执行错误;
+                        curState = RowUpdateState.OpErr;
 
                         this.updateErrCounrt++;
                         if (updateErrCounrt < curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
@@ -2223,7 +2223,7 @@ namespace SyveNia
 
                         if (updateErrCounrt == curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.TableErrLogLimite)
                         {
-                            curTaskStruct.logInfo.WriteLog(ExecErrType.其他, "当前表停止写入错误的操作信息");
+                            curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "当前表停止写入错误的操作信息");
                         }
                     }
                 }
