@@ -14,8 +14,8 @@ namespace LANBEREX.ETLDatabaseService
 			try
 			{
 				string sQL = "SELECT *  FROM " + CDicTableNameMappingDefine.DicTableName;
-				DataTable dataTable = m_DBAccess.GetDataTable(sQL);
-				return true;
+				DataTable dataTable = new DataTable();
+				return m_DBAccess.GetDataTable(sQL, ref dataTable);
 			}
 			catch (Exception)
 			{
@@ -98,16 +98,14 @@ namespace LANBEREX.ETLDatabaseService
 			string sQL = string.Empty;
 			switch (m_DBAccess.curDBKind)
 			{
-			case DBKind.DBAccess_DBKind_Oracle:
-			case DBKind.DBAccess_DBKind_OleDB:
-			case DBKind.DBAccess_DBKind_ODBC:
+			case DBKind.Oracle:
 				sQL = "SELECT TABLE_NAME AS TABLENAME, COMMENTS AS TABLEMC\r\n                                      FROM USER_TAB_COMMENTS\r\n                                     WHERE " + filter + "\r\n                                     ORDER BY TABLE_NAME";
 				break;
-			case DBKind.DBAccess_DBKind_SQLServer:
-			case DBKind.DBAccess_DBKind_OleMDB:
+			case DBKind.Access:
+			case DBKind.OLEDB:
 				sQL = "SELECT NAME AS TABLENAME, NAME AS TABLEMC\r\n                                      FROM MSYSOBJECTS WHERE FLAGS=0 AND TYPE=1\r\n                                      AND LEFT(NAME,1)='" + EscapeLiteral(filter) + "'\r\n                                     ORDER BY NAME";
 				break;
-			case DBKind.DBAccess_DBKind_SQLite:
+			case DBKind.SQLite:
 				sQL = "SELECT NAME AS TABLENAME, NAME AS TABLEMC\r\n                                      FROM SQLITE_MASTER WHERE TYPE='table'\r\n                                      AND SUBSTR(NAME,1,1)='" + EscapeLiteral(filter) + "'\r\n                                     ORDER BY NAME";
 				break;
 			}
@@ -123,14 +121,12 @@ namespace LANBEREX.ETLDatabaseService
 			string sQL = string.Empty;
 			switch (m_DBAccess.curDBKind)
 			{
-			case DBKind.DBAccess_DBKind_Oracle:
-			case DBKind.DBAccess_DBKind_OleDB:
-			case DBKind.DBAccess_DBKind_ODBC:
+			case DBKind.Oracle:
 				sQL = "SELECT TABLE_NAME TABLENAME, COLUMN_NAME NAME  ,COMMENTS MC\r\n                                      FROM USER_COL_COMMENTS\r\n                                     WHERE " + DataBasesCommon.GetTableName(tablenames) + "\r\n                                     ORDER BY TABLE_NAME";
 				break;
-			case DBKind.DBAccess_DBKind_SQLServer:
-			case DBKind.DBAccess_DBKind_OleMDB:
-			case DBKind.DBAccess_DBKind_SQLite:
+			case DBKind.Access:
+			case DBKind.OLEDB:
+			case DBKind.SQLite:
 				break;
 			}
 			m_DBAccess.GetDataTable(sQL, ref dataTable);

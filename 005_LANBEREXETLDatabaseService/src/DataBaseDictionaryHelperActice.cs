@@ -46,8 +46,8 @@ namespace LANBEREX.ETLDatabaseService
             try
             {
                 string stSQL = "SELECT *  FROM " + CDicTableNameMappingDefine.DicTableName;
-                DataTable dt = m_DBAccess.GetDataTable(stSQL);//查询数据库中的字典表
-                return true;//返回数据库中有字典表
+                DataTable dt = new DataTable();
+                return m_DBAccess.GetDataTable(stSQL, ref dt);//查询数据库中的字典表
             }
             catch (Exception)
             {
@@ -156,24 +156,22 @@ namespace LANBEREX.ETLDatabaseService
             string stSQL = string.Empty;
             switch (m_DBAccess.curDBKind)
             {
-                case DBKind.kOracle://Oracle
-                case DBKind.kOcl://Oracle OCL
-                case DBKind.kOdbcOracle://Oracle ODBC
+                case DBKind.Oracle://Oracle
                     stSQL = "SELECT TABLE_NAME AS TABLENAME, COMMENTS AS TABLEMC"
                           + @"
                                       FROM USER_TAB_COMMENTS
                                      WHERE " + filter + @"
                                      ORDER BY TABLE_NAME";
                     break; ;
-                case DBKind.kOdbcAccess://Access
-                case DBKind.kJetAccess://Access
+                case DBKind.Access://Access
+                case DBKind.OLEDB://Access
                     stSQL = "SELECT NAME AS TABLENAME, NAME AS TABLEMC"
                               + @"
                                       FROM MSYSOBJECTS WHERE FLAGS=0 AND TYPE=1
                                       AND LEFT(NAME,1)='" + EscapeSqlLiteral(filter) + @"'
                                      ORDER BY NAME";
                     break; ;
-                case DBKind.kOdbcSqliteAccess: //SQLite
+                case DBKind.SQLite: //SQLite
                     stSQL = "SELECT NAME AS TABLENAME, NAME AS TABLEMC"
                                   + @"
                                       FROM SQLITE_MASTER WHERE TYPE='table'
@@ -200,19 +198,17 @@ namespace LANBEREX.ETLDatabaseService
             string stSQL = string.Empty;
             switch (m_DBAccess.curDBKind)
             {
-                case DBKind.kOracle://Oracle
-                case DBKind.kOcl://Oracle OCL
-                case DBKind.kOdbcOracle://Oracle ODBC
+                case DBKind.Oracle://Oracle
                     stSQL = @"SELECT TABLE_NAME TABLENAME, COLUMN_NAME NAME  ,COMMENTS MC"
                             + @"
                                       FROM USER_COL_COMMENTS
                                      WHERE " + DataBasesCommon.GetTableName(this.TableNames) + @"
                                      ORDER BY TABLE_NAME";
                     break;
-                case DBKind.kOdbcAccess://Access
-                case DBKind.kJetAccess://Access
+                case DBKind.Access://Access
+                case DBKind.OLEDB://Access
                     break;
-                case DBKind.kOdbcSqliteAccess: //SQLite
+                case DBKind.SQLite: //SQLite
                     break;
                 default:
                     break;

@@ -24,9 +24,9 @@ namespace LANBEREX.ETLDatabaseService
             switch (m_DBAccess.curDBKind)
             {
                 #region Oracle
-                case LorlaLio.DBAccess.DBKind.Oracle9i:
-                case LorlaLio.DBAccess.DBKind.OracleNet:
-                case LorlaLio.DBAccess.DBKind.EssbaseOracle:
+                case LorlaLio.DBAccess.DBKind.Oracle:
+                case LorlaLio.DBAccess.DBKind.OracleDisUserClient:
+                case LorlaLio.DBAccess.DBKind.Dameng:
                     sql = @"SELECT DISTINCT SUBSTR(TABLE_NAME, 0, 1) FIRSTLETTER
                                       FROM USER_TAB_COMMENTS
                                      ORDER BY FIRSTLETTER";
@@ -36,7 +36,7 @@ namespace LANBEREX.ETLDatabaseService
 
                 #region Access
                 case LorlaLio.DBAccess.DBKind.Access:
-                case LorlaLio.DBAccess.DBKind.EssbaseAccess:
+                case LorlaLio.DBAccess.DBKind.OLEDB:
                     {
                         OleDbConnection cnn = new OleDbConnection(m_DBAccess.ConnStr);
                         cnn.Open();
@@ -56,7 +56,7 @@ namespace LANBEREX.ETLDatabaseService
                     break;
                 #endregion
                 #region Sqlite
-                case LorlaLio.DBAccess.DBKind.Sqlite:
+                case LorlaLio.DBAccess.DBKind.SQLite:
                     sql = @"SELECT DISTINCT SUBSTR(NAME,1,1) AS FIRSTLETTER 
                                        FROM SQLITE_MASTER WHERE TYPE='table'
                                        ORDER BY NAME";
@@ -79,9 +79,9 @@ namespace LANBEREX.ETLDatabaseService
             switch (m_DBAccess.curDBKind)
             {
                 #region Oracle
-                case LorlaLio.DBAccess.DBKind.Oracle9i:
-                case LorlaLio.DBAccess.DBKind.OracleNet:
-                case LorlaLio.DBAccess.DBKind.EssbaseOracle:
+                case LorlaLio.DBAccess.DBKind.Oracle:
+                case LorlaLio.DBAccess.DBKind.OracleDisUserClient:
+                case LorlaLio.DBAccess.DBKind.Dameng:
                     sql = @"SELECT TABLE_NAME TABLENAME, COMMENTS TABLEMC
                                       FROM USER_TAB_COMMENTS
                                      ORDER BY TABLE_NAME";
@@ -91,7 +91,7 @@ namespace LANBEREX.ETLDatabaseService
 
                 #region Access
                 case LorlaLio.DBAccess.DBKind.Access:
-                case LorlaLio.DBAccess.DBKind.EssbaseAccess:
+                case LorlaLio.DBAccess.DBKind.OLEDB:
                     {
                         OleDbConnection cnn = new OleDbConnection(m_DBAccess.ConnStr);
                         cnn.Open();
@@ -103,7 +103,7 @@ namespace LANBEREX.ETLDatabaseService
                     break;
                 #endregion
                 #region Sqlite
-                case LorlaLio.DBAccess.DBKind.Sqlite:
+                case LorlaLio.DBAccess.DBKind.SQLite:
                     sql = @"SELECT  NAME AS TABLENAME,TBL_NAME AS TABLEMC
                                        FROM SQLITE_MASTER WHERE TYPE='table'
                                        ORDER BY NAME";
@@ -126,9 +126,9 @@ namespace LANBEREX.ETLDatabaseService
             switch (m_DBKind)
             {
                 #region Oracle
-                case LorlaLio.DBAccess.DBKind.Oracle9i:
-                case LorlaLio.DBAccess.DBKind.OracleNet:
-                case LorlaLio.DBAccess.DBKind.EssbaseOracle:
+                case LorlaLio.DBAccess.DBKind.Oracle:
+                case LorlaLio.DBAccess.DBKind.OracleDisUserClient:
+                case LorlaLio.DBAccess.DBKind.Dameng:
                     sql = @"SELECT TABLE_NAME, COMMENTS
                                       FROM USER_TAB_COMMENTS
                                      WHERE SUBSTR(TABLE_NAME, 0, 1) = '" + (Firstletter ?? string.Empty).Replace("'", "''") + @"'
@@ -138,7 +138,7 @@ namespace LANBEREX.ETLDatabaseService
 
                 #region Access
                 case LorlaLio.DBAccess.DBKind.Access:
-                case LorlaLio.DBAccess.DBKind.EssbaseAccess:
+                case LorlaLio.DBAccess.DBKind.OLEDB:
                     sql = @"SELECT NAME AS TABLENAME, NAME AS TABLEMC
                                       FROM MSYSOBJECTS WHERE FLAGS=0 AND TYPE=1
                                       AND LEFT(NAME,1)='" + (Firstletter ?? string.Empty).Replace("'", "''") + @"'
@@ -147,7 +147,7 @@ namespace LANBEREX.ETLDatabaseService
                 #endregion
 
                 #region Sqlite
-                case LorlaLio.DBAccess.DBKind.Sqlite:
+                case LorlaLio.DBAccess.DBKind.SQLite:
                     sql = @"SELECT NAME AS TABLENAME, NAME AS TABLEMC
                                       FROM SQLITE_MASTER WHERE TYPE='table'
                                       AND SUBSTR(NAME,1,1)='" + (Firstletter ?? string.Empty).Replace("'", "''") + @"'
@@ -171,9 +171,9 @@ namespace LANBEREX.ETLDatabaseService
             switch (m_DBAccess.curDBKind)
             {
                 #region Oracle
-                case LorlaLio.DBAccess.DBKind.Oracle9i:
-                case LorlaLio.DBAccess.DBKind.OracleNet:
-                case LorlaLio.DBAccess.DBKind.EssbaseOracle:
+                case LorlaLio.DBAccess.DBKind.Oracle:
+                case LorlaLio.DBAccess.DBKind.OracleDisUserClient:
+                case LorlaLio.DBAccess.DBKind.Dameng:
                     sql = @"SELECT TABLE_NAME AS TABLENAME, COMMENTS AS TABLEMC
                                       FROM USER_TAB_COMMENTS
                                      WHERE " + filter + @"
@@ -184,7 +184,7 @@ namespace LANBEREX.ETLDatabaseService
 
                 #region Access
                 case LorlaLio.DBAccess.DBKind.Access:
-                case LorlaLio.DBAccess.DBKind.EssbaseAccess:
+                case LorlaLio.DBAccess.DBKind.OLEDB:
                     {
                         OleDbConnection cnn = new OleDbConnection(m_DBAccess.ConnStr);
                         cnn.Open();
@@ -197,7 +197,7 @@ namespace LANBEREX.ETLDatabaseService
                 #endregion
 
                 #region Sqlite
-                case LorlaLio.DBAccess.DBKind.Sqlite:
+                case LorlaLio.DBAccess.DBKind.SQLite:
                     sql = @"SELECT NAME AS TABLENAME, NAME AS TABLEMC
                                       FROM SQLITE_MASTER WHERE TYPE='table'
                                       AND SUBSTR(NAME,1,1)='" + (filter ?? string.Empty).Replace("'", "''") + @"'
@@ -222,9 +222,9 @@ namespace LANBEREX.ETLDatabaseService
             switch (m_DBAccess.curDBKind)
             {
                 #region Oracle
-                case LorlaLio.DBAccess.DBKind.Oracle9i:
-                case LorlaLio.DBAccess.DBKind.OracleNet:
-                case LorlaLio.DBAccess.DBKind.EssbaseOracle:
+                case LorlaLio.DBAccess.DBKind.Oracle:
+                case LorlaLio.DBAccess.DBKind.OracleDisUserClient:
+                case LorlaLio.DBAccess.DBKind.Dameng:
                     sql = @"SELECT TABLE_NAME TABLENAME, COLUMN_NAME NAME  ,COMMENTS MC
                                       FROM USER_COL_COMMENTS
                                      WHERE " + DataBasesCommon.GetTableName(tablenames) + @"
@@ -235,7 +235,7 @@ namespace LANBEREX.ETLDatabaseService
 
                 #region Access
                 case LorlaLio.DBAccess.DBKind.Access:
-                case LorlaLio.DBAccess.DBKind.EssbaseAccess:
+                case LorlaLio.DBAccess.DBKind.OLEDB:
                     {
                         OleDbConnection cnn = new OleDbConnection(m_DBAccess.ConnStr);
                         cnn.Open();
@@ -257,7 +257,7 @@ namespace LANBEREX.ETLDatabaseService
                 #endregion
 
                 #region Sqlite
-                case LorlaLio.DBAccess.DBKind.Sqlite:
+                case LorlaLio.DBAccess.DBKind.SQLite:
                     break;
                 #endregion
             }
@@ -281,34 +281,32 @@ namespace LANBEREX.ETLDatabaseService
                 {
                     #region Access
                     case LorlaLio.DBAccess.DBKind.Access:
-                    case LorlaLio.DBAccess.DBKind.EssbaseAccess:
+                    case LorlaLio.DBAccess.DBKind.OLEDB:
                         {
                             sql = DataBasesCommon.GetAccessCreateTableSql(sourDBAccess, tablename, ifhaveDIC);
                             break;
                         }
                     #endregion
                     #region Sqlserver
-                    case LorlaLio.DBAccess.DBKind.Sqlserver:
+                    case LorlaLio.DBAccess.DBKind.SQLServer:
                         {
                             sql = DataBasesCommon.GetSqlServerCreateTableSql(sourDBAccess, tablename);
                             break;
                         }
                     #endregion
                     #region Oracle
-                    case LorlaLio.DBAccess.DBKind.Oracle9i:
+                    case LorlaLio.DBAccess.DBKind.Oracle:
                         {
                             sql = DataBasesCommon.GetOracleCreateTableSql(sourDBAccess, tablename, ifhaveDIC);
                             break;
                         }
                     #endregion
                     #region Sqlite
-                    case LorlaLio.DBAccess.DBKind.OracleNet:
-                    case LorlaLio.DBAccess.DBKind.Sqlite:
-                    case LorlaLio.DBAccess.DBKind.Mysql:
-                    case LorlaLio.DBAccess.DBKind.Db2:
-                    case LorlaLio.DBAccess.DBKind.EssbaseSqlserver:
-                    case LorlaLio.DBAccess.DBKind.EssbaseMysql:
-                    case LorlaLio.DBAccess.DBKind.EssbaseDb2:
+                    case LorlaLio.DBAccess.DBKind.OracleDisUserClient:
+                    case LorlaLio.DBAccess.DBKind.SQLite:
+                    case LorlaLio.DBAccess.DBKind.MySQL:
+                    case LorlaLio.DBAccess.DBKind.DB2:
+                    case LorlaLio.DBAccess.DBKind.PostgreSQL:
                         {
 
                             sql = DataBasesCommon.GetSqliteCreateTableSql(sourDBAccess, tablename, ifhaveDIC);
@@ -321,7 +319,7 @@ namespace LANBEREX.ETLDatabaseService
                 }
                 if (destDBAccess.ExecSql(sql))
                 {
-                    if (sourDBAccess.curDBKind == LorlaLio.DBAccess.DBKind.Oracle9i || sourDBAccess.curDBKind == LorlaLio.DBAccess.DBKind.OracleNet || sourDBAccess.curDBKind == LorlaLio.DBAccess.DBKind.EssbaseOracle)
+                    if (sourDBAccess.curDBKind == LorlaLio.DBAccess.DBKind.Oracle || sourDBAccess.curDBKind == LorlaLio.DBAccess.DBKind.OracleDisUserClient || sourDBAccess.curDBKind == LorlaLio.DBAccess.DBKind.Dameng)
                     {
                         DataBasesCommon.GetCreateTableRemarkSql(tablename, sourDBAccess, destDBAccess);
                     }
@@ -349,7 +347,7 @@ namespace LANBEREX.ETLDatabaseService
             sql = DataBasesCommon.GetCreateTableSql(sourDt, m_DBAccess);
             switch (m_DBAccess.curDBKind)
             {
-                case LorlaLio.DBAccess.DBKind.Oracle9i:
+                case LorlaLio.DBAccess.DBKind.Oracle:
                     {
                         sql.Append("tablespace USERS \r\n");
                         sql.Append("pctfree 10 \r\n");
@@ -375,7 +373,7 @@ namespace LANBEREX.ETLDatabaseService
             switch (m_DBAccess.curDBKind)
             {
                 #region Oracle
-                case LorlaLio.DBAccess.DBKind.Oracle9i:
+                case LorlaLio.DBAccess.DBKind.Oracle:
                     {
                         sql = @"select table_name, par
                                       from (select a.table_name, b.table_name par

@@ -49,14 +49,14 @@ namespace LANBEREX.ETLDatabaseService
             switch (fromAccess.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleOleDb:
-                case DBKind.DM:
+                case DBKind.OracleDisUserClient:
+                case DBKind.Dameng:
                     sql = @"SELECT DISTINCT SUBSTR(TABLE_NAME, 0, 1) FIRSTLETTER
                                       FROM USER_TAB_COMMENTS
                                      ORDER BY FIRSTLETTER";
                     fromAccess.GetDataTable(sql, ref resultDt);
                     break;
-                case DBKind.Access2003:
+                case DBKind.OLEDB:
                 case DBKind.Access:
                     #region access
                     {
@@ -99,14 +99,14 @@ namespace LANBEREX.ETLDatabaseService
             switch (fromAccess.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleOleDb:
-                case DBKind.DM:
+                case DBKind.OracleDisUserClient:
+                case DBKind.Dameng:
                     sql = @"SELECT TABLE_NAME TABLENAME, COMMENTS TABLEMC
                                       FROM USER_TAB_COMMENTS
                                      ORDER BY TABLE_NAME";
                     fromAccess.GetDataTable(sql, ref resultDt);
                     break;
-                case DBKind.Access2003:
+                case DBKind.OLEDB:
                 case DBKind.Access:
                     #region access
                     {
@@ -141,14 +141,14 @@ namespace LANBEREX.ETLDatabaseService
             switch (fromAccess.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleOleDb:
-                case DBKind.DM:
+                case DBKind.OracleDisUserClient:
+                case DBKind.Dameng:
                     sql = @"SELECT TABLE_NAME, COMMENTS
                                       FROM USER_TAB_COMMENTS
                                      WHERE SUBSTR(TABLE_NAME, 0, 1) = '" + EscapeSql(Firstletter) + @"'
                                      ORDER BY TABLE_NAME";
                     break;
-                case DBKind.Access2003:
+                case DBKind.OLEDB:
                 case DBKind.Access:
                     sql = @"SELECT NAME AS TABLENAME, NAME AS TABLEMC
                                       FROM MSYSOBJECTS WHERE FLAGS=0 AND TYPE=1
@@ -177,15 +177,15 @@ namespace LANBEREX.ETLDatabaseService
             switch (fromAccess.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleOleDb:
-                case DBKind.DM:
+                case DBKind.OracleDisUserClient:
+                case DBKind.Dameng:
                     sql = @"SELECT TABLE_NAME AS TABLENAME, COMMENTS AS TABLEMC
                                       FROM USER_TAB_COMMENTS
                                      WHERE " + filter + @"
                                      ORDER BY TABLE_NAME";
                     fromAccess.GetDataTable(sql, ref resultDt);
                     break;
-                case DBKind.Access2003:
+                case DBKind.OLEDB:
                 case DBKind.Access:
                     #region access
                     {
@@ -220,15 +220,15 @@ namespace LANBEREX.ETLDatabaseService
             switch (fromAccess.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleOleDb:
-                case DBKind.DM:
+                case DBKind.OracleDisUserClient:
+                case DBKind.Dameng:
                     sql = @"SELECT TABLE_NAME TABLENAME, COLUMN_NAME NAME  ,COMMENTS MC
                                       FROM USER_COL_COMMENTS
                                      WHERE " + DataBasesCommon.GetTableName(TableNames) + @"
                                      ORDER BY TABLE_NAME";
                     fromAccess.GetDataTable(sql, ref resultDt);
                     break;
-                case DBKind.Access2003:
+                case DBKind.OLEDB:
                 case DBKind.Access:
                     #region
                     {
@@ -283,8 +283,8 @@ namespace LANBEREX.ETLDatabaseService
                     switch (fromAccess.curDBKind)
                     {
                         case DBKind.Oracle:
-                        case DBKind.OracleOleDb:
-                        case DBKind.DM:
+                        case DBKind.OracleDisUserClient:
+                        case DBKind.Dameng:
                             newDr["DATA_TYPE"] = DataBasesCommon.AnyConvertStandard(fromAccess.curDBKind, dr["DATA_TYPE"].ToString());
                             if (dr["DATA_TYPE"].ToString().ToLower() == "number")
                             {
@@ -318,7 +318,7 @@ namespace LANBEREX.ETLDatabaseService
                             break;
                         case DBKind.SQLServer:
                             break;
-                        case DBKind.Access2003:
+                        case DBKind.OLEDB:
                         case DBKind.Access:
                             if (Convert.ToInt64(dr["COLUMN_FLAGS"]) >> 7 == 1 && dr["DATA_TYPE"].ToString() == "130")
                             {
@@ -409,8 +409,8 @@ namespace LANBEREX.ETLDatabaseService
             switch (fromAccess.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleOleDb:
-                case DBKind.DM:
+                case DBKind.OracleDisUserClient:
+                case DBKind.Dameng:
                     sql = @"SELECT B.TABLE_NAME,
                                    B.COLUMN_NAME,
                                    A.COMMENTS MC,
@@ -427,7 +427,7 @@ namespace LANBEREX.ETLDatabaseService
                     break;
                 case DBKind.SQLServer:
                     break;
-                case DBKind.Access2003:
+                case DBKind.OLEDB:
                 case DBKind.Access:
                     #region Access
                     {
@@ -467,7 +467,7 @@ namespace LANBEREX.ETLDatabaseService
                 string sql = string.Empty;
                 switch (toAccess.curDBKind)
                 {
-                    case DBKind.Access2003:
+                    case DBKind.OLEDB:
                     case DBKind.Access:
                         sql = DataBasesCommon.GetAccessCreateTableSql(fromAccess, tablename, IfHaveDic);
                         break;
@@ -477,12 +477,12 @@ namespace LANBEREX.ETLDatabaseService
                     case DBKind.Oracle:
                         sql = DataBasesCommon.GetOracleCreateTableSql(fromAccess, tablename, IfHaveDic);
                         break;
-                    case DBKind.OracleOleDb:
-                    case DBKind.MySql:
+                    case DBKind.OracleDisUserClient:
+                    case DBKind.MySQL:
                     case DBKind.DB2:
                     case DBKind.SQLite:
                     case DBKind.PostgreSQL:
-                    case DBKind.Sybase:
+                    case DBKind.SQLAnyWhere:
                         sql = DataBasesCommon.GetSqliteCreateTableSql(fromAccess, tablename, IfHaveDic);
                         break;
                     default:
@@ -491,7 +491,7 @@ namespace LANBEREX.ETLDatabaseService
                 }
                 if (toAccess.ExecSql(sql))
                 {
-                    if (fromAccess.curDBKind == DBKind.Oracle || fromAccess.curDBKind == DBKind.OracleOleDb || fromAccess.curDBKind == DBKind.DM)
+                    if (fromAccess.curDBKind == DBKind.Oracle || fromAccess.curDBKind == DBKind.OracleDisUserClient || fromAccess.curDBKind == DBKind.Dameng)
                     {
                         DataBasesCommon.GetCreateTableRemarkSql(tablename, fromAccess, toAccess);
                     }

@@ -93,7 +93,7 @@ namespace LANBEREX.ETLDatabaseService
                     // For Access, a text column longer than 255 is written as Memo. Example:
                     // LENGTH 300 gives "col   Memo", while LENGTH 50 gives "col   TEXT(50)". This
                     // throws if LENGTH is empty or not a whole number.
-                    if ((dbkind == DBKind.Access || dbkind == DBKind.ACCESSODBC) && int.Parse(dr["LENGTH"].ToString()) > 255)
+                    if ((dbkind == DBKind.Access || dbkind == DBKind.OLEDB) && int.Parse(dr["LENGTH"].ToString()) > 255)
                     {
                         sb.Append(dr["COLUMN_NAME"].ToString() + "   " + "Memo");
                     }
@@ -107,9 +107,9 @@ namespace LANBEREX.ETLDatabaseService
                     // Oracle-style kinds, because only then is LENGTH a "precision" or
                     // "precision,scale" string taken from Oracle's NUMBER. Example: precision 10,
                     // scale 2 gives "NUMBER(10,2)".
-                    if ((dbkind == DBKind.Oracle || dbkind == DBKind.SQLiteOLEDB || dbkind == DBKind.OracleODBC))
+                    if (dbkind == DBKind.Oracle)
                     {
-                        if ((dbaccess.curDBKind == DBKind.Oracle || dbaccess.curDBKind == DBKind.SQLiteOLEDB) || dbaccess.curDBKind == DBKind.OracleODBC)
+                        if (dbaccess.curDBKind == DBKind.Oracle)
                         {
                             // An empty LENGTH means NUMBER without a precision, so the column
                             // stays as plain NUMBER.
@@ -174,7 +174,7 @@ namespace LANBEREX.ETLDatabaseService
             switch (dbaccess.curDBKind)
             {
                 case DBKind.Access:
-                case DBKind.ACCESSODBC:
+                case DBKind.OLEDB:
                     OleDbConnection conn = new OleDbConnection(dbaccess.ConnStr);
                     conn.Open();
                     // "where 1=2" returns no rows. The fill only loads the schema, and AddWithKey
@@ -188,10 +188,9 @@ namespace LANBEREX.ETLDatabaseService
                         primaryKey.Add(c.ColumnName);
                     }
                     break;
-                case DBKind.SqlServer:
+                case DBKind.SQLServer:
                     break;
                 case DBKind.Oracle:
-                case DBKind.OracleODBC:
                     sql = @"select a.table_name, b.column_name
                                   from user_constraints a, user_cons_columns b
                                  where a.constraint_name = b.constraint_name
@@ -200,9 +199,6 @@ namespace LANBEREX.ETLDatabaseService
                     dbaccess.GetDataTable(sql, ref dtTableField);
                     break;
                 case DBKind.SQLite:
-                case DBKind.SQLiteODBC:
-                case DBKind.SQLiteODBC3:
-                case DBKind.SQLiteOLEDB:
                     sql = "PRAGMA table_info(" + tablename + ")";
                     DataTable dt = new DataTable();
                     dbaccess.GetDataTable(sql, ref dt);
@@ -242,8 +238,6 @@ namespace LANBEREX.ETLDatabaseService
             switch (m_DBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleODBC:
-                case DBKind.SQLiteOLEDB:
                     // Every Oracle NUMBER becomes float, including whole-number columns, so an
                     // integer column is read back as NUMBER with its precision and not as int.
                     if (strLx == "number")
@@ -268,7 +262,7 @@ namespace LANBEREX.ETLDatabaseService
                     }
                     break;
                 case DBKind.Access:
-                case DBKind.ACCESSODBC:
+                case DBKind.OLEDB:
                     // For Access the input is the numeric OLE DB DATA_TYPE code from the schema
                     // table, not a type name, so it is matched as digit strings.
                     if (strLx == "2" || strLx == "3")
@@ -339,8 +333,6 @@ namespace LANBEREX.ETLDatabaseService
             switch (m_DBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleODBC:
-                case DBKind.SQLiteOLEDB:
                     if (strStandardLx == "INT" || strStandardLx == "FLOAT")
                     {
                         strLx = "NUMBER";
@@ -363,7 +355,7 @@ namespace LANBEREX.ETLDatabaseService
                     }
                     break;
                 case DBKind.Access:
-                case DBKind.ACCESSODBC:
+                case DBKind.OLEDB:
                     if (strStandardLx == "INT")
                     {
                         strLx = "INT";
@@ -479,7 +471,7 @@ namespace LANBEREX.ETLDatabaseService
         public static void GetCreateTableRemarkSql(string TableName, DBAccess m_DBAccess, DBAccess m_DBAccessDes)
         {
             string strsql = string.Empty;
-            if (m_DBAccessDes.curDBKind == DBKind.Oracle || m_DBAccessDes.curDBKind == DBKind.SQLiteOLEDB || m_DBAccessDes.curDBKind == DBKind.OracleODBC)
+            if (m_DBAccessDes.curDBKind == DBKind.Oracle)
             {
                 DataTable dtC = new DataTable();
                 string strsqlC = "select * from user_tab_comments a where a.TABLE_NAME = '" + TableName.ToUpper().Replace("'", "''") + "'";
@@ -526,8 +518,6 @@ namespace LANBEREX.ETLDatabaseService
                     switch (m_DBKind)
                     {
                         case DBKind.Oracle:
-                        case DBKind.OracleODBC:
-                        case DBKind.SQLiteOLEDB:
                             dr1["DATA_TYPE"] = AnyConvertStandard(m_DBKind, dr["DATA_TYPE"].ToString());
                             if (dr["DATA_TYPE"].ToString().ToLower() == "number")
                             {
@@ -565,7 +555,7 @@ namespace LANBEREX.ETLDatabaseService
                             }
                             break;
                         case DBKind.Access:
-                        case DBKind.ACCESSODBC:
+                        case DBKind.OLEDB:
                             // Example: flags 0x80 give 0x80 >> 7 = 1. Code 130 with this flag set
                             // is treated as long text, mapped as code 234 to clob. The comparison
                             // uses == 1, so any higher flag bit makes the value larger than 1 and
@@ -665,8 +655,6 @@ namespace LANBEREX.ETLDatabaseService
             switch (m_DBAccess.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleODBC:
-                case DBKind.SQLiteOLEDB:
                     sql = @"SELECT B.TABLE_NAME,
                                    B.COLUMN_NAME,
                                    A.COMMENTS MC,
@@ -682,7 +670,7 @@ namespace LANBEREX.ETLDatabaseService
                     m_DBAccess.GetDataTable(sql, ref dtTableField);
                     break;
                 case DBKind.Access:
-                case DBKind.ACCESSODBC:
+                case DBKind.OLEDB:
                     OleDbConnection conn = new OleDbConnection(m_DBAccess.ConnStr);
                     conn.Open();
                     // The restriction array follows the OLE DB order catalog, schema, table,

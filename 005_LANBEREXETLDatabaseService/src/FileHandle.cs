@@ -61,8 +61,8 @@ namespace LANBEREX.ETLDatabaseService
             string ftpServerIP = hostname;
             string ftpUserName = username;
             string ftpPassword = password;
-            string uri = "ftp://" + ftpServerIP + "/" + targetDir + "/";
-            CreateDir(ftpServerIP, targetDir, username, password);
+            string uri = "ftp://" + ftpServerIP + ":"+port+"/" + targetDir + "/";
+            CreateDir(ftpServerIP+':'+port, targetDir, username, password);
             string ftp = uri + filename;
             FtpWebRequest ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri(ftp));
             ftpWebRequest.Credentials = new NetworkCredential(ftpUserName, ftpPassword);
