@@ -38,15 +38,10 @@ namespace LorlaLio.PTApi
 				string returnStr=""; 
 				switch (DBType) 
 				{  
-					// KingInsert and OracleOci map to "Oracle" here, but SetDbType never produces
-					// them.
-					case DBKind.KingInsert :
 					case DBKind.Oracle :
-					case DBKind.OracleOci :
 						returnStr="Oracle";
 						break;
-					case DBKind.Sqlserver :
-					case DBKind.Sqlserver7:
+					case DBKind.SQLServer :
 						returnStr="MSDE";
 						break;
 					case DBKind.SQLite :
@@ -73,7 +68,7 @@ namespace LorlaLio.PTApi
 					break;
 				case "sqlserver":
 				case "msde":
-					DBType=DBKind.Sqlserver;
+					DBType=DBKind.SQLServer;
 					break;
 				case "sqlite":
 					DBType=DBKind.SQLite;
@@ -214,7 +209,7 @@ namespace LorlaLio.PTApi
 							else
 								DbConn="User ID=" + userID +";PassWord=" + userPwd +";Data Source=(DESCRIPTION =(ADDRESS_LIST =(ADDRESS = (PROTOCOL = TCP)(HOST ="+server+")(PORT =" + port.ToString()+")))(CONNECT_DATA =  (SID =" + dbSid +")))";
 							break;
-						case DBKind.Sqlserver:
+						case DBKind.SQLServer:
 				    		// Port 0 leaves the port out, so the client's default or instance
 				    		// resolution applies.
 				    		if(port.Equals(0))

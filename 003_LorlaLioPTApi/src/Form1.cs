@@ -14,7 +14,7 @@ namespace LorlaLio.PTApi
             // Fixed settings let the form run on its own from AppStarter. The other constructor
             // takes the caller's settings instead.
             m_PTPublicInfo = new PTPublicInfo();
-            m_PTPublicInfo.curDBKind =DBKind.ORACLE ;
+            m_PTPublicInfo.curDBKind =DBKind.Oracle ;
             m_PTPublicInfo.ConnStr = "....";
             m_PTPublicInfo.LoginName = "dbadmin";
             m_PTPublicInfo.UnitCode = "35020001";

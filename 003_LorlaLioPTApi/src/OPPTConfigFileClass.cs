@@ -80,7 +80,7 @@ namespace LorlaLio.PTApi
 			if(string.IsNullOrEmpty( dbID))
 			    return "";
 		    ManageDBConfig oM=new ManageDBConfig(LocalDbPath);
-			string dataConnStr=	oM.GetCurDBConn(dbID,ref curDBKind);
+			string dataConnStr=	oM.GetCurDBConn(dbID,out curDBKind);
 			return dataConnStr;
 		}
 		/// <summary>

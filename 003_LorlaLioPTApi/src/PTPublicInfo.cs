@@ -192,9 +192,9 @@ namespace LorlaLio.PTApi
             UserName = "";            
             UnitCode = "";
             UnitName = "";
-            curDBKind = DBKind.SqlServer;
+            curDBKind = DBKind.SQLServer;
             ConnStr = "";
-            PTDBKind = DBKind.SqlServer;
+            PTDBKind = DBKind.SQLServer;
             PTConnStr = "";
             SubSysID = "";
             ModuleID = "";
@@ -269,14 +269,14 @@ namespace LorlaLio.PTApi
             if (String.IsNullOrEmpty(sglCurrentRunPath))
             {
                 string strPath = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
-                strPath = strPath.Substring(8, strPath.Length - 8);
+                strPath = new Uri(strPath).LocalPath.Replace('\\', '/');
                 string[] arrPath = strPath.Split('/');
                 string strProjectPath = "";
                 for (int i = 0; i < arrPath.Length - 1; i++)
                 {
                     strProjectPath += arrPath[i] + "/";
                 }
-                strProjectPath = strProjectPath.Replace("/", "\\");
+                strProjectPath = strProjectPath.Replace('/', System.IO.Path.DirectorySeparatorChar);
                 sglCurrentRunPath = strProjectPath;
             }
             return sglCurrentRunPath;

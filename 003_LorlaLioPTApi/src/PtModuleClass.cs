@@ -291,7 +291,7 @@ namespace LorlaLio.PTApi
                 {
                     case DBKind.Oracle:
                     case DBKind.Access:
-                    case DBKind.DM:
+                    case DBKind.Dameng:
                         //无层级数据库
                         foreach (DataRow r in dt.Rows)
                         {
@@ -669,7 +669,7 @@ namespace LorlaLio.PTApi
             // MySql and Excel use LCase for the case-insensitive comparison, and the other kinds
             // use lower. The start name matches with or without a leading slash, for example
             // "/a/b.exe" also matches "a/b.exe".
-            if (this.ptdb.curDBKind.Equals(DBKind.MySql) || this.ptdb.curDBKind.Equals(DBKind.Excel))
+            if (this.ptdb.curDBKind.Equals(DBKind.MySQL) || this.ptdb.curDBKind.Equals(DBKind.FileDb))
             {
                 strsql = "  select a.*  from GTMODULE a where (LCase(STARTNAME)='" + SafeSqlValue(UrlStr.TrimStart('/').ToLower()) + "' or  LCase(STARTNAME)='" + SafeSqlValue(UrlStr.ToLower()) + "')";
                 dtmodule = this.ptdb.GetDataTable(strsql);
@@ -748,7 +748,7 @@ namespace LorlaLio.PTApi
             DataTable dtsub = new DataTable();
 
             string strsql;
-            if (this.ptdb.curDBKind.Equals(DBKind.MySql) || this.ptdb.curDBKind.Equals(DBKind.Excel))
+            if (this.ptdb.curDBKind.Equals(DBKind.MySQL) || this.ptdb.curDBKind.Equals(DBKind.FileDb))
             {
                 // Start arguments must also match, case-insensitively, so the same start path with
                 // different arguments resolves to different modules.
@@ -944,7 +944,7 @@ namespace LorlaLio.PTApi
                 {
                     try
                     {
-                        if (this.ptdb.curDBKind.Equals(DBKind.Oracle) || this.ptdb.curDBKind.Equals(DBKind.Access) || this.ptdb.curDBKind.Equals(DBKind.DM))
+                        if (this.ptdb.curDBKind.Equals(DBKind.Oracle) || this.ptdb.curDBKind.Equals(DBKind.Access) || this.ptdb.curDBKind.Equals(DBKind.Dameng))
                         {
                             this.ptdb.ExecSql("alter table gtdbconfiglist add dbsid  varchar2(50)");
                         }
@@ -1009,7 +1009,7 @@ namespace LorlaLio.PTApi
                 {
                     try
                     {
-                        if (this.ptdb.curDBKind.Equals(DBKind.Oracle) || this.ptdb.curDBKind.Equals(DBKind.Access) || this.ptdb.curDBKind.Equals(DBKind.DM))
+                        if (this.ptdb.curDBKind.Equals(DBKind.Oracle) || this.ptdb.curDBKind.Equals(DBKind.Access) || this.ptdb.curDBKind.Equals(DBKind.Dameng))
                         {
                             this.ptdb.ExecSql("alter table gtdbconfiglist add dbsid  varchar2(50)");
                         }

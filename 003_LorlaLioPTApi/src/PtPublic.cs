@@ -25,7 +25,7 @@ namespace LorlaLio.PTApi
             // The path is worked out once and cached; later calls reuse it.
             if (string.IsNullOrEmpty(m_DebugLogFile))
             {
-                m_DebugLogFile = LorlaLio.DBAccess.PTPublicInfo.GetCurRunPath() + "debug.txt";
+                m_DebugLogFile = PTPublicInfo.GetCurRunPath() + "debug.txt";
             }
             // Logging is switched on only by the file already existing: if debug.txt is absent the
             // SQL is dropped, and this method never creates the file.
@@ -44,11 +44,11 @@ namespace LorlaLio.PTApi
         /// <returns></returns>
         public static LorlaLio.DBAccess.DBAccessEx GetPtDb()
         {
-            LorlaLio.DBAccess.OPPTConfigFileClass configFile = new LorlaLio.DBAccess.OPPTConfigFileClass();
+            OPPTConfigFileClass configFile = new OPPTConfigFileClass();
             // Oracle is only the starting value; the config readers take dbKind by ref and may
             // replace it.
-            LorlaLio.DBAccess.DBKind dbKind = LorlaLio.DBAccess.DBKind.dbkOracle;
-            string sqlFile = Path.Combine(LorlaLio.DBAccess.PTPublicInfo.GetCurRunPath(), @"SqlFile\PTInterface.hwSql");
+            LorlaLio.DBAccess.DBKind dbKind = LorlaLio.DBAccess.DBKind.Oracle;
+            string sqlFile = Path.Combine(PTPublicInfo.GetCurRunPath(), @"SqlFile\PTInterface.hwSql");
             // The temporary configuration is tried first; the current one is used only when it is
             // empty or fails to open.
             string dbConfig = configFile.GetTempDBConfig(ref dbKind);

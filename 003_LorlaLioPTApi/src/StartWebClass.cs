@@ -17,7 +17,7 @@ namespace LorlaLio.PTApi
             int hWnd, // handle to destination window 
             int Msg, // message 
             int wParam, // first message parameter 
-            ref COPYDATASTRUCT lParam // second message parameter 
+            ref BasicForm.COPYDATASTRUCT lParam // second message parameter 
             );
         [DllImport("User32.dll", EntryPoint = "SendMessage")]
         private static extern int SendMessage(
@@ -53,7 +53,7 @@ namespace LorlaLio.PTApi
                 byte[] b = System.Text.Encoding.Default.GetBytes(messagestr);//获取要发送的字符串参数 
 
                 int length = b.Length;
-                COPYDATASTRUCT cds;
+                BasicForm.COPYDATASTRUCT cds;
                 // WM_COPYDATA carries the page name to the running browser. The receiver decides
                 // how dwData is used.
                 cds.dwData = (IntPtr)100; // the value that identifies the application E，这里发送送任意值都可以 
@@ -110,7 +110,7 @@ namespace LorlaLio.PTApi
                 IntPtr hWnd = pro.MainWindowHandle;//获取主窗体句柄 
 
                 int length = b.Length;
-                COPYDATASTRUCT cds;
+                BasicForm.COPYDATASTRUCT cds;
                 cds.dwData = (IntPtr)100; // the value that identifies the application E，这里发送送任意值都可以 
                 cds.lpData = messagestr;
                 cds.cbData = length + 1; // set the length of the string 
