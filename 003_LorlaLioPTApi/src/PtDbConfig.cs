@@ -61,6 +61,7 @@ namespace LorlaLio.PTApi
                 DbConfigInfo DbConfigInfo = new DbConfigInfo();
                 DbConfigInfo.DbConfigId = Convert.ToString(NewRow["dbconfigid"]);
                 DbConfigInfo.DbConfigName = Convert.ToString(NewRow["name"]);
+                DbConfigInfo.SetDbType(Convert.ToString(NewRow["dbtype"]));
                 DbConfigInfo.DbInfoStr = Convert.ToString(NewRow["remark"]);
                 DbConfigInfo.DbUserId = Convert.ToString(NewRow["userid"]);
                 DbConfigInfo.DbPwd = Convert.ToString(NewRow["password"]);
@@ -98,6 +99,7 @@ namespace LorlaLio.PTApi
             {
                 DbConfigInfo.DbConfigName = Convert.ToString(dr["name"]);
                 DbConfigInfo.DbConfigId = Convert.ToString(dr["dbconfigid"]);
+                DbConfigInfo.SetDbType(Convert.ToString(dr["dbtype"]));
                 DbConfigInfo.DbInfoStr = Convert.ToString(dr["remark"]);
                 DbConfigInfo.DbUserId = Convert.ToString(dr["userid"]);
                 DbConfigInfo.DbPwd = Convert.ToString(dr["password"]);

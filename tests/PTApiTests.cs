@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using LorlaLio.DBAccess;
+using LorlaLio.PTApi;
+using Xunit;
+
+namespace ETL.Tests
+{
+    /// <summary>
+    /// The platform classes find their database as the program does: StartupInfo.xml (DbId) and
+    /// SysDB.hwdb next to LorlaLio.PTApi point at a new SQLite file with the GT* tables.
+    /// </summary>
+    public class PTApiTests
+    {
+        static readonly string[] Tables = {
+            "create table GTUNIT (dwdm varchar(20) primary key, dwscgs varchar(100), sjdwdm varchar(20), leader varchar(20), tel varchar(20), fax varchar(20), zipcode varchar(10), email varchar(50), website varchar(50), xh int)",
+            "create table GTROLE (xh int, rolename varchar(50) primary key, roleinfo varchar(100), isenable varchar(1), roletype varchar(10), ownerguid varchar(36))",
+            "create table GTUSER (login varchar(20) primary key, passwd varchar(50), name varchar(50), xh int, appointment varchar(50), bz varchar(100), dwdm varchar(20), email varchar(50), expireddatetime varchar(20), dwadmin varchar(1), islocked varchar(1), virtualuser varchar(1), lastalterdate datetime, mobile varchar(20), qq varchar(20), rtx varchar(20), sex varchar(2), reason varchar(100), userip varchar(50), idcard varchar(20), phone varchar(20))",
+            "create table GTUSERPOWER_ROLE (login varchar(20), managerole varchar(50))",
+            "create table GTIPUSERBIND (login varchar(20), ip varchar(50), isenable varchar(1), islock varchar(1))",
+            "create table GTMODULE (subsysid varchar(36), moduleguid varchar(36), modulename varchar(50), moudelinfo varchar(100), moduletype int, sendargstype int, startname varchar(100), namespaceandclass varchar(100), funtionname varchar(50), args varchar(100), modulehelppage varchar(100), rightlinkpara varchar(100), adddate datetime, ico varchar(100), tag varchar(36))",
+            "create table GTSUBMODULE (moduleguid varchar(36), submoduleguid varchar(36), submodulename varchar(50), submoudelinfo varchar(100))",
+            "create table GTROLEMODULEPOWER (rolename varchar(50), moduleguid varchar(36))",
+            "create table GTROLESUBMODULEPOWER (rolename varchar(50), submoduleguid varchar(36))",
+            "create table GTSUBSYSTEM (subsysid varchar(36), subsysname varchar(50))",
+            "create table GTDBCONFIGLIST (dbconfigid varchar(36), name varchar(50), dbtype varchar(20), userid varchar(20), password varchar(50), dbname varchar(50), dbserver varchar(200), port int, remark varchar(100), dbsid varchar(20))" };
+
+        static string RunPath => PTPublicInfo.GetCurRunPath();
+        static string ptFile;
+
+        /// <summary>A new platform database, made the one StartupInfo.xml's DbId names in SysDB.hwdb.</summary>
+        static DBAccess NewPtDb()
+        {
+            string file = ptFile = TestDb.NewSQLiteFile();
+            DBAccess db = new DBAccess(DBKind.SQLite, file);
+            foreach (string sql in Tables)
+                Assert.True(db.ExecSql(sql), db.ErrMsg);
+            ManageDBConfig.Save(new List<DBConfigStruct> { new DBConfigStruct { TempleateName = "平台库", dbtype = "SQLite", DBIP = file, IsDefault = true } }, RunPath + "SysDB.hwdb");
+            File.Delete(RunPath + "StartupInfo.xml");
+            new OpConfigFileClass(RunPath + "StartupInfo.xml").SetStartConfigFileItem("DbId", "平台库");
+            return db;
+        }
+
+        [Fact]
+        public void UnitsByLevelGetChildrenSaveDelete()
+        {
+            NewPtDb();
+            PtUnitClass units = new PtUnitClass();
+            units.Save(new UnitInfo { UnitCode = "01", UnitName = "总部", SjDwdm = "0" });
+            units.Save(new UnitInfo { UnitCode = "0101", UnitName = "一部", SjDwdm = "01" });
+            units.Save(new UnitInfo { UnitCode = "0102", UnitName = "二部", SjDwdm = "01", Tel = "1" });
+            units.Save(new UnitInfo { UnitCode = "0102", UnitName = "二部甲", SjDwdm = "01", Tel = "2" });
+
+            Assert.Equal(new[] { "01" }, units.GetUnitInfoListByLevel(1).Select(u => u.UnitCode));
+            Assert.Equal(new[] { "0101", "0102" }, units.GetUnitInfoListByLevel(2).Select(u => u.UnitCode).OrderBy(c => c));
+            Assert.Equal("二部甲2", units.Get("0102").UnitName + units.Get("0102").Tel);
+            Assert.Equal(2, units.GetChildren("01").Count);
+            units.Delete("0101");
+            Assert.Equal("0102", units.GetChildren("01").Single().UnitCode);
+            Assert.Throws<Exception>(() => units.Delete("0101"));
+        }
+
+        [Fact]
+        public void RolesMembersAndRights()
+        {
+            DBAccess db = NewPtDb();
+            db.ExecSql("insert into GTUSER (login, name) values ('u1', '用户')");
+            db.ExecSql("insert into GTMODULE (subsysid, moduleguid, modulename, moduletype, sendargstype) values ('s1', 'm1', '模块', 0, 0)");
+            db.ExecSql("insert into GTSUBMODULE values ('m1', 'sm1', '子模块', '')");
+            PtRoleClass roles = new PtRoleClass();
+            roles.Add(new RoleInfo { XH = 1, RoleName = "管理员", IsEnable = "1" });
+            roles.Add(new RoleInfo { XH = 2, RoleName = "访客", IsEnable = "1" });
+            roles.Update(new RoleInfo { XH = 3, RoleName = "访客", RoleInfoEx = "只读", IsEnable = "0" });
+
+            RoleInfo guest = roles.GetRole("访客");
+            Assert.Equal("3只读0", guest.XH + guest.RoleInfoEx + guest.IsEnable);
+            Assert.Equal(new[] { "管理员" }, roles.GetRoleList("isenable='1'").Select(r => r.RoleName));
+
+            roles.AddRoleInUser("u1", "管理员");
+            roles.AddRoleModulePower(new List<string> { "m1" }, "管理员");
+            roles.AddRoleSubModulePower(new List<string> { "sm1" }, "管理员");
+            Assert.Equal("u1", roles.GetUserInfoList("管理员").Single().Login);
+            Assert.Equal("模块", roles.GetModuleConfigInfoListEx("管理员").Single().ModuleName);
+            Assert.Equal("子模块", roles.GetSubModuleInfoListEx("管理员").Single().SubName);
+            roles.DeleteRoleInUser("u1", "管理员");
+            roles.DelRoleModulePower(new List<string> { "m1" }, "管理员");
+            roles.DelRoleSubModulePower(new List<string> { "sm1" }, "管理员");
+            Assert.Empty(roles.GetUserInfoList("管理员"));
+            Assert.Empty(roles.GetModuleConfigInfoListEx("管理员"));
+            Assert.Empty(roles.GetSubModuleInfoListEx("管理员"));
+
+            roles.Delete("访客");
+            Assert.Throws<Exception>(() => roles.GetRole("访客"));
+        }
+
+        [Fact]
+        public void PasswordIsStoredEncryptedAndChecked()
+        {
+            DBAccess db = NewPtDb();
+            db.ExecSql("insert into GTUSER (login, virtualuser) values ('u1', '0')");
+            PtUserClass users = new PtUserClass();
+            users.ModifyPwd("u1", "口令pw");
+            Assert.NotEqual("口令pw", db.ExecuteScalar("select passwd from GTUSER"));
+            string msg = "";
+            Assert.True(users.CheckUserPwd("u1", "口令pw", "", ref msg));
+            Assert.False(users.CheckUserPwd("u1", "pw", "", ref msg));
+            Assert.Equal("密码不正确", msg);
+        }
+
+        [Fact]
+        public void DbConfigListAndSQLiteConnStr()
+        {
+            NewPtDb();
+            PtDbConfig configs = new PtDbConfig();
+            DbConfigInfo info = new DbConfigInfo { DbConfigId = "d1", DbConfigName = "业务库", Dbserver = "data.db", DbPort = 0 };
+            info.SetDbType("SQLite");
+            configs.AddDbConfig(info);
+            info.DbPwd = "secret";
+            info.DbConfigName = "业务库2";
+            configs.UpdateDbConfig(info);
+
+            DbConfigInfo back = configs.GetDbConfig("d1");
+            Assert.Equal(DBKind.SQLite, back.DbType);
+            Assert.Equal(RunPath + "data.db|secret", back.DbConnStr);
+            Assert.Equal("业务库2", configs.GetDbConfigList().Single().DbConfigName);
+            configs.DeleteDbConfig("d1");
+            Assert.Equal("", configs.GetDbConfigName("d1"));
+        }
+
+        [Fact]
+        public void SubSystemNameAndConfigFiles()
+        {
+            NewPtDb().ExecSql("insert into GTSUBSYSTEM values ('s1', '数据迁移')");
+            Assert.Equal("数据迁移", new PtSubSystemClass().GetSubSysName("s1"));
+
+            OPPTConfigFileClass startup = new OPPTConfigFileClass();
+            DBKind kind = DBKind.Oracle;
+            Assert.Equal(ptFile, startup.GetCurDBConfig(ref kind));
+            Assert.Equal(DBKind.SQLite, kind);
+            Assert.Equal("1", startup.GetPTTemplateName());
+            startup.SetConfigItemValue("DbTemplateName", "2");
+            Assert.Equal("2", new OPPTConfigFileClass().GetConfigItemValue("DbTemplateName"));
+
+            string file = Path.Combine(Path.GetDirectoryName(TestDb.NewSQLiteFile()), Guid.NewGuid().ToString("N"), "SysConfig.han");
+            new OpConfigFileClass(file).SetStartConfigFileItem("AddLoginRole", "访客");
+            Assert.Equal("访客", new OpConfigFileClass(file).GetStartConfigFileItem("AddLoginRole"));
+            new OpConfigFileClass(file).DeleteStartConfigFileItem("AddLoginRole");
+            Assert.Equal("", new OpConfigFileClass(file).GetStartConfigFileItem("AddLoginRole"));
+            Assert.Equal("1", new OpConfigFileClass(file).GetStartConfigFileItem("FirstConfig"));
+        }
+    }
+}
