@@ -13,7 +13,6 @@ using System.Data.SqlClient;
 using LorlaLio.Components;
 using LorlaLio.DBAccess;
 
-using BDDataFiles;
 namespace TeldeZa
 {
     /// <summary>
@@ -165,9 +164,9 @@ namespace TeldeZa
         {
             //进度显示
             pfmProgress = new ProgressForm("正在调用外部程序编辑……");
-            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.Other, "");
+            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.SetMarquee, "");
             pfmProgress.Show(this.MyForm);
-            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.Run, "正在导出Excel文件……");
+            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.SetTitle, "正在导出Excel文件……");
             // Also records gLastTime, which DetectExcelIsSaveAs later compares with to tell a save
             // from a cancel.
             PutTableToExcel();
@@ -175,12 +174,12 @@ namespace TeldeZa
             // otherwise the user could change the grid while the file is being edited.
             MyForm.Enabled = false;
 
-            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.Run, "正在调用外部程序编辑(关闭外部应用可返回)……");
+            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.SetTitle, "正在调用外部程序编辑(关闭外部应用可返回)……");
             // 调Excel编辑
             // 用定时器动态更改文件名的方式来确定文件已存盘并被释放
             ComplieNativeExe(ExcelFileName);
 
-            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.Run, "正在加载新的数据文件……");
+            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.SetTitle, "正在加载新的数据文件……");
             // A file the user closed without saving keeps its export timestamp, so the grid is
             // left as it was and the temp file is not deleted.
             if (!DetectExcelIsSaveAs())
@@ -252,7 +251,7 @@ namespace TeldeZa
                         OldDataTable = (DataTable)MyTable.DataSource;
                         // Column names are lined up with the old table first, because MyDataTable
                         // copies values by column name.
-                        MatchExcelColumns(OldDataTable, DataFromXLS);
+                        C_DataTableExcelEdit.MapFieldToOld(OldDataTable, DataFromXLS);
 
                         DataFromXLS = MyDataTable(OldDataTable,DataFromXLS );
 
@@ -264,7 +263,7 @@ namespace TeldeZa
                     if (MyTableZB != null)
                     {
                         OldDataTable =  (DataTable)MyTableZB.DataSource;
-                        MatchExcelColumns(OldDataTable, DataFromXLS);
+                        C_DataTableExcelEdit.MapFieldToOld(OldDataTable, DataFromXLS);
 
                         DataFromXLS = MyDataTable(OldDataTable,DataFromXLS );
 
@@ -279,7 +278,7 @@ namespace TeldeZa
                         // The BindingSource must wrap a DataTable directly; a DataSet member
                         // binding fails this cast.
                         OldDataTable = (DataTable)((BindingSource)MyTable.DataSource).DataSource;
-                        MatchExcelColumns(OldDataTable, DataFromXLS);
+                        C_DataTableExcelEdit.MapFieldToOld(OldDataTable, DataFromXLS);
 
                         DataFromXLS = MyDataTable(OldDataTable, DataFromXLS);
 
@@ -290,7 +289,7 @@ namespace TeldeZa
                     if (MyTableZB != null)
                     {
                         OldDataTable = (DataTable)((BindingSource)MyTableZB.DataSource).DataSource;   
-                        MatchExcelColumns(OldDataTable, DataFromXLS);
+                        C_DataTableExcelEdit.MapFieldToOld(OldDataTable, DataFromXLS);
 
                         DataFromXLS = MyDataTable(OldDataTable, DataFromXLS);
 

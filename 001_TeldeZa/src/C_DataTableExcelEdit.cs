@@ -13,7 +13,6 @@ using System.Data.SqlClient;
 using LorlaLio.Components;
 using LorlaLio.DBAccess;
 
-using BDDataFiles;
 namespace TeldeZa
 {
     /// <summary>
@@ -115,17 +114,17 @@ namespace TeldeZa
         {
             //进度显示
             pfmProgress = new ProgressForm("正在调用外部程序编辑……");
-            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.Other, "");
+            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.SetMarquee, "");
             pfmProgress.Show(this.frmParent);
-            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.Run, "正在导出Excel文件……");
+            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.SetTitle, "正在导出Excel文件……");
             PutTableToExcel();
             frmParent.Enabled = false;
 
-            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.Run, "正在调用外部程序编辑(关闭外部应用可返回)……");
+            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.SetTitle, "正在调用外部程序编辑(关闭外部应用可返回)……");
             // 调外部程序编辑效果
             ComplieNativeExe(ExcelFileName);
 
-            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.Run, "正在加载新的数据文件……");
+            pfmProgress.ModifyProgress(ProgressForm.OPProgressKind.SetTitle, "正在加载新的数据文件……");
             if (!DetectExcelIsSaveAs())
             {
                 RefreshTable = false;
@@ -297,7 +296,7 @@ namespace TeldeZa
         }
 
         
-        private void MapFieldToOld(DataTable curTable, DataTable ExcelTable)
+        internal static void MapFieldToOld(DataTable curTable, DataTable ExcelTable)
         {
             foreach (DataColumn ec in ExcelTable.Columns)
             {

@@ -52,7 +52,7 @@ namespace TeldeZa
                     // Comments are copied only when the source is one of the Oracle kinds, because
                     // only those kinds have the user_tab_comments and user_col_comments views read
                     // in CreateTableComment.
-                    if (sourDBAccess.curDBKind == DBKind.DBK_Oracle || sourDBAccess.curDBKind == DBKind.DBK_OracleO || sourDBAccess.curDBKind == DBKind.DBK_PTAS100)
+                    if (sourDBAccess.curDBKind == DBKind.Oracle || sourDBAccess.curDBKind == DBKind.OracleDisUserClient || sourDBAccess.curDBKind == DBKind.WebService)
                     {
                         // This runs only after the table exists in the destination, because a
                         // comment on a missing table would fail.
@@ -86,19 +86,15 @@ namespace TeldeZa
 
             switch (this.destDBAccess.curDBKind)
             {
-                case DBKind.DBK_Oracle:
-                    // Only DBK_Oracle gets the storage clause here, and unlike GetCreateDBTableSql
-                    // it ends with a semicolon.
+                case DBKind.Oracle:
+                    // Only Oracle gets the storage clause here.
                     sb.Append("tablespace USERS \r\n");
                     sb.Append("pctfree 10 \r\n");
                     sb.Append(" initrans 1 \r\n");
-                    sb.Append(" maxtrans 255; \r\n");
+                    sb.Append(" maxtrans 255 \r\n");
                     break;
             }
-            // The result of ExecSql is ignored, so this method returns true even when the
-            // statement fails.
-            destDBAccess.ExecSql(sb.ToString());
-            return true;
+            return destDBAccess.ExecSql(sb.ToString());
         }
 
         /// <summary>
@@ -117,9 +113,9 @@ namespace TeldeZa
             //生成建表语句（不同的数据库类型决定不同的语法）
             switch (destDBAccess.curDBKind)
             {
-                case DBKind.DBK_Oracle:
-                case DBKind.DBK_OracleO:
-                case DBKind.DBK_PTAS100:
+                case DBKind.Oracle:
+                case DBKind.OracleDisUserClient:
+                case DBKind.WebService:
                     sb.Append("tablespace USERS \r\n");
                     sb.Append("pctfree 10 \r\n");
                     sb.Append(" initrans 1 \r\n");
@@ -155,7 +151,7 @@ namespace TeldeZa
                     // example, LENGTH 500 gives "NAME   Memo" and LENGTH 100 gives a sized
                     // varchar. int.Parse throws if LENGTH is empty, and CreateTable then returns
                     // false.
-                    if (( destDBAccess.curDBKind == DBKind.DBK_Access ||  destDBAccess.curDBKind == DBKind.DBK_AccessO) && int.Parse(dr["LENGTH"].ToString()) > 255 )
+                    if (( destDBAccess.curDBKind == DBKind.Access ||  destDBAccess.curDBKind == DBKind.OLEDB) && int.Parse(dr["LENGTH"].ToString()) > 255 )
                     {
                         sb.Append(dr["COLUMN_NAME"].ToString() + "   " + "Memo");
                     }
@@ -168,14 +164,14 @@ namespace TeldeZa
                     sb.Append(dr["COLUMN_NAME"].ToString() + "   " + p_dbInfoControl.StandardConvertAny( this.destDBAccess.curDBKind, dr["DATA_TYPE"].ToString()) );
                     switch (destDBAccess.curDBKind)
                     {
-                        case DBKind.DBK_Oracle:
-                        case DBKind.DBK_OracleO:
-                        case DBKind.DBK_PTAS100:
+                        case DBKind.Oracle:
+                        case DBKind.OracleDisUserClient:
+                        case DBKind.WebService:
                             switch ( sourDBAccess.curDBKind)
                             {
-                                case DBKind.DBK_Oracle:
-                                case DBKind.DBK_OracleO:
-                                case DBKind.DBK_PTAS100:
+                                case DBKind.Oracle:
+                                case DBKind.OracleDisUserClient:
+                                case DBKind.WebService:
                                     // A float keeps its length only when both source and
                                     // destination are Oracle kinds and the length is not empty. In
                                     // every other case the float type has no size.
@@ -234,9 +230,9 @@ namespace TeldeZa
 
             switch (destDBAccess.curDBKind)
             {
-                case DBKind.DBK_Oracle:
-                case DBKind.DBK_OracleO:
-                case DBKind.DBK_PTAS100:
+                case DBKind.Oracle:
+                case DBKind.OracleDisUserClient:
+                case DBKind.WebService:
                     DataTable dt_TableComment = new DataTable();             //数据表合格
                     // Quotes in the table name are doubled so the name can sit inside the string
                     // literal.
@@ -281,8 +277,8 @@ namespace TeldeZa
             string szSql = string.Empty;
             switch (opDBAccess.curDBKind)
             {
-                case (DBKind.DBK_Access):
-                case (DBKind.DBK_AccessO):
+                case (DBKind.Access):
+                case (DBKind.OLEDB):
                     {
                         // This connection is opened and never closed.
                         OleDbConnection con = new OleDbConnection(opDBAccess.ConnStr);
@@ -299,15 +295,15 @@ namespace TeldeZa
                         }
                         break;
                     }
-                // DBK_Button yields an empty list.
-                case (DBKind.DBK_Button):
+                // SQLServer yields an empty list.
+                case (DBKind.SQLServer):
                     {
                         break;
                     }
-                case (DBKind.DBK_Oracle):
-                case (DBKind.DBK_OracleO):
-                case (DBKind.DBK_PTAS100):
-                case (DBKind.DBK_BDRemote):
+                case (DBKind.Oracle):
+                case (DBKind.OracleDisUserClient):
+                case (DBKind.WebService):
+                case (DBKind.RemotingService):
                     szSql = @"select a.table_name, b.column_name
                                   from user_constraints a, user_cons_columns b
                                  where a.constraint_name = b.constraint_name
@@ -316,7 +312,7 @@ namespace TeldeZa
 
                     opDBAccess.GetDataTable(szSql, ref dt);
                     break;
-                case (DBKind.DBK_SQLite):                    
+                case (DBKind.SQLite):                    
                     szSql = "PRAGMA table_info(" + tableName + ")";
                     DataTable dt_info = new DataTable();
                     opDBAccess.GetDataTable(szSql, ref dt_info);

@@ -168,7 +168,7 @@ namespace TeldeZa
                 }
                 else //常规处理
                 {
-                    retStr = retStr + uc_condition.combo_YSF.Text;
+                    retStr = retStr + " " + uc_condition.combo_YSF.Text + " ";
                     switch (uc_condition.curSelItem.curEditType)
                     {
                         case ConditionEditType.String:
@@ -179,17 +179,17 @@ namespace TeldeZa
                             break;
                         case ConditionEditType.Date:
                             //只有报错为 to_date('2016-06-09','yyyy-mm-dd') 
-                            DBKind dbkind = DBKind.SqlServer;
+                            DBKind dbkind = DBKind.SQLServer;
                             if (curOPDB != null)
                             {
                                 dbkind = curOPDB.curDBKind;                           
                             }
                             //这里 这两个是一样的
-                            if(dbkind == DBKind.Oracle0)
+                            if(dbkind == DBKind.Oracle)
                             {
                                 retStr = retStr + " to_date('" + EscapeSqlText(uc_condition.curEditControl.Text) + "','yyyy-mm-dd')";
                             }
-                            else if(dbkind == DBKind.SqlServer)
+                            else if(dbkind == DBKind.SQLServer)
                             {
                                 retStr = retStr + "'" + EscapeSqlText(uc_condition.curEditControl.Text) + "'";
                             }

@@ -35,28 +35,26 @@ namespace TeldeZa
             // Kinds not listed here leave connstr empty and return the configured kind unchanged.
             switch(curDBKind)
             {
-                // All Oracle variants and OLEDB collapse to Oracle9i on output, so callers must
-                // treat Oracle9i as the single Oracle kind.
-                case DBKind.Oracle9i:
-                case DBKind.Oracle10g:
-                case DBKind.Oracle11g:
-                case DBKind.OracleOLEDB:
+                // Both Oracle kinds collapse to Oracle on output, so callers must
+                // treat Oracle as the single Oracle kind.
+                case DBKind.Oracle:
+                case DBKind.OracleDisUserClient:
                     connstr = GetOracleConnStr();
-                    curDBKind = DBKind.Oracle9i;
+                    curDBKind = DBKind.Oracle;
                     break;
-                // Jet4 and Access both build a Jet 4.0 connection and report Access.
-                case DBKind.Jet4:
+                // OLEDB and Access both build a Jet 4.0 connection and report Access.
+                case DBKind.OLEDB:
                 case DBKind.Access:
                     connstr = GetAccessConnStr();
                     curDBKind = DBKind.Access;
                     break;
-                case DBKind.SqlServer:
+                case DBKind.SQLServer:
                     connstr = GetSqlServerConnStr();
-                    curDBKind = DBKind.SqlServer;
+                    curDBKind = DBKind.SQLServer;
                     break;
-                case DBKind.sqlite:
+                case DBKind.SQLite:
                     connstr = GetSqliteConnStr();
-                    curDBKind = DBKind.sqlite;
+                    curDBKind = DBKind.SQLite;
                     break;
             }
             return connstr;

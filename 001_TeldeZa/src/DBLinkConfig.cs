@@ -12,7 +12,7 @@ namespace TeldeZa
         /// <summary>
         /// 当前连接数据库类型
         /// </summary>
-        public DBKind CurDBKind = DBKind.Oracle9i;
+        public DBKind CurDBKind = DBKind.Oracle;
         /// <summary>
         /// 连接用户名
         /// </summary>
@@ -37,6 +37,15 @@ namespace TeldeZa
         /// 连接端口号
         /// </summary>
         public int Port = 1521;
+        /// <summary>
+        /// 数据库连接选择窗口中连接类型列的列名，及该列中各类型的名称
+        /// </summary>
+        public const string cDBLinkType = "数据库类型";
+        public const string strDBKindOracle = "Oracle";
+        public const string strDBKindSqlServer = "SQLServer";
+        public const string strDBKindMysql = "MySql";
+        public const string strDBKindOleDB = "OleDB";
+        public const string strDBKindOpenGauss = "OpenGauss";
         /// <summary>
         /// oracle的连接模式
         /// </summary>

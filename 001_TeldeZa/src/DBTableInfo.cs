@@ -92,8 +92,7 @@ namespace TeldeZa
                     switch (dbOp.curDBKind)
                     {
                         case DBKind.Oracle:
-                        case DBKind.OracleODBC:
-                        case DBKind.OleOracle:
+                        case DBKind.OracleDisUserClient:
 
                             dr["DATA_TYPE"] = StandardConvert(drRead["DATA_TYPE"].ToString());  //标准化后的字段类型
 
@@ -134,8 +133,8 @@ namespace TeldeZa
                              }
 
                             break;
-                        case DBKind.OleSQL:
-                        case DBKind.OleAccess:
+                        case DBKind.OLEDB:
+                        case DBKind.Access:
                            
                             // A flags value shifted right by 7 equals 1 only for values 128 to
                             // 255, so such a column of type 130 is standardised as if its type
@@ -159,7 +158,7 @@ namespace TeldeZa
                                                     ? "255" : drRead["DATA_LENGTH"].ToString(); 
                            
                             break;
-                        case DBKind.OleSQLite:
+                        case DBKind.SQLite:
                             // A declared type such as "varchar(50)" is split into the base name
                             // "varchar" for standardising and "50" for the length. A type without
                             // parentheses is passed through whole.
@@ -267,16 +266,15 @@ namespace TeldeZa
             switch (dbOp.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleODBC:
-                case DBKind.OleOracle:
+                case DBKind.OracleDisUserClient:
                     TableName = @"SELECT TABLE_NAME TABLENAME, COMMENTS TABLEMC
                                       FROM USER_TAB_COMMENTS
                                      ORDER BY TABLE_NAME";
                     dbOp.GetDataTable(TableName, ref m_AllTableInfo);
                     break;
-                case DBKind.OleSQL:
-                case DBKind.OleAccess:
-                    // OleSQL and OleAccess read the OLE DB schema of tables of type "Table" on a
+                case DBKind.OLEDB:
+                case DBKind.Access:
+                    // OLEDB and Access read the OLE DB schema of tables of type "Table" on a
                     // new connection built from dbOp.ConnStr. The columns are renamed to TABLENAME
                     // and TABLEMC so every database kind returns the same column names.
                     OleDbConnection conn = new OleDbConnection(dbOp.ConnStr);
@@ -290,7 +288,7 @@ namespace TeldeZa
                     conn.Close();
                     break;
 
-                case DBKind.OleSQLite:
+                case DBKind.SQLite:
                     // SQLite has no table comments, so TABLEMC repeats the table's own name from
                     // TBL_NAME.
                     TableName = @"SELECT  NAME AS TABLENAME,TBL_NAME AS TABLEMC
@@ -319,8 +317,7 @@ namespace TeldeZa
             switch (dbOp.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleODBC:
-                case DBKind.OleOracle:
+                case DBKind.OracleDisUserClient:
                     TableName = @"SELECT TABLE_NAME TABLENAME, COMMENTS TABLEMC
                                       FROM USER_TAB_COMMENTS where TABLE_NAME ='" + tableName.ToUpper().Trim().Replace("'", "''") + "' ORDER BY TABLE_NAME";
                     dbOp.GetDataTable(TableName, ref dt);
@@ -328,8 +325,8 @@ namespace TeldeZa
                         strTBLMC=dt.Rows[0]["TABLEMC"].ToString();
 
                     break;
-                case DBKind.OleSQL:
-                case DBKind.OleAccess:
+                case DBKind.OLEDB:
+                case DBKind.Access:
                     // This shares the m_AllTableInfo cache with GetAllObject, so whichever of the
                     // two runs first fills it for the other.
                     if (m_AllTableInfo.Rows.Count == 0)  //只读取一次
@@ -358,7 +355,7 @@ namespace TeldeZa
                     }
                     break;
 
-                case DBKind.OleSQLite:
+                case DBKind.SQLite:
                     TableName = @"SELECT  NAME AS TABLENAME,TBL_NAME AS TABLEMC
                                        FROM SQLITE_MASTER WHERE TYPE='table' AND NAME='" + tableName.ToUpper().Trim().Replace("'", "''") + "' ORDER BY NAME";
                     dbOp.GetDataTable(TableName, ref dt);
@@ -400,8 +397,7 @@ namespace TeldeZa
             switch (dbOp.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleODBC:
-                case DBKind.OleOracle:
+                case DBKind.OracleDisUserClient:
 
                     // USER_COL_COMMENTS is joined to USER_TAB_COLS so that each column row carries
                     // its comment as MC.
@@ -421,8 +417,8 @@ namespace TeldeZa
                     dbOp.GetDataTable(StrSQL, ref Table);
                     break;
 
-                case DBKind.OleSQL:
-                case DBKind.OleAccess:
+                case DBKind.OLEDB:
+                case DBKind.Access:
                     OleDbConnection conn = new OleDbConnection(dbOp.ConnStr);
                     conn.Open();
 
@@ -435,7 +431,7 @@ namespace TeldeZa
                     Table.Columns["DESCRIPTION"].ColumnName = "MC";
                     conn.Close();
                     break;
-                case DBKind.OleSQLite:
+                case DBKind.SQLite:
 
                     StrSQL = "PRAGMA table_info(\"" + tableName.Replace("\"", "\"\"") + "\")";
                     dbOp.GetDataTable(StrSQL, ref Table);
@@ -466,8 +462,7 @@ namespace TeldeZa
             switch (dbOp.curDBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleODBC:
-                case DBKind.OleOracle:
+                case DBKind.OracleDisUserClient:
 
                     if (pStr == "number")
                     {
@@ -491,8 +486,8 @@ namespace TeldeZa
                         strStandard = "varchar"; 
                     }
                     break;
-                case DBKind.OleSQL:
-                case DBKind.OleAccess:
+                case DBKind.OLEDB:
+                case DBKind.Access:
                     // These compare the OLE DB type code as text, so the caller passes
                     // DATA_TYPE.ToString().
                     if (pStr == "2"|| pStr == "3")
@@ -521,7 +516,7 @@ namespace TeldeZa
                     }
 
                     break;
-                case DBKind.OleSQLite:
+                case DBKind.SQLite:
                     if (pStr == "integer" || pStr == "int")  
                     {
                         strStandard = "int"; 
@@ -560,8 +555,7 @@ namespace TeldeZa
             switch ( m_DBKind)
             {
                 case DBKind.Oracle:
-                case DBKind.OracleODBC:
-                case DBKind.OleOracle:
+                case DBKind.OracleDisUserClient:
 
                     // INT and FLOAT both become NUMBER, so converting a type from Oracle and back
                     // does not keep the difference between them.
@@ -586,8 +580,8 @@ namespace TeldeZa
                         strStandard = "VARCHAR2"; 
                     }
                     break;
-                case DBKind.OleSQL:
-                case DBKind.OleAccess:
+                case DBKind.OLEDB:
+                case DBKind.Access:
                     if (strStandardLx == "INT")
                     {
                         strStandard = "INT"; 
@@ -614,7 +608,7 @@ namespace TeldeZa
                     }
 
                     break;
-                case DBKind.OleSQLite:
+                case DBKind.SQLite:
                     if (strStandardLx == "INT")
                     {
                         strStandard = "INT"; 
@@ -683,8 +677,8 @@ namespace TeldeZa
         {
             Dictionary<string, int> dic = new Dictionary<string, int>();
             string strSQL = string.Empty;
-            // Only DBKind.Oracle fills the result. Every other kind, including OracleODBC and
-            // OleOracle, returns an empty dictionary.
+            // Only DBKind.Oracle fills the result. Every other kind, including
+            // OracleDisUserClient, returns an empty dictionary.
             switch (dbOp.curDBKind)
             {
                 case DBKind.Oracle:
@@ -726,7 +720,7 @@ namespace TeldeZa
                         }
                     }
                     break;
-                case DBKind.OleAccess:    //目前只支持Orcle，其他库待查阅相应的级别子级查询语句
+                case DBKind.Access:    //目前只支持Orcle，其他库待查阅相应的级别子级查询语句
                     break;
             }
       

@@ -36,7 +36,7 @@ namespace TeldeZa
             {
                 case "oracle":
                     connstr = GetOracleConnStr();
-                    curDBKind = DBKind.Oracle9i;
+                    curDBKind = DBKind.Oracle;
                     break;
                 case "access":
                     connstr = GetAccessConnStr();
@@ -44,11 +44,11 @@ namespace TeldeZa
                     break;
                 case "sqlserver":
                     connstr = GetSqlServerConnStr();
-                    curDBKind = DBKind.SqlServer;
+                    curDBKind = DBKind.SQLServer;
                     break;
                 case "sqlite":
                     connstr = GetSqliteConnStr();
-                    curDBKind = DBKind.sqlite;
+                    curDBKind = DBKind.SQLite;
                     break;
             }
             return connstr;

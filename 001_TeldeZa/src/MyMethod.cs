@@ -1328,7 +1328,7 @@ namespace TeldeZa
         {
             if (c.Trim() == "") return "";
             byte[] array = new byte[2];
-            array = System.Text.Encoding.Default.GetBytes(c);
+            array = System.Text.Encoding.GetEncoding(936).GetBytes(c);
             int i = (short)(array[0] - '\0') * 256 + ((short)(array[1] - '\0'));
             if (i < 0xB0A1) return "*";
             if (i < 0xB0C5) return "a";

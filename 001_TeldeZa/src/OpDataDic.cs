@@ -52,8 +52,8 @@ namespace TeldeZa  {
                 totalCount++;
                 if (p_progressForm != null)
                 {
-                    p_progressForm.ModifyProgress(ProgressForm.OPProgressKind.OP_setHtmlText, "正在处理表" + tablename + "……");
-                    p_progressForm.ModifyProgress(ProgressForm.OPProgressKind.OP_setCurValue, totalCount);
+                    p_progressForm.ModifyProgress(ProgressForm.OPProgressKind.SetTitle, "正在处理表" + tablename + "……");
+                    p_progressForm.ModifyProgress(ProgressForm.OPProgressKind.SetCurValue, totalCount);
                 }
                 string szTableName = "";
                 // A name like "T1[desc]" is cut to "T1". Anything from the first bracket on is
@@ -125,9 +125,9 @@ namespace TeldeZa  {
             // chosen. For 5 or fewer, the bar keeps its defaults.
             if (UserSelTableList.Count > 5)
             {
-                p_progressForm.ModifyProgress(ProgressForm.OPProgressKind.OP_setIsMarquee, true);
-                p_progressForm.ModifyProgress(ProgressForm.OPProgressKind.OP_setMaxValue, UserSelTableList.Count); //总数要指定
-                p_progressForm.ModifyProgress(ProgressForm.OPProgressKind.OP_setCurValue, 0);
+                p_progressForm.ModifyProgress(ProgressForm.OPProgressKind.SetMarquee, true);
+                p_progressForm.ModifyProgress(ProgressForm.OPProgressKind.ModifyMaxValue, UserSelTableList.Count); //总数要指定
+                p_progressForm.ModifyProgress(ProgressForm.OPProgressKind.SetCurValue, 0);
             }
 
             bgWorker.RunWorkerAsync();
@@ -292,17 +292,17 @@ namespace TeldeZa  {
             string szSql = string.Empty;
             switch (p_curDB.curDBKind)
             {
-                case DBKind.DBK_Oracle:
-                case DBKind.DBK_OracleO:
-                case DBKind.DBK_PTAS100:
+                case DBKind.Oracle:
+                case DBKind.OracleDisUserClient:
+                case DBKind.WebService:
                     szSql = @"SELECT TABLE_NAME AS TABLENAME, COMMENTS AS TABLEMC
                                       FROM USER_TAB_COMMENTS
                                      WHERE TABLE_NAME='" + SqlLiteral(strTableName) + @"'
                                      ORDER BY TABLE_NAME";
                     p_curDB.GetDataTable(szSql, ref dt);
                     break;
-                case DBKind.DBK_Access:
-                case DBKind.DBK_AccessO:
+                case DBKind.Access:
+                case DBKind.OLEDB:
                     OleDbConnection conn = new OleDbConnection(p_curDB.ConnStr);
                     conn.Open();
                     // For Access, the restriction on the last position keeps user tables only.
@@ -312,7 +312,7 @@ namespace TeldeZa  {
                     dt.Columns["TABLE_NAME"].ColumnName = "TABLENAME";
                     dt.Columns["description"].ColumnName = "TABLEMC";
                     break;
-                case DBKind.DBK_SQLite:
+                case DBKind.SQLite:
                     szSql = @"SELECT NAME AS TABLENAME, NAME AS TABLEMC
                                       FROM SQLITE_MASTER WHERE TYPE='table'
                                       AND SUBSTR(NAME,1,1)='" + SqlLiteral(strTableName) + @"'
@@ -337,9 +337,9 @@ namespace TeldeZa  {
 
             switch (p_curDB.curDBKind)
             {
-                case DBKind.DBK_Oracle:
-                case DBKind.DBK_OracleO:
-                case DBKind.DBK_PTAS100:
+                case DBKind.Oracle:
+                case DBKind.OracleDisUserClient:
+                case DBKind.WebService:
                     szSql = @"SELECT B.TABLE_NAME,
                                    B.COLUMN_NAME,
                                    A.COMMENTS MC,
@@ -354,8 +354,8 @@ namespace TeldeZa  {
                                       AND  A.TABLE_NAME='" + SqlLiteral(selTableName) + "'";
                     p_curDB.GetDataTable(szSql, ref dt);
                     break;
-                case DBKind.DBK_Access:
-                case DBKind.DBK_AccessO:
+                case DBKind.Access:
+                case DBKind.OLEDB:
                     OleDbConnection conn = new OleDbConnection(p_curDB.ConnStr);
                     conn.Open();
                     // For Access, the columns are filtered by table name, and the schema names are
@@ -365,7 +365,7 @@ namespace TeldeZa  {
                     dt.Columns["character_MAXIMUM_LENGTH"].ColumnName = "DATA_LENGTH";
                     dt.Columns["DESCRIPTION"].ColumnName = "MC";
                     break;
-                case DBKind.DBK_SQLite:
+                case DBKind.SQLite:
                     szSql = "PRAGMA table_info(" + selTableName + ")";
                     p_curDB.GetDataTable(szSql, ref dt);
                     dt.Columns["NAME"].ColumnName = "COLUMN_NAME";
@@ -396,9 +396,9 @@ namespace TeldeZa  {
             DataTable dt = new DataTable();
             switch (p_curDB.curDBKind)
             {
-                case DBKind.DBK_Oracle:
-                case DBKind.DBK_OracleO:
-                case DBKind.DBK_PTAS100:
+                case DBKind.Oracle:
+                case DBKind.OracleDisUserClient:
+                case DBKind.WebService:
                     p_curDB.GetDataTable(szSql, ref dt);
                     break;
             }

@@ -22,7 +22,7 @@ namespace TeldeZa
             // trial.
             TrialRemainingCounts = 200;
 
-            curBindType = RegBindHDType.None;
+            curBindType = RegBindHDType.NoneBind;
             HDMarkCode = "";
 
             LimiteDataUpdateFromServer = false;

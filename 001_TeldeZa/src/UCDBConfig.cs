@@ -590,7 +590,7 @@ namespace TeldeZa
                 }
 
                 string ext = cfile.Substring(n, cfile.Length - n);
-                if (ext != ".db" && ext != ".bdetl")
+                if (ext != ".db" && ext != ".bdcl")
                 {
                     strErrMsg = "请选择正确的文件路径！";
                     return false;
@@ -620,7 +620,7 @@ namespace TeldeZa
         private bool TestOracleDB()
         {
             string connstr = GetOraConnString();
-            LorlaLio.DBAccess.DBAccess dblink = new LorlaLio.DBAccess.DBAccess(DBKind.Dk_OraClient, connstr);
+            LorlaLio.DBAccess.DBAccess dblink = new LorlaLio.DBAccess.DBAccess(DBKind.Oracle, connstr);
             // OpenConnection's result is the test result. The link is closed either way.
             bool isOpen = dblink.OpenConnection();
             dblink.CloseConnection();
@@ -698,8 +698,10 @@ namespace TeldeZa
 
         private bool TestSQLiteDB()
         {
+            // DBAccess creates a missing SQLite file, so a missing file is a failed test.
+            if (!System.IO.File.Exists(DBPath.Text)) return false;
             string connstr = GetSQLiteConnString();
-            LorlaLio.DBAccess.DBAccess dblink = new LorlaLio.DBAccess.DBAccess(DBKind.Dk_SQLite, connstr);
+            LorlaLio.DBAccess.DBAccess dblink = new LorlaLio.DBAccess.DBAccess(DBKind.SQLite, connstr);
             return dblink.OpenConnection();
         }
 
@@ -760,7 +762,7 @@ namespace TeldeZa
         }
 
         /// <summary>
-        /// This is not an ADO.NET connection string but the form that DBAccess takes for Dk_SQLite.
+        /// This is not an ADO.NET connection string but the form that DBAccess takes for SQLite.
         /// It is the path alone, or "path|password" when a password is given, for example
         /// "C:\data\a.db|pw".
         /// </summary>
@@ -927,26 +929,25 @@ namespace TeldeZa
                 // Access kinds show as Access. An unknown kind keeps the current selection.
                 switch (DBConfigInfo.CurDBKind)
                 {
-                    case DBKind.Dk_OraClient:
-                    case DBKind.Dk_OraOleDB:
-                    case DBKind.Dk_JDBC:
-                    case DBKind.Dk_ODBC:
+                    case DBKind.Oracle:
+                    case DBKind.OracleDisUserClient:
+                    case DBKind.ODBC:
                         // Setting Checked alone does not fire the MSDE, Access or Sqlite handlers,
                         // which are wired to Click. Each case therefore calls its handler directly
                         // to set the field states.
                         Oracle.Checked = true;
                         Oracle_CheckedChanged(null, null);
                         break;
-                    case DBKind.Dk_MSSQLDB:
+                    case DBKind.SQLServer:
                         MSDE.Checked = true;
                         MSDE_CheckedChanged(null, null);
                         break;
-                    case DBKind.Dk_AccessOleDB:
-                    case DBKind.Dk_ADOAccessDB:
+                    case DBKind.OLEDB:
+                    case DBKind.Access:
                         Access.Checked = true;
                         Access_CheckedChanged(null, null);
                         break;
-                    case DBKind.Dk_SQLite:
+                    case DBKind.SQLite:
                         Sqlite.Checked = true;
                         Sqlite_CheckedChanged(null, null);
                         break;
@@ -1033,22 +1034,22 @@ namespace TeldeZa
         /// </summary>
         void UpdateDBConfigInfo()
         {
-            // Saving narrows the kind. Every Oracle-like kind becomes Dk_OraClient and both Access
-            // kinds become Dk_ADOAccessDB, so a later load can differ from what was first loaded.
+            // Saving narrows the kind. Every Oracle-like kind becomes Oracle and both Access
+            // kinds become Access, so a later load can differ from what was first loaded.
             if (Oracle.Checked)
             {
-                DBConfigInfo.CurDBKind = DBKind.Dk_OraClient;
+                DBConfigInfo.CurDBKind = DBKind.Oracle;
             }
             else if (MSDE.Checked)
             {
-                DBConfigInfo.CurDBKind = DBKind.Dk_MSSQLDB;
+                DBConfigInfo.CurDBKind = DBKind.SQLServer;
             }
             else if (Access.Checked)
             {
-                DBConfigInfo.CurDBKind = DBKind.Dk_ADOAccessDB;
+                DBConfigInfo.CurDBKind = DBKind.Access;
             }
             else {
-                DBConfigInfo.CurDBKind = DBKind.Dk_SQLite;
+                DBConfigInfo.CurDBKind = DBKind.SQLite;
             }
 
             DBConfigInfo.DBUserName = UserName.Text;

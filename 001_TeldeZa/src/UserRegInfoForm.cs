@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.ComponentModel;
 using LorlaLio.DBAccess;
+using LorlaLio.PTApi;
 
 namespace TeldeZa
 {
@@ -17,7 +18,7 @@ namespace TeldeZa
         private string CPUID = "";                   //本机CPUID
         private string HddID = "";                   //本机硬盘ID
         private string LocalIP = "";                 //本机IP
-        private DBKind m_CurDBKind = DBKind.OleDb;   //当前数据库类型
+        private DBKind m_CurDBKind = DBKind.OLEDB;   //当前数据库类型
         private string ConnString = "";              //数据库连接字符串
         private string sErrorInfo = "";              //错误信息
         private ProgressForm m_Prog = null;
@@ -163,6 +164,7 @@ namespace TeldeZa
         private void bw_UpdateBook_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             m_Prog.Close();
+            if (e.Error != null) sErrorInfo = e.Error.Message;
 
             if (!string.IsNullOrEmpty(sErrorInfo))
             {
@@ -242,14 +244,14 @@ namespace TeldeZa
 
             AddConfig = new OpConfigFileClass(sPath);
 
-            text_UserName.Text = AddConfig.GetConfigItem("UserName");
-            combo_Unit.Text = AddConfig.GetConfigItem("Unit");
-            text_Tel.Text = AddConfig.GetConfigItem("Tel");
-            text_QQ.Text = AddConfig.GetConfigItem("QQ");
-            text_Mail.Text = AddConfig.GetConfigItem("Mail");
-            text_Remark.Text = AddConfig.GetConfigItem("Remark");
+            text_UserName.Text = AddConfig.GetStartConfigFileItem("UserName");
+            combo_Unit.Text = AddConfig.GetStartConfigFileItem("Unit");
+            text_Tel.Text = AddConfig.GetStartConfigFileItem("Tel");
+            text_QQ.Text = AddConfig.GetStartConfigFileItem("QQ");
+            text_Mail.Text = AddConfig.GetStartConfigFileItem("Mail");
+            text_Remark.Text = AddConfig.GetStartConfigFileItem("Remark");
 
-            sAppID = AddConfig.GetConfigItem("AppID");
+            sAppID = AddConfig.GetStartConfigFileItem("AppID");
 
             bgWorker_History.RunWorkerAsync();
         }
@@ -259,13 +261,13 @@ namespace TeldeZa
         /// </summary>
         private void SaveRegInfoToConfig()
         {
-            AddConfig.SetConfigItem("AppID", sAppID);
-            AddConfig.SetConfigItem("UserName", text_UserName.Text);
-            AddConfig.SetConfigItem("Unit", combo_Unit.Text);
-            AddConfig.SetConfigItem("Tel", text_Tel.Text);
-            AddConfig.SetConfigItem("QQ", text_QQ.Text);
-            AddConfig.SetConfigItem("Mail", text_Mail.Text);
-            AddConfig.SetConfigItem("Remark", text_Remark.Text);
+            AddConfig.SetStartConfigFileItem("AppID", sAppID);
+            AddConfig.SetStartConfigFileItem("UserName", text_UserName.Text);
+            AddConfig.SetStartConfigFileItem("Unit", combo_Unit.Text);
+            AddConfig.SetStartConfigFileItem("Tel", text_Tel.Text);
+            AddConfig.SetStartConfigFileItem("QQ", text_QQ.Text);
+            AddConfig.SetStartConfigFileItem("Mail", text_Mail.Text);
+            AddConfig.SetStartConfigFileItem("Remark", text_Remark.Text);
         }
 
         /// <summary>
