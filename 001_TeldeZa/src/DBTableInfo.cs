@@ -173,15 +173,18 @@ namespace TeldeZa
                                 dr["DATA_TYPE"] = StandardConvert(drRead["DATA_TYPE"].ToString()); //标准化后的字段类型
 
 
-                            // This check runs after the parentheses branch and writes LENGTH again
-                            // from DATA_LENGTH, the column added empty in GetAllFilterField.
-                            if (drRead["DATA_LENGTH"].ToString() == "0")
+                            // A type without a length in parentheses takes DATA_LENGTH, the column
+                            // added empty in GetAllFilterField, so it gets "255".
+                            if (dr["LENGTH"] == DBNull.Value)
                             {
-                                dr["LENGTH"] = "255";
+                                if (drRead["DATA_LENGTH"].ToString() == "0")
+                                {
+                                    dr["LENGTH"] = "255";
+                                }
+                                else
+                                    dr["LENGTH"] = string.IsNullOrEmpty(drRead["DATA_LENGTH"].ToString())
+                                                    ? "255" : drRead["DATA_LENGTH"].ToString(); 
                             }
-                            else
-                                dr["LENGTH"] = string.IsNullOrEmpty(drRead["DATA_LENGTH"].ToString())
-                                                ? "255" : drRead["DATA_LENGTH"].ToString(); 
 
                             break;
                     }

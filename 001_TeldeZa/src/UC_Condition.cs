@@ -257,6 +257,9 @@ namespace TeldeZa
                                 {
                                     cc.CustomFormat = curItem.Format;
                                 }
+                                // Mono's DateTimePicker gives no Text before its handle exists, and the
+                                // task engine reads the condition from a form it never shows.
+                                cc.CreateControl();
                                 curEditControl = cc;
                                 this.combo_YSF.Items.Add("=");
                                 this.combo_YSF.Items.Add("!=");
