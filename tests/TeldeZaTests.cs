@@ -172,20 +172,21 @@ namespace ETL.Tests
             t.Columns.Add("ID", typeof(int));
             t.Columns.Add("NAME", typeof(string));
             t.Rows.Add(1, "甲");
-            t.Rows.Add(2, "乙");
+            t.Rows.Add(2, "乙b");
             Form host = new Form();
             CombDataWindow combo = new CombDataWindow { Parent = host };
-            combo.curCombSet = new D_CombDataWindowInfo { CurTable = t, DisplayField = "NAME", SaveTagField = "ID", ColumnFieldList = "ID|NAME", ColumnDisplayList = "编号|名称", ColumnWidthList = "50|100" };
+            combo.curCombSet = new D_CombDataWindowInfo { CurTable = t, DisplayField = "NAME", SaveTagField = "ID", ColumnFieldList = "ID|NAME", ColumnDisplayList = "编号|名称", ColumnWidthList = "50|100", PyQueryField = "NAME" };
             userValue picked = null;
             combo.opComb.SelectChangeEvent += (s, e) => picked = e.curvalue;
             ListView list = Field<UserControl>(combo.opComb, "lvDropDown").Controls.Find("listView_Info", true).OfType<ListView>().Single();
             Assert.Equal(2, list.Items.Count);
+            Assert.Equal(new[] { "j", "yb" }, Col(t, "PY_Query"));
             Assert.NotEqual(IntPtr.Zero, list.Handle);
             list.Items[1].Selected = true;
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
-            Assert.Equal(new[] { "2", "乙" }, new[] { picked.MeberValue, picked.DisplayValue });
+            Assert.Equal(new[] { "2", "乙b" }, new[] { picked.MeberValue, picked.DisplayValue });
             Assert.Equal("2", combo.opComb.UserSelValue);
-            Assert.Equal("乙", combo.Text);
+            Assert.Equal("乙b", combo.Text);
         }
 
         [Theory]
