@@ -306,7 +306,7 @@ namespace ETLWebInterface
 
             try
             {
-                if (_dbOp.curDBKind != DBKind.Oracle && _dbOp.curDBKind != DBKind.SqlServer && _dbOp.curDBKind != DBKind.Informix && _dbOp.curDBKind != DBKind.Access)
+                if (_dbOp.curDBKind != DBKind.Oracle && _dbOp.curDBKind != DBKind.SQLServer && _dbOp.curDBKind != DBKind.Informix && _dbOp.curDBKind != DBKind.Access)
                 {
                     _havePrimaryInfo = false;
                 }
@@ -411,7 +411,7 @@ namespace ETLWebInterface
                     }
                     else
                     {
-                        if (_dbOp.curDBKind == DBKind.OleDB)
+                        if (_dbOp.curDBKind == DBKind.OLEDB)
                         {
                             result.HeadStr = "#";
                             result.EndStr = "#";
@@ -421,7 +421,7 @@ namespace ETLWebInterface
                             result.HeadStr = "#";
                             result.EndStr = "#";
                         }
-                        else if (_dbOp.curDBKind == DBKind.MySql)
+                        else if (_dbOp.curDBKind == DBKind.SQLite)
                         {
                             result.HeadStr = "dateTime('";
                             result.EndStr = "')";

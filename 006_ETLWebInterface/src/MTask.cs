@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using TeldeZa;
+using LANBEREX.ETLDatabaseService;
 
 namespace ETLWebInterface
 {
@@ -742,7 +743,7 @@ namespace ETLWebInterface
             TableName = ""; //表名称
             BeginTime = ""; //开始时间
             EndTime = ""; //结束时间
-            CurTableRunResult = TableRunResult.Suc; //当前表运行结果
+            CurTableRunResult = TableRunResult.Success; //当前表运行结果
             curUpdateTotal = new TreadRunProgress(); //当前表统计信息
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using LorlaLio.DBAccess;
+using LANBEREX.ETLDatabaseService;
 using System.Data;
 
 namespace ETLWebInterface
@@ -162,6 +163,7 @@ namespace ETLWebInterface
                     }
 
                     matchState = _WeakMatch(tableMapping);
+                    tableMapping.TableMatchStateInfo = matchState;
                     #endregion
                 }
                 else
@@ -202,6 +204,7 @@ namespace ETLWebInterface
             if (_dbAccessSourceDB != null)
                 _dbAccessSourceDB.BeginTransaction();
             targetDbOp = new TeldeZa.DBTableInfo(_dbAccessTargetDB);
+            if (_dbAccessSourceDB != null) sourceDbOp = new TeldeZa.DBTableInfo(_dbAccessSourceDB);
             DBAccess curSourceDBAccess = _dbAccessSourceDB;
             //当前使用的源数据库访问对象
 
@@ -424,6 +427,7 @@ namespace ETLWebInterface
             DataTable targetDat = targetDbOp.GetTableField(tableMapping.TaskTargetTableConfig.TargetTableName.ToUpper());
             int hit = 0;
             int unHit = 0;
+            tableMapping.TaskTableFieldMappingConfig.Clear();
 
             string sourceField = "";
             foreach (DataRow targetRow in targetDat.Select("", "Column_Name"))

@@ -40,7 +40,7 @@ namespace ETLWebInterface
         public DataTable GetSpecTaskRunTotalInfo()
         {
             DataTable dtTaskRunResult = new DataTable();
-            string strSQL = "select * from BD_ETL_TASKRUNLOG where ID='" + SqlText(m_strTaskRunID) + "'";
+            string strSQL = "select * from ETL_TaskRunLog where Guid='" + SqlText(m_strTaskRunID) + "'";
             dtTaskRunResult = m_opDB.GetDataTable(strSQL);
             return dtTaskRunResult;
         }
@@ -52,7 +52,7 @@ namespace ETLWebInterface
         public DataTable GetSpecTaskRunTableLogInfo()
         {
             DataTable dtTaskTableResult = new DataTable();
-            string strSQL = "select * from BD_ETL_TaskTableRunLog where TaskLogID='" + SqlText(m_strTaskRunID) + "'";
+            string strSQL = "select * from ETL_TaskRunLog_Detail where LogGuid='" + SqlText(m_strTaskRunID) + "'";
             dtTaskTableResult = m_opDB.GetDataTable(strSQL);
             return dtTaskTableResult;
         }
@@ -64,7 +64,7 @@ namespace ETLWebInterface
         public DataTable GetRunErrTableList()
         {
             DataTable dtTaskTableResult = new DataTable();
-            string strSQL = "select * from BD_ETL_TaskRunLogErrList where TaskLogID='" + SqlText(m_strTaskRunID) + "' and ErrType != " + ((int)RunLogErrListType.DBOpErr).ToString() + "";
+            string strSQL = "select * from ETL_TaskRunLogErrList where LogGuid='" + SqlText(m_strTaskRunID) + "' and ExecErrType != " + ((int)ExecErrType.DBOpErr).ToString() + "";
             dtTaskTableResult = m_opDB.GetDataTable(strSQL);
             return dtTaskTableResult;
         }
@@ -76,7 +76,7 @@ namespace ETLWebInterface
         public DataTable GetRunExceptionTableList()
         {
             DataTable dtTaskTableResult = new DataTable();
-            string strSQL = "select distinct OpTarget from BD_ETL_TaskRunLogErrList where TaskLogID='" + SqlText(m_strTaskRunID) + "' and ErrType = " + ((int)RunLogErrListType.DBOpErr).ToString();
+            string strSQL = "select distinct OpTarget from ETL_TaskRunLogErrList where LogGuid='" + SqlText(m_strTaskRunID) + "' and ExecErrType = " + ((int)ExecErrType.DBOpErr).ToString();
             dtTaskTableResult = m_opDB.GetDataTable(strSQL);
             return dtTaskTableResult;
         }
@@ -89,7 +89,7 @@ namespace ETLWebInterface
         public DataTable GetSpecTableRunErrInfo(string TableName)
         {
             DataTable dtTaskTableResult = new DataTable();
-            string strSQL = "select distinct OpTarget from BD_ETL_TaskRunLogErrList where TaskLogID='" + SqlText(m_strTaskRunID) + "' and ErrType = " + ((int)RunLogErrListType.DBOpErr).ToString() + " and OpTarget='" + SqlText(TableName.ToUpper().Trim()) + "'";
+            string strSQL = "select distinct OpTarget from ETL_TaskRunLogErrList where LogGuid='" + SqlText(m_strTaskRunID) + "' and ExecErrType = " + ((int)ExecErrType.DBOpErr).ToString() + " and OpTarget='" + SqlText(TableName.ToUpper().Trim()) + "'";
             dtTaskTableResult = m_opDB.GetDataTable(strSQL);
             return dtTaskTableResult;
         }
@@ -106,8 +106,8 @@ namespace ETLWebInterface
             DataTable dtTaskTableResult = new DataTable();
             DataTable dtErrRecordList = new DataTable();
 
-            string strSQL = "select * from BD_ETL_TaskRunLogErrList where TaskLogID='" + SqlText(m_strTaskRunID) + "' and ErrType = " + ((int)RunLogErrListType.DBOpErr).ToString() + " and OpTarget='" + SqlText(TableName.ToUpper().Trim()) + "'";
-            int iFristIndex = PageIndex * PageCount - 1;
+            string strSQL = "select * from ETL_TaskRunLogErrList where LogGuid='" + SqlText(m_strTaskRunID) + "' and ExecErrType = " + ((int)ExecErrType.DBOpErr).ToString() + " and OpTarget='" + SqlText(TableName.ToUpper().Trim()) + "'";
+            int iFristIndex = PageIndex * PageCount;
             if (iFristIndex < 0) iFristIndex = 0;
             dtErrRecordList = m_opDB.GetDataTable(strSQL, iFristIndex, PageCount);
             if (dtErrRecordList.Rows.Count == 0)
@@ -128,7 +128,7 @@ namespace ETLWebInterface
                 string strSourceQuerySQL = "";
                 foreach (DataRow dr in dtErrRecordList.Rows)
                 {
-                    strQuery = dr["QueryCondtion"].ToString();
+                    strQuery = dr["QueryCondition"].ToString();
                     if (string.IsNullOrEmpty(strQuery))
                     {
                         continue;
@@ -183,7 +183,7 @@ namespace ETLWebInterface
             TaskSaveAndLoad opLoad = new TaskSaveAndLoad();
             opLoad.InitTaskDBSourceConfig(dtChk, opTaskDBSourceConfig);
 
-            DBKind SourceDBKind = DBKind.SQLSERVER;
+            DBKind SourceDBKind = DBKind.SQLServer;
             string SourceConnStr = "";
 
             TeldeZa.DBConnOp opDBConn = new TeldeZa.DBConnOp(opTaskDBSourceConfig.DBConfig);

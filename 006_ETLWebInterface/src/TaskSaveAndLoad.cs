@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using LorlaLio.DBAccess;
+using LANBEREX.ETLDatabaseService;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -144,19 +145,19 @@ namespace ETLWebInterface
 				ErrMsg = MyDB.ErrMsg;
 				return false;
 			}
-			strSql = "delete from BD_ETL_TaskRunLog where TaskID='" + SqlQuote(strTaskID) + "'";
+			strSql = "delete from ETL_TaskRunLog where TaskID='" + SqlQuote(strTaskID) + "'";
 			if (!MyDB.ExecSql(strSql))
 			{
 				ErrMsg = MyDB.ErrMsg;
 				return false;
 			}
-			strSql = "delete from BD_ETL_TaskRunLogErrList where TaskID='" + SqlQuote(strTaskID) + "'";
+			strSql = "delete from ETL_TaskRunLogErrList where TaskID='" + SqlQuote(strTaskID) + "'";
 			if (!MyDB.ExecSql(strSql))
 			{
 				ErrMsg = MyDB.ErrMsg;
 				return false;
 			}
-			strSql = "delete from BD_ETL_ScreenDelDataLog where TaskID='" + SqlQuote(strTaskID) + "'";
+			strSql = "delete from ETL_DELLOG where DELLOG_TASKID='" + SqlQuote(strTaskID) + "'";
 			if (!MyDB.ExecSql(strSql))
 			{
 				ErrMsg = MyDB.ErrMsg;
