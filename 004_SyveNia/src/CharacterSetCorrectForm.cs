@@ -378,15 +378,15 @@ namespace SyveNia
             // The progress range is set only for more than two tables.
             if (ltSelTable.Count > 2)
             {
-                formProgress.ModifyProgress(ProgressForm.OPProgressKind.ClearText, true);
-                formProgress.ModifyProgress(ProgressForm.OPProgressKind.SetMaxProgress, ltSelTable.Count);
+                formProgress.ModifyProgress(ProgressForm.OPProgressKind.SetProgress, true);
+                formProgress.ModifyProgress(ProgressForm.OPProgressKind.ModifyMaxValue, ltSelTable.Count);
             }
             int ind = 0;
             foreach (string strTableName in ltSelTable)
             {
                 ind++;
-                formProgress.ModifyProgress(ProgressForm.OPProgressKind.ChangeText, "正在统计表【" + strTableName + "】的字段信息");
-                formProgress.ModifyProgress(ProgressForm.OPProgressKind.ChangeCurpro, ind);
+                formProgress.ModifyProgress(ProgressForm.OPProgressKind.SetTitle, "正在统计表【" + strTableName + "】的字段信息");
+                formProgress.ModifyProgress(ProgressForm.OPProgressKind.SetCurValue, ind);
                 // A table missing from either dictionary, or with no usable fields, is skipped
                 // without a result row.
                 if (InitTableDicInfo(strTableName) == false)

@@ -11,6 +11,7 @@ using System.ServiceProcess;
 using ETLWebInterface;
 using Fleck;
 using LANBEREX.ETLDatabaseService;
+using LorlaLio.PTApi;
 
 namespace SyveNia
 {
@@ -65,7 +66,7 @@ namespace SyveNia
             string strConfigFile = Application.StartupPath + "\\ConfigFile.xml";
             opConfig = new OpConfigFileClass(strConfigFile);
             //系统名称:如果没有配置,则使用默认名称
-            string strName = opConfig.GetConfigItem("SysName");
+            string strName = opConfig.GetStartConfigFileItem("SysName");
             if (!string.IsNullOrEmpty(strName))
             {
                 this.Text = strName;
@@ -125,7 +126,7 @@ namespace SyveNia
             this.timer_CheckReg.Enabled = true;
 
             //配置自动运行
-            string strAutoRun = opConfig.GetConfigItem("AutoRun");
+            string strAutoRun = opConfig.GetStartConfigFileItem("AutoRun");
             // Automatic running is offered only when AutoRun is "1". It starts only if the user
             // confirms and the run menu is still enabled.
             if (strAutoRun == "1")
@@ -283,9 +284,9 @@ namespace SyveNia
             {
                 ListViewItem lmid;
                 lmid = new ListViewItem();
-                strIsUse = dr["IsUse"].ToString();
+                strIsUse = dr["Enable"].ToString();
                 lmid.ImageIndex = 0;
-                strRunXml = dr["RunConfigXml"].ToString();
+                strRunXml = dr["RunCycleConfig"].ToString();
                 //获取运行模式
                 RunCycleConfig curRunCycleConfig = new RunCycleConfig();
                 if (!string.IsNullOrEmpty(strRunXml))
@@ -298,12 +299,12 @@ namespace SyveNia
                     }
                 }
 
-                // IsUse "0" goes to noUse when scheduled EveryDay, otherwise to ManualAutoTask
+                // Enable "0" goes to noUse when scheduled (Auto), otherwise to ManualAutoTask
                 // with image 7. "2" goes to barTask with image 8. Any other value, including
                 // empty, goes to useTask.
                 if (strIsUse == "0")
                 {
-                    if (curRunCycleConfig.taskRunModel == RunModel.EveryDay)
+                    if (curRunCycleConfig.taskRunModel == RunModel.Auto)
                     {
                         lmid.Group = lsvTaskList.Groups["noUse"];
                     }
@@ -332,27 +333,27 @@ namespace SyveNia
                 //默认设置成运行结束标识
                 lmid.SubItems.Add("");
 
-                strImageFlag = dr["IsAuditUse"].ToString();
+                strImageFlag = dr["EnMonitor"].ToString();
                 if (strImageFlag == "0")
                 {
                     lmid.ForeColor = Color.Gray;
                 }
 
                 //确定执行运行模式
-                if (curRunCycleConfig.taskRunModel == ETLWebInterface.RunModel.EveryDay)
+                if (curRunCycleConfig.taskRunModel == ETLWebInterface.RunModel.Auto)
                 {
                     switch (curRunCycleConfig.taskRunCycle)
                     {
-                        case ETLWebInterface.RunCycle.Hour:
+                        case ETLWebInterface.RunCycle.Loop:
                             lmid.SubItems.Add("每小时执行");
                             break;
-                        case ETLWebInterface.RunCycle.Day:
+                        case ETLWebInterface.RunCycle.EveryDay:
                             lmid.SubItems.Add("每天执行");
                             break;
                         case ETLWebInterface.RunCycle.Week:
                             lmid.SubItems.Add("每周执行");
                             break;
-                        case ETLWebInterface.RunCycle.Month:
+                        case ETLWebInterface.RunCycle.Monthly:
                             lmid.SubItems.Add("每月执行");
                             break;
                     }
@@ -382,9 +383,8 @@ namespace SyveNia
         private string GetTaskEndRunTime(string TaskID)
         {
             // Single quotes in the ID are doubled so the value stays one literal inside the
-            // DataTable.Select filter, e.g. O'Brien becomes 'O''Brien'. Only rows with
-            // ExecuteState 11 count, the same filter the load query in InitDataTable applies.
-            string strSelName = "[TaskID]='" + (TaskID ?? "").Replace("'", "''") + "' and [ExecuteState] = 11";
+            // DataTable.Select filter, e.g. O'Brien becomes 'O''Brien'.
+            string strSelName = "[TaskID]='" + (TaskID ?? "").Replace("'", "''") + "'";
             // An empty string is returned when the task has no matching log row, which leaves the
             // "最近完成时间" column blank.
             DataRow[] dr = dtTaskRunLoge.Select(strSelName);
@@ -392,9 +392,8 @@ namespace SyveNia
                 return "";
             else
             {
-                // Select is given no sort expression, so this is the first matching row in table
-                // order.
-                string strRunTime = dr[0]["ExecuteEndTime"].ToString();
+                // The load query sorts by end time, latest first, so this is the last finished run.
+                string strRunTime = dr[0]["TaskEndTime"].ToString();
                 return strRunTime;
             }
         }
@@ -424,7 +423,7 @@ namespace SyveNia
                 this.strErrMsg = "初始化系统失败，原因:" + strGetSql;
             }
             //读取最后运行时间
-            strGetSql = "Select TaskID,ExecuteState,ExecuteEndTime from ETL_TASKRUNLOG  Where ExecuteState= 11" ;
+            strGetSql = "Select TaskID,TaskEndTime from ETL_TaskRunLog  Where TaskEndTime is not null order by TaskEndTime desc" ;
             if (!opDB.GetDataTable(strGetSql,ref dtTaskRunLoge))
             {
                 this.strErrMsg = this.strErrMsg + "  " + "初始化任务运行日记时失败，原因:" + opDB.ErrMsg;
@@ -631,7 +630,7 @@ namespace SyveNia
                 if (curRunInfoStruct.curRunState.ReadThreadCount > 0 || curRunInfoStruct.curRunState.UpdateThreadCount > 0)
                 {
                     curRunInfoStruct.curRunState.ForceStop = true;
-                    curRunInfoStruct.logInfo.WriteLog(ExecErrType.EventInfo, "系统任务被强制停止运行.");
+                    curRunInfoStruct.logInfo.WriteLog(ExecErrType.InfoTip, "系统任务被强制停止运行.");
                 }
             }
         }
@@ -674,7 +673,7 @@ namespace SyveNia
                 {
                     CTaskRunInfoStruct tTaskRunInfo = (CTaskRunInfoStruct)(hashTaskRunInfoStruct[strTaskID]);
                     //判断是否用户强制停止 还是自动停止
-                    if (tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.Stop)
+                    if (tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.End)
                     {
                         hashTaskRunInfoStruct.Remove(strTaskID);
                     }
@@ -714,7 +713,7 @@ namespace SyveNia
                     {
                         CTaskRunInfoStruct tTaskRunInfo = (CTaskRunInfoStruct)(hashTaskRunInfoStruct[strTaskID]);
                         //判断是否用户强制停止 还是自动停止
-                        if (tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.Stop)
+                        if (tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.End)
                         {
                             // The completed-state text is written only once; checking the image
                             // avoids rewriting it every 3000 ms tick.
@@ -844,13 +843,13 @@ namespace SyveNia
         }
         private void configSys()
         {
-            string strEnRemoting = opConfig.GetConfigItem("EnRemoting");
+            string strEnRemoting = opConfig.GetStartConfigFileItem("EnRemoting");
             // Remote control starts only when EnRemoting is exactly "1".
             if (strEnRemoting != "1")
             {
                 return;
             }
-            string strPort = opConfig.GetConfigItem("Port");
+            string strPort = opConfig.GetStartConfigFileItem("Port");
             int m_iPort = 8080;
             try
             {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using TeldeZa;
 using ETLWebInterface;
+using LorlaLio.PTApi;
  
 namespace SyveNia
 {
@@ -33,13 +34,13 @@ namespace SyveNia
         {
             string value = "";
 
-            value = opConfig.GetConfigItem(EncodedStrings.Get(66));
+            value = opConfig.GetStartConfigFileItem(EncodedStrings.Get(66));
             if (!string.IsNullOrEmpty(value))
             {
                 txtSysName.Text = value;
             }
 
-            value = opConfig.GetConfigItem(EncodedStrings.Get(1012));
+            value = opConfig.GetStartConfigFileItem(EncodedStrings.Get(1012));
             // Remoting is enabled only when the stored value equals this exact string. A missing
             // or any other value leaves it unchecked.
             if (value == EncodedStrings.Get(140))
@@ -51,7 +52,7 @@ namespace SyveNia
                 chkEnRemoting.Checked = false;
             }
 
-            value = opConfig.GetConfigItem(EncodedStrings.Get(1036));
+            value = opConfig.GetStartConfigFileItem(EncodedStrings.Get(1036));
             if (!string.IsNullOrEmpty(value))
             {
                 // Both a non-numeric value (int.Parse) and a number outside the spinner's
@@ -65,7 +66,7 @@ namespace SyveNia
                 { }
             }
 
-            value = opConfig.GetConfigItem(EncodedStrings.Get(114));
+            value = opConfig.GetStartConfigFileItem(EncodedStrings.Get(114));
             if (value == EncodedStrings.Get(140))
             {
                 chkAutoRun.Checked = true;
@@ -79,21 +80,21 @@ namespace SyveNia
 
         void Save()
         {
-            opConfig.SetConfigItem(EncodedStrings.Get(66), txtSysName.Text);
+            opConfig.SetStartConfigFileItem(EncodedStrings.Get(66), txtSysName.Text);
 
             if (chkEnRemoting.Checked)
-                opConfig.SetConfigItem(EncodedStrings.Get(1012), EncodedStrings.Get(140));
+                opConfig.SetStartConfigFileItem(EncodedStrings.Get(1012), EncodedStrings.Get(140));
             else
-                opConfig.SetConfigItem(EncodedStrings.Get(1012), EncodedStrings.Get(8250));
+                opConfig.SetStartConfigFileItem(EncodedStrings.Get(1012), EncodedStrings.Get(8250));
 
             // The spinner has no decimal places, so the port is written as a plain integer, for
             // example "8080".
-            opConfig.SetConfigItem(EncodedStrings.Get(1036), numRemotingPort.Value.ToString());
+            opConfig.SetStartConfigFileItem(EncodedStrings.Get(1036), numRemotingPort.Value.ToString());
 
             if (chkAutoRun.Checked)
-                opConfig.SetConfigItem(EncodedStrings.Get(114), EncodedStrings.Get(140));
+                opConfig.SetStartConfigFileItem(EncodedStrings.Get(114), EncodedStrings.Get(140));
             else
-                opConfig.SetConfigItem(EncodedStrings.Get(114), EncodedStrings.Get(8250));
+                opConfig.SetStartConfigFileItem(EncodedStrings.Get(114), EncodedStrings.Get(8250));
 
         }
 
@@ -113,7 +114,7 @@ namespace SyveNia
         private void btnPortTest_Click(object sender, EventArgs e)
         {
             // This tests the value currently in the spinner, which may not have been saved yet.
-            if (CSocketOp.PortIsUse((int)numRemotingPort.Value))
+            if (CSocketServer.PortIsUse((int)numRemotingPort.Value))
             {
                 MyMethod.ShowMessage(this, EncodedStrings.Get(29916));
             }

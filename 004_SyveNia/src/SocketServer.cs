@@ -88,7 +88,7 @@ namespace SyveNia
         /// </summary>  
         /// <param name="port">端口号</param>  
         /// <returns></returns>  
-        private bool PortIsUse(int port)
+        public static bool PortIsUse(int port)
         {
             bool isUse = false;
             IPGlobalProperties iproperties = IPGlobalProperties.GetIPGlobalProperties();

@@ -6,7 +6,6 @@ using TeldeZa;
 using LorlaLio.DBAccess;
 using System.Runtime.CompilerServices;
 using ETLWebInterface;
-using LorlaLio.DBAccess.Model;
 
 namespace SyveNia
 {
