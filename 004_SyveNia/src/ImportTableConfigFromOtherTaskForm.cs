@@ -76,21 +76,21 @@ namespace SyveNia
             string TaskID = "";
             foreach (DataRow row in dtTask.Rows)
             {
-                TaskID = row["c_TaskID"].ToString();
+                TaskID = row["TaskID"].ToString();
                 // The current task is left out of the tree so it cannot import from itself.
                 if (TaskID == TaskConfigStructInfo.TaskBaseInfoConfig.TaskID)
                 {
                     continue;
                 }
-                TreeNode node = new TreeNode(row["c_TaskName"].ToString());
+                TreeNode node = new TreeNode(row["TaskName"].ToString());
                 node.ImageIndex = 2;
                 node.SelectedImageIndex = 3;
                 node.Tag = TaskID;
-                node.ToolTipText = row["c_Info"].ToString();
-                sTaskType = row["c_TaskType"].ToString();
-                // Task types other than DbToTable and TableToFile all go under the file-import
+                node.ToolTipText = row["TaskRemark"].ToString();
+                sTaskType = row["TaskType"].ToString();
+                // Task types other than Normal and TableToFile all go under the file-import
                 // node.
-                if (sTaskType == ((int)TaskType.DbToTable).ToString())
+                if (sTaskType == ((int)TaskType.Normal).ToString())
                 {
                     node1.Nodes.Add(node);
                 }
@@ -104,7 +104,7 @@ namespace SyveNia
                 }
 
                 // Tasks marked not valid stay selectable and are only shown in gray.
-                sIsValide = row["c_IsValide"].ToString();
+                sIsValide = row["Enable"].ToString();
                 if (sIsValide == ((int)IsValide.No).ToString())
                 {
                     node.ForeColor = Color.Gray;
@@ -201,9 +201,9 @@ namespace SyveNia
         {
             InitData();
             FillTaskTree();
-            // Event import is only offered when the current task is DbToTable; for other task
+            // Event import is only offered when the current task is Normal; for other task
             // types events are always stripped.
-            if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName != TaskType.DbToTable)
+            if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName != TaskType.Normal)
             {
                 chkImprtEven.Checked = false;
                 chkImprtEven.Enabled = false;
@@ -310,12 +310,12 @@ namespace SyveNia
             {
                 TableMappingInfo = (TableMapping)item.Tag;
 
-                // Dropping field mappings also moves a Matched table back to NoMatch, so the table
+                // Dropping field mappings also moves an AllMatch table back to UnMathch, so the table
                 // does not report as matched with an empty field mapping list.
                 if (!chkImportFieldConfig.Checked)
                 {
                     TableMappingInfo.TaskTableFieldMappingConfig.Clear();
-                    if (TableMappingInfo.TableMatchStateInfo == TableMatchState.Matched) TableMappingInfo.TableMatchStateInfo = TableMatchState.NoMatch;
+                    if (TableMappingInfo.TableMatchStateInfo == LANBEREX.ETLDatabaseService.TableMatchState.AllMatch) TableMappingInfo.TableMatchStateInfo = LANBEREX.ETLDatabaseService.TableMatchState.UnMathch;
                 }
                 if (!chkImportCondition.Checked)
                 {

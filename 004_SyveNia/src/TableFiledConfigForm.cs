@@ -13,9 +13,9 @@ namespace SyveNia
 {
     public partial class TableFiledConfigForm : BaseForm
     {
-        public DataSourceType dstSource = DataSourceType.Dst_Database;
+        public DataSourceType dstSource = DataSourceType.DB;
         public DBAccess dbAccessSourceDB = null;
-        public DataSourceType dstTarget = DataSourceType.Dst_Database;
+        public DataSourceType dstTarget = DataSourceType.DB;
         public DBAccess dbAccessTargetDB = null;
         public DBAccess dbOp
         {
@@ -97,7 +97,7 @@ namespace SyveNia
         private void btnEdit_Click(object sender, EventArgs e)
         {
             //只有采集存储类型的表才能做字段编辑
-            if (dstTarget != DataSourceType.Dst_Database)
+            if (dstTarget != DataSourceType.DB)
             {
                 return;
             }
@@ -157,7 +157,7 @@ namespace SyveNia
             FormMapConfig.dbAccessSourceDB = dbAccessSourceDB;
             FormMapConfig.strSourceTable = txtSourceTable.Text;
             //如果目标数据源是数据表则将选择的目标表名传入
-            if (dstTarget == DataSourceType.Dst_Database)
+            if (dstTarget == DataSourceType.DB)
             {
                 FormMapConfig.dbAccessTargetDB = dbAccessTargetDB;
                 if (TargetDBEnable)
@@ -211,15 +211,15 @@ namespace SyveNia
                 newItem.SubItems.Add(mapFiled.SourceValue);
                 switch (mapFiled.FiledMappingType)
                 {
-                    case FiledMapType.BasicFiledMap:
+                    case FiledMapType.TableField:
                         newItem.SubItems.Add("字段对应");
                         newItem.Group = lvMapFieldList.Groups["NoVariable"];
                         break;
-                    case FiledMapType.StaticFiledMap:
+                    case FiledMapType.FixFieldValue:
                         newItem.SubItems.Add("静态赋值");
                         newItem.Group = lvMapFieldList.Groups["HaveVariable"];
                         break;
-                    case FiledMapType.DynamicFiledMap:
+                    case FiledMapType.SQLFieldFromSource:
                         newItem.SubItems.Add("字段转换");
                         newItem.Group = lvMapFieldList.Groups["HaveVariable"];
                         break;
@@ -227,7 +227,7 @@ namespace SyveNia
                         newItem.SubItems.Add("系统时间");
                         newItem.Group = lvMapFieldList.Groups["HaveVariable"];
                         break;
-                    case FiledMapType.ScriptMap:
+                    case FiledMapType.SQLFieldFromTarget:
                         newItem.SubItems.Add("脚本转换");
                         newItem.Group = lvMapFieldList.Groups["HaveVariable"];
                         break;
@@ -270,7 +270,7 @@ namespace SyveNia
             }
 
             //当目标类型是数据表时
-            if (dstTarget == DataSourceType.Dst_Database)
+            if (dstTarget == DataSourceType.DB)
             {
                 //绑定目标表列表数据
                 BindDataTableList();
@@ -305,10 +305,10 @@ namespace SyveNia
             //显示字段映射列表
             FillFiledList();
             //当如果目标为COm，同时字段列表为空时就自动从源表中加载
-            if (dstTarget != DataSourceType.Dst_Database)
+            if (dstTarget != DataSourceType.DB)
             {
                 // With a non-database target and no mappings, auto-configuration runs once.
-                // Because dstTarget is not Dst_Database here, that call only refreshes the list
+                // Because dstTarget is not DB here, that call only refreshes the list
                 // after the source and target-name checks.
                 if (lvMapFieldList.Items.Count == 0)
                 {
@@ -324,6 +324,8 @@ namespace SyveNia
                 // the same Parent check to decide which pages' values are saved.
                 tbpVitrulTableEdit.Parent = tabControl_List;
                 tabPageZL.Parent = null;
+                ucVirtualTableEdit.TaskConfigStructInfo = TaskConfigStructInfo;
+                ucVirtualTableEdit.vTableConfig = curTableMapping;
             }
             else
             {
@@ -335,14 +337,14 @@ namespace SyveNia
                 else//页面级接口也隐藏增量同步
                 {
                     //UI时判断
-                    if (dstSource != DataSourceType.Dst_Database)
+                    if (dstSource != DataSourceType.DB)
                     {
                         tabPageZL.Parent = null;
                     }
                     else
                     {
                         //SQL,UI时判断
-                        if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName != TaskType.SqlTask)
+                        if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName != TaskType.Normal)
                         {
                             tabPageZL.Parent = null;
                             tabPageSJY.Parent = null;
@@ -362,26 +364,26 @@ namespace SyveNia
                                         dtSourceTableField = DataBasesCommon.GetTableField(dbAccessSourceDB, txtSourceTable.Text, bIfHaveDic);
                                     }
                                     combInncrementSynField.DataSource = dtSourceTableField;
-                                    combInncrementSynField.DisplayMember = "中文名";
-                                    combInncrementSynField.ValueMember = "Name";
+                                    combInncrementSynField.DisplayMember = "MC";
+                                    combInncrementSynField.ValueMember = "COLUMN_NAME";
                                     string strValueMenber = "";
                                     string strDisplayMenber = "";
                                     // Rows in dtSourceTableField are rewritten in place with the
-                                    // same "Name:中文名" rule as the target list. This table is also
+                                    // same "COLUMN_NAME:MC" rule as the target list. This table is also
                                     // handed to the field mapping dialog, which then sees the
                                     // merged labels.
                                     foreach (DataRow row in dtSourceTableField.Rows)
                                     {
-                                        strValueMenber = row["Name"].ToString();
-                                        strDisplayMenber = row["中文名"].ToString();
+                                        strValueMenber = row["COLUMN_NAME"].ToString();
+                                        strDisplayMenber = row["MC"].ToString();
                                         if (string.IsNullOrEmpty(strDisplayMenber))
                                         {
-                                            row["中文名"] = row["Name"];
+                                            row["MC"] = row["COLUMN_NAME"];
                                         }
                                         else
                                         {
                                             if (strValueMenber != strDisplayMenber)
-                                                row["中文名"] = strValueMenber + ":" + strDisplayMenber + "";
+                                                row["MC"] = strValueMenber + ":" + strDisplayMenber + "";
                                         }
                                     }
                                 }
@@ -392,13 +394,13 @@ namespace SyveNia
                                 //增量通常保存上次更新的最大字段和值，但在常规
                                 //定时反向同步中，直接采用全表数据操作人员相应
                                 //维护操作人员表即可
-                                case InncrementSynType.AllData:
+                                case InncrementSynType.None:
                                     rdoAllData.Checked = true;
                                     break;
                                 case InncrementSynType.TimeBlock:
                                     rdoTime.Checked = true;
                                     break;
-                                case InncrementSynType.Flag:
+                                case InncrementSynType.RowMarkUpdate:
                                     rdoFlag.Checked = true;
                                     break;
                                 default:
@@ -407,7 +409,7 @@ namespace SyveNia
                             //增量字段名
                             combInncrementSynField.SelectedValue = curTableMapping.TaskSourceTableConfig.TableInncrementConfig.InncrementSynField;
 
-                            if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName == TaskType.ScreenDeleteTask)
+                            if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName == TaskType.ScreenDelData)
                             {
                                 toolScreenDelTip.Visible = true;
                                 tabPageSJY.Parent = null;
@@ -461,24 +463,24 @@ namespace SyveNia
                 // 订单 shows "ORDERS:订单", while an equal pair is left unchanged.
                 foreach (DataRow row in dtTargetTable.Rows)
                 {
-                    strValueMenber = row["name"].ToString();
-                    strDisplayMenber = row["BDDisplayName"].ToString();
+                    strValueMenber = row["TABLENAME"].ToString();
+                    strDisplayMenber = row["TABLEMC"].ToString();
 
                     if (string.IsNullOrEmpty(strDisplayMenber))
                     {
-                        row["BDDisplayName"] = row["name"];
+                        row["TABLEMC"] = row["TABLENAME"];
                     }
                     else
                     {
                         if (strValueMenber != strDisplayMenber)
-                            row["BDDisplayName"] = strValueMenber + ":" + strDisplayMenber + "";
+                            row["TABLEMC"] = strValueMenber + ":" + strDisplayMenber + "";
                     }
                 }
                 // DataSource is set before DisplayMember and ValueMember. SelectedValue then
-                // returns the "name" column, which later code reads as the real table name.
+                // returns the "TABLENAME" column, which later code reads as the real table name.
                 combSelTargetTable.DataSource = dtTargetTable;
-                combSelTargetTable.DisplayMember = "BDDisplayName";
-                combSelTargetTable.ValueMember = "name";
+                combSelTargetTable.DisplayMember = "TABLEMC";
+                combSelTargetTable.ValueMember = "TABLENAME";
             }
         }
 
@@ -520,7 +522,7 @@ namespace SyveNia
         {
             // This branch uses the task's target type, not dstTarget. If dstTarget and the task's
             // target type differ, the saved table name may not match what the dialog showed.
-            if (TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.Dst_Database)
+            if (TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.DB)
             {
                 // SelectedValue is read only when a target database is enabled and text is
                 // present. Otherwise the typed text, or the source table name for non-database
@@ -547,11 +549,11 @@ namespace SyveNia
                 // last one (Flag) would win. When no field is selected, the stored increment field
                 // is left as it was.
                 if (rdoAllData.Checked)
-                    curTableMapping.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType = InncrementSynType.AllData;
+                    curTableMapping.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType = InncrementSynType.None;
                 if (rdoTime.Checked)
                     curTableMapping.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType = InncrementSynType.TimeBlock;
                 if (rdoFlag.Checked)
-                    curTableMapping.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType = InncrementSynType.Flag;
+                    curTableMapping.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType = InncrementSynType.RowMarkUpdate;
                 if (combInncrementSynField.SelectedValue != null)
                     curTableMapping.TaskSourceTableConfig.TableInncrementConfig.InncrementSynField = combInncrementSynField.SelectedValue.ToString();
             }
@@ -610,7 +612,7 @@ namespace SyveNia
                 return;
             }
 
-            if (dstTarget == DataSourceType.Dst_Database)
+            if (dstTarget == DataSourceType.DB)
             {
                 if (TargetDBEnable)
                 {
@@ -698,33 +700,32 @@ namespace SyveNia
                 switch (row["数据库类型"].ToString())
                 {
                     case "Oracle":
-                        this.TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = DBKind.ORACL;
+                        curTableMapping.TaskSourceTableConfig.SourceDBConfig.CurDBKind = DBKind.Oracle;
                         break;
                     case "SQLServer":
-                        this.TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = DBKind.MSSQL;
+                        curTableMapping.TaskSourceTableConfig.SourceDBConfig.CurDBKind = DBKind.SQLServer;
                         break;
                     case "MySql":
-                        this.TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = DBKind.ODBC_MYSQLSERVER;
+                        curTableMapping.TaskSourceTableConfig.SourceDBConfig.CurDBKind = DBKind.MySQL;
                         break;
                     case "Access":
-                        this.TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = DBKind.ACCESS;
+                        curTableMapping.TaskSourceTableConfig.SourceDBConfig.CurDBKind = DBKind.Access;
                         break;
                     case "DM7":
-                        this.TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = DBKind.Dameng;
+                        curTableMapping.TaskSourceTableConfig.SourceDBConfig.CurDBKind = DBKind.Dameng;
                         break;
                     default:
-                        this.TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = DBKind.ORACL;
+                        curTableMapping.TaskSourceTableConfig.SourceDBConfig.CurDBKind = DBKind.Oracle;
                         break;
                 }
-                // The selected connection's fields are written into the per-table SourceDBConfig.
-                // The database kind goes into the task-level source config instead, and unknown
-                // type names fall back to Oracle.
-                curTableMapping.TaskSourceTableConfig.SourceDBConfig.DBDataBaseName = row["物理数据库"].ToString();
+                // The selected connection's fields, kind included, are written into the per-table
+                // SourceDBConfig; unknown type names fall back to Oracle.
+                curTableMapping.TaskSourceTableConfig.SourceDBConfig.DBDataBaseName = row["数据库名称"].ToString();
                 curTableMapping.TaskSourceTableConfig.SourceDBConfig.DBUserName = row["用户名"].ToString();
-                curTableMapping.TaskSourceTableConfig.SourceDBConfig.DBUserPwd = row["密码"].ToString();
-                curTableMapping.TaskSourceTableConfig.SourceDBConfig.DBIPPath = row["主机名/IP地址"].ToString();
-                if (row["Oracle模式"].ToString() == "服务名")
-                    curTableMapping.TaskSourceTableConfig.SourceDBConfig.LinkMode = TeldeZa.DBLinkConfig.OracleDBLinkMode.ServiceName;
+                curTableMapping.TaskSourceTableConfig.SourceDBConfig.DBUserPwd = row["用户密码"].ToString();
+                curTableMapping.TaskSourceTableConfig.SourceDBConfig.DBIPPath = row["IP地址"].ToString();
+                if (row["连接方式"].ToString() != "1")
+                    curTableMapping.TaskSourceTableConfig.SourceDBConfig.LinkMode = TeldeZa.DBLinkConfig.OracleDBLinkMode.SERVICE_NAME;
                 else
                     curTableMapping.TaskSourceTableConfig.SourceDBConfig.LinkMode = TeldeZa.DBLinkConfig.OracleDBLinkMode.SID;
                 // The port text must parse as an integer, or Convert.ToInt32 throws.

@@ -418,8 +418,8 @@ namespace SyveNia
         private void btnAtonceRun_Click(object sender, EventArgs e)
         {
             // The button text selects between start and stop. It becomes "停止任务" after a start, and
-            // no shown code sets it back.
-            if (ucTaskRunCycleConfig.btnAtonceRun.Text.Trim() == "立即执行")
+            // "立即运行" again when the run is over.
+            if (ucTaskRunCycleConfig.btnAtonceRun.Text.Trim() == "立即运行")
             {
                 // The step-5 input is written and saved before the engine starts, so the engine
                 // reads the saved configuration by strTaskID and not the form's state.

@@ -63,8 +63,8 @@ namespace SyveNia
         public override void InitUI()
         {
             //处理数据源
-            if (this.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.DATABASE_CONN ||
-                this.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.ACACCDB_FILE_EXCELFILE)
+            if (this.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.DB ||
+                this.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.File)
             {
                 
 
@@ -81,7 +81,7 @@ namespace SyveNia
                 
                 // Access/Excel sources start with auto-create checked. Line 114 then overwrites
                 // this from the saved AutoCreateTableStruct, so the saved value wins.
-                if (this.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.ACACCDB_FILE_EXCELFILE)
+                if (this.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.File)
                 {
                     radAutoCreateTable.Checked = true;
 
@@ -94,7 +94,7 @@ namespace SyveNia
 
                 // Auto-matching needs both connections, so the match state is only computed when
                 // the target is a database. Otherwise the list is filled without match groups.
-                if (this.TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.DATABASE_CONN)
+                if (this.TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.DB)
                 {
                     InitDBAccessObject();
                     opAutoMathc = new AutoMapTableAndField(this.TaskConfigStructInfo, dbAccessSourceDB, dbAccessTargetDB);
@@ -141,9 +141,9 @@ namespace SyveNia
             radAutoCreateTable.Checked = TaskConfigStructInfo.TaskDBAdvanceConfig.AutoCreateTableStruct;
             
             //如果是虚增任务.
-            if (this.TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName != TaskType.VITRUL_TASK)
+            if (this.TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName != TaskType.Normal)
             {
-                // Adding virtual tables and table events is only allowed for a VITRUL_TASK task.
+                // Adding virtual tables and table events is only allowed for a Normal task.
                 this.picAddVitrulTable.Enabled = false;
                 this.labAddVitrulTable.Enabled = false;
                 this.labTableEven.Enabled = false;
@@ -177,7 +177,7 @@ namespace SyveNia
                 // Virtual tables show only their title. Real tables show "Name(Title)", or just
                 // the name when the title is empty. Example: name Orders with title 订单 gives
                 // "Orders(订单)".
-                if (TableMappingConfig.TaskSourceTableConfig.sourceTableType == TableType.VITRUALL_SOURCE_TABLE)
+                if (TableMappingConfig.TaskSourceTableConfig.sourceTableType == TableType.VirtualTable)
                 {
                     lvi = new ListViewItem(lvwSelDataTableList.Groups["VI"]);
                     lvi.Text = TableMappingConfig.TaskSourceTableConfig.SourseTableTitle; 
@@ -236,7 +236,7 @@ namespace SyveNia
             foreach (var TableMappingConfig in TaskConfigStructInfo.TaskTableMappingConfig.TableMappingList)
             {
                 ListViewItem lvi = null;
-                if (TableMappingConfig.TaskSourceTableConfig.sourceTableType == TableType.VITRUALL_SOURCE_TABLE)
+                if (TableMappingConfig.TaskSourceTableConfig.sourceTableType == TableType.VirtualTable)
                 {
                     lvi = new ListViewItem(lvwSelDataTableList.Groups["VI"]);
                     lvi.Text = TableMappingConfig.TaskSourceTableConfig.SourseTableTitle; 
@@ -245,16 +245,16 @@ namespace SyveNia
                 {
                     switch (TableMappingConfig.TableMatchStateInfo)
                     {
-                        case TableMatchState.MATCH_STATE_NORMAL:
+                        case TableMatchState.AllMatch:
                             lvi = new ListViewItem(lvwSelDataTableList.Groups["NL"]);
                             break;
-                        case TableMatchState.MATCH_STATE_WARN:
+                        case TableMatchState.PartialMatch:
                             lvi = new ListViewItem(lvwSelDataTableList.Groups["WN"]);
                             break;
-                        case TableMatchState.MATCH_STATE_BAD:
+                        case TableMatchState.ErrMatch:
                             lvi = new ListViewItem(lvwSelDataTableList.Groups["LANBEREX"]);
                             break;
-                        case TableMatchState.CUSTOM_STATE_BAD:
+                        case TableMatchState.UnMathch:
                             lvi = new ListViewItem(lvwSelDataTableList.Groups["CB"]);
                             break;
                         // Any unknown state lands in the unmatched group, so every real table is
@@ -359,7 +359,7 @@ namespace SyveNia
         /// </summary>
         public void InitUIEx()
         {
-            if (TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType != DataSourceType.DATABASE_CONN)
+            if (TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType != DataSourceType.DB)
             {
                 toolEdit.Enabled = false;
 
@@ -423,15 +423,15 @@ namespace SyveNia
         private void InitDBAccess()
         {
             //源数据库
-            if (this.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.DATABASE_CONN)
+            if (this.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.DB)
             {
                 // Runs on the worker thread and calls into the progress form created on the UI
                 // thread.
-                this.formProgress.ModifyProgress(ProgressForm.OPProgressKind.OPP_NEW_TEXT, "正在连接源数据库...");
-                LorlaLio.DBAccess.DBKind curDBKind = DBKind.BDMsSql2008;
+                this.formProgress.ModifyProgress(ProgressForm.OPProgressKind.SetTitle, "正在连接源数据库...");
+                LorlaLio.DBAccess.DBKind curDBKind = DBKind.SQLServer;
                 string ConnStr = "";
                 DBConnOp opDBConnOp = new DBConnOp(this.TaskConfigStructInfo.TaskDBSourceConfig.DBConfig);
-                // GetConnStr may replace the BDMsSql2008 default through the ref argument, so
+                // GetConnStr may replace the SQLServer default through the ref argument, so
                 // curDBKind must be read only after this call.
                 ConnStr = opDBConnOp.GetConnStr(ref curDBKind);
 
@@ -451,11 +451,11 @@ namespace SyveNia
                     SourceDBEnable = true;
                 }
             }
-            else if(this.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.ACACCDB_FILE_EXCELFILE)
+            else if(this.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.File)
             {
                 // For Access/Excel, the selected file path itself is used as the connection
                 // string.
-                LorlaLio.DBAccess.DBKind curDBKind = DBKind.BDAcAccdb;
+                LorlaLio.DBAccess.DBKind curDBKind = DBKind.FileDb;
                 string SelPath = this.TaskConfigStructInfo.TaskDBSourceConfig.SelFileOrFolderPath;
                 this.SourceDBEnable = MyMethod.CheckFileExists(SelPath);
                 string ConnStr = SelPath;
@@ -463,10 +463,10 @@ namespace SyveNia
             }
 
             //目标数据库.
-            if (this.TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.DATABASE_CONN)
+            if (this.TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.DB)
             {
-                this.formProgress.ModifyProgress(ProgressForm.OPProgressKind.OPP_NEW_TEXT, "正在连接目标数据库...");
-                LorlaLio.DBAccess.DBKind curDBKind = DBKind.BDMsSql2008;
+                this.formProgress.ModifyProgress(ProgressForm.OPProgressKind.SetTitle, "正在连接目标数据库...");
+                LorlaLio.DBAccess.DBKind curDBKind = DBKind.SQLServer;
                 string ConnStr = "";
                 DBConnOp opDBConnOp = new DBConnOp(this.TaskConfigStructInfo.TaskDBTargetConfig.DBConfig); 
                 ConnStr = opDBConnOp.GetConnStr(ref curDBKind);
@@ -482,9 +482,9 @@ namespace SyveNia
                     TargetDBEnable = true;
                 }
             }
-            else if (this.TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.ACACCDB_FILE_EXCELFILE)
+            else if (this.TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.File)
             {
-                LorlaLio.DBAccess.DBKind curDBKind = DBKind.BDAcAccdb;
+                LorlaLio.DBAccess.DBKind curDBKind = DBKind.FileDb;
                 string SelPath = this.TaskConfigStructInfo.TaskDBTargetConfig.SelFileOrFolderPath;
                 this.TargetDBEnable = MyMethod.CheckFileExists(SelPath);
                 string ConnStr = SelPath;
@@ -540,7 +540,7 @@ namespace SyveNia
                 ETLWebInterface.TableMapping tableMapping = new ETLWebInterface.TableMapping();
                 tableMapping.TaskSourceTableConfig.SourceTableName = strSourceTableEName;
                 tableMapping.TaskSourceTableConfig.SourseTableTitle = strSourceTableCName;
-                tableMapping.TaskSourceTableConfig.sourceTableType = ETLWebInterface.TableType.SOURCE_TABLE;
+                tableMapping.TaskSourceTableConfig.sourceTableType = ETLWebInterface.TableType.Normal;
                 tableMapping.Enable = true;
                 TaskConfigStructInfo.TaskTableMappingConfig.TableMappingList.Add(tableMapping);
             }
@@ -663,7 +663,7 @@ namespace SyveNia
         {
 
             ETLWebInterface.TableMapping curTableMaping = new ETLWebInterface.TableMapping();
-            curTableMaping.TaskSourceTableConfig.sourceTableType = ETLWebInterface.TableType.VITRUALL_SOURCE_TABLE;
+            curTableMaping.TaskSourceTableConfig.sourceTableType = ETLWebInterface.TableType.VirtualTable;
             VirtrualTableAddForm fmVirtrualTable = new VirtrualTableAddForm(curTableMaping);
 
             fmVirtrualTable.TaskConfigStructInfo = TaskConfigStructInfo;
@@ -702,7 +702,7 @@ namespace SyveNia
                 return;
             }
             ETLWebInterface.TableMapping curTableMaping = (ETLWebInterface.TableMapping)lvwSelDataTableList.SelectedItems[0].Tag;
-            if (curTableMaping.TaskSourceTableConfig.sourceTableType == ETLWebInterface.TableType.VITRUALL_SOURCE_TABLE)
+            if (curTableMaping.TaskSourceTableConfig.sourceTableType == ETLWebInterface.TableType.VirtualTable)
             {
                 MyMethod.ShowMessage((IWin32Window)this, "当前表是虚拟表.\r\n不能进行设置!!");
                 return;
@@ -787,7 +787,7 @@ namespace SyveNia
                     ConditionItem item = new ConditionItem();
                     item.Title = ArrFieldKV[0];
                     item.FieldName = ArrFieldKV[0];
-                    item.curEditType = TeldeZa.ConditionEditType.ET_TEXT;
+                    item.curEditType = TeldeZa.ConditionEditType.String;
                     item.Tag = "NoExists";
                     lstConditonItem.Add(item);
                 }
@@ -799,36 +799,36 @@ namespace SyveNia
             foreach (DataRow dr in dtAllField.Rows)
             {
                 ConditionItem item = new ConditionItem();
-                FieldTitle = dr["kcname"].ToString();
+                FieldTitle = dr["MC"].ToString();
                 if (string.IsNullOrEmpty(FieldTitle))
                 {
-                    item.Title = dr["ziduan"].ToString();
+                    item.Title = dr["COLUMN_NAME"].ToString();
                 }
                 else
                 {
-                    FieldTitle = FieldTitle + "(" + dr["ziduan"].ToString() + ")";
+                    FieldTitle = FieldTitle + "(" + dr["COLUMN_NAME"].ToString() + ")";
                     item.Title = FieldTitle;
                 }
-                item.FieldName = dr["ziduan"].ToString();
-                item.curEditType = TeldeZa.ConditionEditType.ET_TEXT;
+                item.FieldName = dr["COLUMN_NAME"].ToString();
+                item.curEditType = TeldeZa.ConditionEditType.String;
 
                 // The type is lower-cased and trimmed, so "DateTime " matches. Only datetime,
                 // date, int and decimal are kept. Dates use the text editor, and int/decimal use
                 // the number editor.
-                FieldTypeStr = dr["shujvgeshi"].ToString().ToLower().Trim();
+                FieldTypeStr = dr["DATA_TYPE"].ToString().ToLower().Trim();
                 switch (FieldTypeStr)
                 {
                     case "datetime":
-                        item.curEditType = TeldeZa.ConditionEditType.ET_TEXT;
+                        item.curEditType = TeldeZa.ConditionEditType.String;
                         break;
                     case "date":
-                        item.curEditType = TeldeZa.ConditionEditType.ET_TEXT;
+                        item.curEditType = TeldeZa.ConditionEditType.String;
                         break;
                     case "int":
-                        item.curEditType = TeldeZa.ConditionEditType.ET_NUMBER;
+                        item.curEditType = TeldeZa.ConditionEditType.Number;
                         break;
                     case "decimal":
-                        item.curEditType = TeldeZa.ConditionEditType.ET_NUMBER;
+                        item.curEditType = TeldeZa.ConditionEditType.Number;
                         break;
                     
                     // continue skips this row entirely, so string and any other unlisted types
@@ -839,7 +839,7 @@ namespace SyveNia
                         
                 }
                 // Unit is read only for the kept types, after the switch.
-                item.Unit = dr["danwei"].ToString();
+                item.Unit = dr["JLDW"].ToString();
                 lstConditonItem.Add(item);
             }
             return lstConditonItem; 

@@ -77,22 +77,22 @@ namespace SyveNia
         {
             get
             {
-                // Precedence is DB, File, FTP; when nothing is checked the result is dstPath.
+                // Precedence is DB, File, FTP; when nothing is checked the result is FileFolder.
                 if (radDB.Checked == true)
                 {
-                    return DataSourceType.dstDB;
+                    return DataSourceType.DB;
                 }
                 else if (radFile.Checked == true)
                 {
-                    return DataSourceType.dstFile;
+                    return DataSourceType.File;
                 }
                 else if (radFTP.Checked == true)
                 {
-                    return DataSourceType.dstFTP;
+                    return DataSourceType.FTP;
                 }
                 else
                 {
-                    return DataSourceType.dstPath;
+                    return DataSourceType.FileFolder;
                 }
             } 
         }
@@ -128,43 +128,42 @@ namespace SyveNia
             if (DBS.ShowDialog() == DialogResult.OK)
             {
                 DataRow drWin = DBS.curRow;
-                // Compares against exact uppercase type names from the saved row; any other value,
+                // Compares against the type names of the selection form's rows; any other value,
                 // including an empty one, falls through to Oracle.
-                if (drWin["SysDBType"].ToString() == "MSSQLSERVER")
+                if (drWin[DBLinkConfig.cDBLinkType].ToString() == DBLinkConfig.strDBKindSqlServer)
                 {
-                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = LorlaLio.DBAccess.DBKind.dbMSSQL;
+                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = LorlaLio.DBAccess.DBKind.SQLServer;
                 }
-                else if (drWin["SysDBType"].ToString() == "ORACLE")
+                else if (drWin[DBLinkConfig.cDBLinkType].ToString() == DBLinkConfig.strDBKindOracle)
                 {
-                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = LorlaLio.DBAccess.DBKind.dbOracle;
+                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = LorlaLio.DBAccess.DBKind.Oracle;
                 }
-                else if (drWin["SysDBType"].ToString() == "MYSQL")
+                else if (drWin[DBLinkConfig.cDBLinkType].ToString() == DBLinkConfig.strDBKindMysql)
                 {
-                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = LorlaLio.DBAccess.DBKind.dbMySql;
+                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = LorlaLio.DBAccess.DBKind.MySQL;
                 }
-                else if (drWin["SysDBType"].ToString() == "ODBC")
+                else if (drWin[DBLinkConfig.cDBLinkType].ToString() == "ODBC")
                 {
-                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = LorlaLio.DBAccess.DBKind.dbODBC;
+                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = LorlaLio.DBAccess.DBKind.ODBC;
                 }
                 else
                 {
-                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = LorlaLio.DBAccess.DBKind.dbOracle;
+                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.CurDBKind = LorlaLio.DBAccess.DBKind.Oracle;
                 }
 
               
-                TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.DBDataBaseName = drWin["SysDatabase"].ToString();
-                TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.DBUserName = drWin["SysUserName"].ToString();
-                TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.DBUserPwd = drWin["SysUserPas"].ToString();
-                TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.DBIPPath = drWin["SysIP"].ToString();
-                // Only the exact text "是" selects the shared link mode; every other value,
-                // including empty, gives connOnce.
-                if(drWin["SysDifferentDB"].ToString()=="是")
-                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.LinkMode = DBLinkConfig.OracleDBLinkMode.offtenShare;
+                TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.DBDataBaseName = drWin["数据库名称"].ToString();
+                TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.DBUserName = drWin["用户名"].ToString();
+                TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.DBUserPwd = drWin["用户密码"].ToString();
+                TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.DBIPPath = drWin["IP地址"].ToString();
+                // Only "1" selects SID; every other value, including empty, gives SERVICE_NAME.
+                if(drWin["连接方式"].ToString()=="1")
+                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.LinkMode = DBLinkConfig.OracleDBLinkMode.SID;
                 else
-                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.LinkMode = DBLinkConfig.OracleDBLinkMode.connOnce;
-                // Convert.ToInt32 throws on an empty or non-numeric SysPort, so the fields written
+                    TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.LinkMode = DBLinkConfig.OracleDBLinkMode.SERVICE_NAME;
+                // Convert.ToInt32 throws on an empty or non-numeric 端口, so the fields written
                 // above stay changed and RefreshUI is skipped.
-                TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.Port = Convert.ToInt32(drWin["SysPort"].ToString());
+                TaskConfigStructInfo.TaskDBSourceConfig.DBConfig.Port = Convert.ToInt32(drWin["端口"].ToString());
                 // The fields are written straight into the shared task configuration, so the child
                 // control must be refreshed to show them.
                 ucDBConfig.RefreshUI();
@@ -209,9 +208,9 @@ namespace SyveNia
                     {
                         // The saved path is reloaded only when the mode changes, so repeated
                         // clicks on the same radio keep what the user typed.
-                        if (ucFileSelConfig.curType != DataSourceType.dstPath)
+                        if (ucFileSelConfig.curType != DataSourceType.FileFolder)
                         {
-                            ucFileSelConfig.curType = DataSourceType.dstPath;
+                            ucFileSelConfig.curType = DataSourceType.FileFolder;
                             ucFileSelConfig.SelPath = TaskConfigStructInfo.TaskDBSourceConfig.SelFileOrFolderPath;
                         }
 
@@ -224,14 +223,14 @@ namespace SyveNia
                     }
                     else if (radFile.Checked == true)
                     {
-                        if (ucFileSelConfig.curType != DataSourceType.dstFile)
+                        if (ucFileSelConfig.curType != DataSourceType.File)
                         {
-                            ucFileSelConfig.curType = DataSourceType.dstFile;
+                            ucFileSelConfig.curType = DataSourceType.File;
                             ucFileSelConfig.SelPath = TaskConfigStructInfo.TaskDBSourceConfig.SelFileOrFolderPath;
                         }
 
 
-                        ucFileSelConfig.curType = DataSourceType.dstFile;
+                        ucFileSelConfig.curType = DataSourceType.File;
                         ucFTPConfig.Visible = false;
                         ucFileSelConfig.Visible = true;
                         ucFileSelConfig.Dock = DockStyle.Left;
@@ -264,16 +263,16 @@ namespace SyveNia
             // An unknown source type leaves the current radio selection as it is.
             switch (TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType)
             {
-                case DataSourceType.dstDB:
+                case DataSourceType.DB:
                     radDB.Checked = true;
                     break;
-                case DataSourceType.dstFile:
+                case DataSourceType.File:
                     radFile.Checked = true;
                     break;
-                case DataSourceType.dstPath:
+                case DataSourceType.FileFolder:
                     radPath.Checked = true;
                     break;
-                case DataSourceType.dstFTP:
+                case DataSourceType.FTP:
                     radFTP.Checked = true;
                     break;
                 default:
@@ -299,7 +298,7 @@ namespace SyveNia
             {
                 // Oracle client tasks only allow a database source and also show the log and
                 // dictionary path panel.
-                case TaskType.OracleClient:
+                case TaskType.OracleTask:
                     radDB.Checked = true;
                     radPath.Enabled = false;
                     radFile.Enabled = false;
@@ -310,7 +309,7 @@ namespace SyveNia
                     break;
                 // Unlike the Oracle case, OracleModel is not reset here and keeps its previous
                 // value.
-                case TaskType.DataRW:
+                case TaskType.ScreenDelData:
                     radPath.Enabled = false;
                     radFile.Enabled = false;
                     radFTP.Enabled = false;
@@ -341,22 +340,22 @@ namespace SyveNia
             // in the configuration unchanged.
             if (radDB.Checked)
             {
-                TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType = DataSourceType.dstDB;
+                TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType = DataSourceType.DB;
                 ucDBConfig.UpdateData();
             }
             if (radFile.Checked)
             {
-                TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType = DataSourceType.dstFile;
+                TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType = DataSourceType.File;
                 TaskConfigStructInfo.TaskDBSourceConfig.SelFileOrFolderPath = ucFileSelConfig.SelPath;
             }
             if (radFTP.Checked)
             {
-                TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType = DataSourceType.dstFTP;
+                TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType = DataSourceType.FTP;
                 ucFTPConfig.UpdateData();
             }
             if (radPath.Checked)
             {
-                TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType = DataSourceType.dstPath;
+                TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType = DataSourceType.FileFolder;
                 TaskConfigStructInfo.TaskDBSourceConfig.SelFileOrFolderPath = ucFileSelConfig.SelPath;
             }
 

@@ -76,9 +76,9 @@ namespace SyveNia
                 // Any link type not matched below falls back to Oracle rather than leaving the
                 // previous kind.
                 if (sDBOracleModel == DBLinkConfig.strDBKindOracle) TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.CurDBKind = DBKind.Oracle;
-                else if (sDBOracleModel == DBLinkConfig.strDBKindSqlServer) TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.CurDBKind = DBKind.MSSQL;
-                else if (sDBOracleModel == DBLinkConfig.strDBKindMysql) TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.CurDBKind = DBKind.MYSQL;
-                else if (sDBOracleModel == DBLinkConfig.strDBKindOleDB) TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.CurDBKind = DBKind.OleDB;
+                else if (sDBOracleModel == DBLinkConfig.strDBKindSqlServer) TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.CurDBKind = DBKind.SQLServer;
+                else if (sDBOracleModel == DBLinkConfig.strDBKindMysql) TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.CurDBKind = DBKind.MySQL;
+                else if (sDBOracleModel == DBLinkConfig.strDBKindOleDB) TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.CurDBKind = DBKind.OLEDB;
                 else if (sDBOracleModel == DBLinkConfig.strDBKindOpenGauss) TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.CurDBKind = DBKind.OpenGauss;
                 else TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.CurDBKind = DBKind.Oracle;
 
@@ -86,9 +86,9 @@ namespace SyveNia
                 TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.DBUserName = curRow["用户名"].ToString();
                 TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.DBUserPwd = curRow["用户密码"].ToString();
                 TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.DBIPPath = curRow["IP地址"].ToString();
-                // Link mode value "1" means TNS; every other value, including empty, means EZ.
-                if (curRow["连接方式"].ToString() == "1") TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.LinkMode = DBLinkConfig.OracleDBLinkMode.TNSMode;
-                else TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.LinkMode = DBLinkConfig.OracleDBLinkMode.EZMode;
+                // Link mode value "1" means SID; every other value, including empty, means SERVICE_NAME.
+                if (curRow["连接方式"].ToString() == "1") TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.LinkMode = DBLinkConfig.OracleDBLinkMode.SID;
+                else TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.LinkMode = DBLinkConfig.OracleDBLinkMode.SERVICE_NAME;
                 // Throws if the port column is empty or not a number, after the fields above were
                 // already overwritten.
                 TaskConfigStructInfo.TaskDBTargetConfig.DBConfig.Port = Convert.ToInt32(curRow["端口"].ToString());
@@ -170,7 +170,7 @@ namespace SyveNia
 
             switch (TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType)
             {
-                case DataSourceType.DataBase: radDB.Checked = true; break;
+                case DataSourceType.DB: radDB.Checked = true; break;
                 case DataSourceType.File: radFile.Checked = true; break;
                 case DataSourceType.FTP: radFTP.Checked = true; break;
                 case DataSourceType.Excel: radExcel.Checked = true; break;
@@ -191,7 +191,7 @@ namespace SyveNia
 
             // These rules run after loading and override the saved target type when the task
             // cannot use it.
-            if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName == TaskType.ChangeDataCapture)
+            if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName == TaskType.OracleTask)
             {
                 radDB.Checked = true;
                 radFile.Enabled = false;
@@ -199,7 +199,7 @@ namespace SyveNia
 
                 ucDBConfig.OracleModel = true;
             }
-            else if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName == TaskType.LogClassify)
+            else if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName == TaskType.ScreenDelData)
             {
                 radFile.Enabled = false;
                 radExcel.Enabled = false;
@@ -210,7 +210,7 @@ namespace SyveNia
             else
             {
                 // A non-database source forces a database target.
-                if (TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.DataBase)
+                if (TaskConfigStructInfo.TaskDBSourceConfig.TaskDataSourceType == DataSourceType.DB)
                 {
                     radFile.Enabled = true;
                     radFTP.Enabled = true;
@@ -236,7 +236,7 @@ namespace SyveNia
             // values in the task setup.
             if (radDB.Checked)
             {
-                TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType = DataSourceType.DataBase;
+                TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType = DataSourceType.DB;
                 ucDBConfig.UpdateData();
             }
 

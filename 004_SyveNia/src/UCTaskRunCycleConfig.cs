@@ -72,7 +72,7 @@ namespace SyveNia {
                 case RunModel.Auto:
                     radAutoRun.Checked = true;
                     break;
-                case RunModel.Manual:
+                case RunModel.ManualRun:
                     radManualRun.Checked = true;
                     break;
             }
@@ -129,8 +129,7 @@ namespace SyveNia {
             #region 如果是Elasticsearch模块 则锁定为手动运行
             // Elasticsearch targets are forced to manual run. This has to follow the run-model
             // switch above, or a stored Auto mode would re-check the auto option.
-            if (TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.MSElasticsearch ||
-                TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.BDNoSQLElastic7) {
+            if (TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.MSElasticsearch) {
                 radManualRun.Checked = true;
                 radAutoRun.Enabled = false;
             }
@@ -138,7 +137,7 @@ namespace SyveNia {
 
             #region  DB实时同步操作 删除数据操作
 
-            if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName == TaskType.BDDBToBDDB) {
+            if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName == TaskType.ScreenDelData) {
                 this.grpDelDataOp.Visible = true;
                 switch (TaskConfigStructInfo.TaskDBAdvanceConfig.TaskScreenDelDataOP) {
                     case ScreenDelDataOp.WriteLog:
@@ -169,7 +168,7 @@ namespace SyveNia {
             if (radAutoRun.Checked) {
                 TaskConfigStructInfo.TaskRunCycleConfig.taskRunModel = RunModel.Auto;
             } else {
-                TaskConfigStructInfo.TaskRunCycleConfig.taskRunModel = RunModel.Manual;
+                TaskConfigStructInfo.TaskRunCycleConfig.taskRunModel = RunModel.ManualRun;
             }
 
             //设置周期
@@ -196,7 +195,7 @@ namespace SyveNia {
             #region  DB实时同步操作  删除数据操作
             // The delete handling is written only for DB-to-DB tasks. Other task types keep
             // whatever value is already stored.
-            if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName == TaskType.BDDBToBDDB) {
+            if (TaskConfigStructInfo.TaskBaseInfoConfig.TaskTypeName == TaskType.ScreenDelData) {
                 if (radWriteLog.Checked) {
                     TaskConfigStructInfo.TaskDBAdvanceConfig.TaskScreenDelDataOP = ScreenDelDataOp.WriteLog;
                 } else {
