@@ -72,7 +72,7 @@ namespace ETL.Tests
         }
 
         [Fact]
-        public void TablePickersListTables()
+        public void TablePickersListTables() => TestDb.RunUi(() =>
         {
             DBAccess db = SourceWithGoods();
             db.ExecSql("create table T_AREA (ID int)");
@@ -93,6 +93,6 @@ namespace ETL.Tests
             Assert.Equal("商品", folder.Text);
             Assert.Equal(new[] { "T_GOODS[货物]", "T_SHOP" }, folder.Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal(new[] { "T_GOODS[货物]" }, fromDic.GetTableNames());
-        }
+        });
     }
 }

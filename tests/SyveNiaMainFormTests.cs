@@ -34,26 +34,24 @@ namespace ETL.Tests
             DBConfigStruct profile = new DBConfigStruct { dbtype = "sqlite", DBIP = db.ConnStr, IsDefault = true };
             ManageDBConfig.Save(new List<DBConfigStruct> { profile }, dbConfig);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigFile.xml"), sysConfig, true);
-            // Application.Run gives Program's main window the WinForms context that brings the
-            // background load back to the window's thread.
-            SynchronizationContext previous = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             try
             {
-                MainForm form = new MainForm();
-                ListView list = (ListView)typeof(MainForm).GetField("lsvTaskList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                form.Show();
-                for (int i = 0; i < 200 && list.Items.Count < 2; i++)
+                TestDb.RunUi(() =>
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(50);
-                }
-                Assert.Equal(new[] { "任务乙", "任务甲" }, list.Items.Cast<ListViewItem>().Select(x => x.Text));
-                form.Dispose();
+                    MainForm form = new MainForm();
+                    ListView list = (ListView)typeof(MainForm).GetField("lsvTaskList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    form.Show();
+                    for (int i = 0; i < 200 && list.Items.Count < 2; i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                    }
+                    Assert.Equal(new[] { "任务乙", "任务甲" }, list.Items.Cast<ListViewItem>().Select(x => x.Text));
+                    form.Dispose();
+                });
             }
             finally
             {
-                SynchronizationContext.SetSynchronizationContext(previous);
                 File.Delete(dbConfig);
                 File.Delete(sysConfig);
             }

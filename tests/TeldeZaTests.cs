@@ -29,24 +29,6 @@ namespace ETL.Tests
         static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
 
-        /// <summary>Runs act and closes each message box it shows; returns their texts.</summary>
-        static List<string> Messages(Action act)
-        {
-            List<string> texts = new List<string>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    texts.Add(Field<string>(f, "msgbox_text"));
-                    f.Close();
-                }
-            };
-            timer.Start();
-            act();
-            timer.Dispose();
-            return texts;
-        }
 
         [Theory]
         [InlineData(DBKind.SQLite, "", "", "{0}")]
@@ -128,7 +110,7 @@ namespace ETL.Tests
         }
 
         [Fact]
-        public void ConditionsBecomeSqlText()
+        public void ConditionsBecomeSqlText() => TestDb.RunUi(() =>
         {
             ArrayList fields = new ArrayList {
                 new ConditionItem { Title = "名称", FieldName = "NAME" },
@@ -142,10 +124,10 @@ namespace ETL.Tests
             Assert.Equal("NAME like '%a''b%' or PRICE >= 5 and D < '2024-01-02'", sql);
             Assert.Equal(saved, form.GetSaveStr());
             Assert.True(db.ExecSql("select * from T_GOODS where " + sql));
-        }
+        });
 
         [Fact]
-        public void DBConfigPanelStoresSQLiteAndTestsTheFile()
+        public void DBConfigPanelStoresSQLiteAndTestsTheFile() => TestDb.RunUi(() =>
         {
             string file = TestDb.NewSQLiteFile();
             new DBAccess(DBKind.SQLite, file).OpenConnection();
@@ -158,15 +140,15 @@ namespace ETL.Tests
             Assert.Equal(file, uc.DBConfigInfo.DBIPPath);
 
             Button test = Field<Button>(uc, "TestBtn");
-            Assert.Equal(new[] { "连接成功！" }, Messages(test.PerformClick));
+            Assert.Equal(new[] { "连接成功！" }, TestDb.Messages(test.PerformClick));
             uc.DBPath.Text = Path.ChangeExtension(file, ".bdcl");
             Assert.True(uc.JugeData());
-            Assert.Equal(new[] { "连接失败！" }, Messages(test.PerformClick));
+            Assert.Equal(new[] { "连接失败！" }, TestDb.Messages(test.PerformClick));
             Assert.False(File.Exists(uc.DBPath.Text));
-        }
+        });
 
         [Fact]
-        public void ComboDataWindowPicksRow()
+        public void ComboDataWindowPicksRow() => TestDb.RunUi(() =>
         {
             DataTable t = new DataTable();
             t.Columns.Add("ID", typeof(int));
@@ -187,7 +169,7 @@ namespace ETL.Tests
             Assert.Equal(new[] { "2", "乙b" }, new[] { picked.MeberValue, picked.DisplayValue });
             Assert.Equal("2", combo.opComb.UserSelValue);
             Assert.Equal("乙b", combo.Text);
-        }
+        });
 
         [Theory]
         [InlineData(".xlsx")]

@@ -1,6 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
 using LorlaLio.DBAccess;
+
+// the tests share files beside the test host (profiles, StartupInfo.xml) and open forms: run them one at a time
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace ETL.Tests
 {
@@ -29,6 +37,58 @@ namespace ETL.Tests
             foreach (string t in tables)
                 db.ExecSql("drop table if exists " + t);
             return db;
+        }
+
+        private static Control uiThread;
+
+        /// <summary>
+        /// Runs a test of forms on the one thread that runs a WinForms message loop, as the
+        /// program's windows run under Application.Run (background loads report back to it).
+        /// </summary>
+        public static void RunUi(Action body)
+        {
+            if (uiThread == null)
+            {
+                ManualResetEvent ready = new ManualResetEvent(false);
+                Thread thread = new Thread(() =>
+                {
+                    uiThread = new Control();
+                    uiThread.CreateControl();
+                    ready.Set();
+                    Application.Run();
+                });
+                thread.IsBackground = true;
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                ready.WaitOne();
+            }
+            Exception error = null;
+            uiThread.Invoke(new Action(() =>
+            {
+                try { body(); }
+                catch (Exception e) { error = e; }
+            }));
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>Runs act and closes each message box it shows; returns their texts.</summary>
+        public static List<string> Messages(Action act)
+        {
+            List<string> texts = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    texts.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f));
+                    f.Close();
+                }
+            };
+            timer.Start();
+            act();
+            timer.Dispose();
+            return texts;
         }
 
         public static DBParams Param(string name, ParamType type, object value)
