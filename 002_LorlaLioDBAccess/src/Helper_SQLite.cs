@@ -61,6 +61,8 @@ namespace LorlaLio.DBAccess
                         SQLiteConnection.CreateFile(dbFile);
                     SQLiteConnectionStringBuilder conBuilder = new SQLiteConnectionStringBuilder();
                     conBuilder.DataSource=dbFile;
+                    //事务到写入时才锁库(BEGIN DEFERRED)，同一文件上只读的事务不互相阻塞
+                    conBuilder.DefaultIsolationLevel=IsolationLevel.ReadCommitted;
                     // The password is applied only when one was given after '|', so a new file
                     // stays unprotected when the connection string has no password part.
                     if (!string.IsNullOrEmpty(pwd))
@@ -192,7 +194,8 @@ namespace LorlaLio.DBAccess
         /// </summary>
         protected override DbDataAdapter GetDbDataAdapter()
         {
-            SQLiteDataAdapter s_commandBuilder = new SQLiteDataAdapter();
+            //以共用的comm构造，释放数据适配器时不会一并释放comm
+            SQLiteDataAdapter s_commandBuilder = new SQLiteDataAdapter((SQLiteCommand)comm);
             return s_commandBuilder;
         }
 

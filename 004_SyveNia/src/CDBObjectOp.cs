@@ -51,7 +51,7 @@ namespace SyveNia
 
             // The name is placed inside single quotes unescaped, so a name containing a quote
             // breaks the filter expression and Select throws.
-            string strFilter = "Table_Name ='" + strTableName + "'";
+            string strFilter = "TABLENAME ='" + strTableName + "'";
             DataRow[] curObjectRow = dtSourceDBTableObject.Select(strFilter);
             if (curObjectRow.Length == 0 ) return false; else return true;
             }
@@ -75,7 +75,7 @@ namespace SyveNia
             {
                 return false;
             }
-            string strFilter = "Table_Name ='" + strTableName + "'";
+            string strFilter = "TABLENAME ='" + strTableName + "'";
             DataRow[] curObjectRow = dtTargetDBTableObject.Select(strFilter);
             if (curObjectRow.Length == 0) return false; else return true;
             }

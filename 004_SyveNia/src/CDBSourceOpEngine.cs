@@ -93,8 +93,9 @@ namespace SyveNia
 			curTaskStruct.curRunState.UpdateThreadCount = curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.ThreadCount;
 			if (curTaskStruct.dbAccess_Target != null)
 			{
-				// Access and Excel targets are written by a single thread for the same reason.
+				// Access, SQLite and Excel targets are written by a single thread for the same reason.
 				if (curTaskStruct.dbAccess_Target.curDBKind == DBKind.Access
+				   || curTaskStruct.dbAccess_Target.curDBKind == DBKind.SQLite
 				   || curTaskStruct.dbAccess_Target.curDBKind == DBKind.FileDb)
 				{//防止ACCESS数据源时的多线程异常
 					curTaskStruct.curRunState.UpdateThreadCount = 1;
@@ -354,7 +355,7 @@ namespace SyveNia
 				}
 			}
 			dbAccessSouce.RollBack();
-			curTableConfig.TaskThreadState = ThreadOpState.OpFaile;
+			curTableConfig.TaskThreadState = ThreadOpState.OpComplete;
 		}
 
 		/// <summary>

@@ -50,10 +50,10 @@ namespace SyveNia
             // before the switch.
             string SelectSql = "select * from [" + TableName + "]";
 
-            // Access goes through the overload with an extra true argument, while other kinds use
-            // the two-argument form. The Access and SQL Server parsers rely on
+            // Access, SQL Server and SQLite go through the overload with an extra true argument
+            // (AddWithKey), while other kinds use the two-argument form. Their parsers rely on
             // StructTable.PrimaryKey being filled by this read.
-            if (opDB.curDBKind == DBKind.Access || opDB.curDBKind == DBKind.OLEDB)
+            if (opDB.curDBKind == DBKind.Access || opDB.curDBKind == DBKind.OLEDB || opDB.curDBKind == DBKind.SQLServer || opDB.curDBKind == DBKind.SQLite)
             {
                 if (!opDB.GetDataTable(SelectSql, ref StructTable, true))
                 {

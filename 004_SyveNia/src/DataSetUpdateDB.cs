@@ -47,8 +47,8 @@ namespace SyveNia
             this.curDataBlock = curDataBlock;
             this.dbAccessTarget = dbAccessTarget;
             this.treadRunProgress = treadRunProgress;
-            // Without a target buffer every row is processed; with one, rows found in the buffer
-            // are skipped.
+            // Without a target buffer every row is processed; with one, rows found unchanged in the
+            // buffer are skipped.
             if (curDataBlock.dtTargetDBBuffer != null)
             {
                 opJugeBuffer = new JugeDataRowInBuffer(dbAccessTarget, curDataBlock, null);
@@ -160,8 +160,8 @@ namespace SyveNia
             //如果是条件判断不成功，直接跳出操作
             if (!NeedConditionOp(curRow))
             {
-                // The row already exists in the target buffer, so it is skipped without a target
-                // query.
+                // The row already exists unchanged in the target buffer, so it is skipped without
+                // a target query.
                 return RowUpdateState.OPIgnoreNotSave;
             }
 
@@ -322,10 +322,10 @@ namespace SyveNia
         /// <returns></returns>
         private bool NeedConditionOp(DataRow rowJuge)
         {
-            // With no buffer every row is processed.
+            // With no buffer every row is processed; with one, a row found unchanged is skipped.
             if (opJugeBuffer == null) return true;
 
-            bool ismatch = opJugeBuffer.JugeDataRowIsExsit(rowJuge);
+            bool ismatch = opJugeBuffer.JugeDataRowIsExsit(rowJuge, true);
             if (ismatch)
             {
                 return false;

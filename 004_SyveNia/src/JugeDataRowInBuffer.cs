@@ -56,11 +56,13 @@ namespace SyveNia
 		/// 判断一行记录是否在目标数据库中已经存在
 		/// </summary>
 		/// <param name="rowJuge">待判断的数据</param>
+		/// <param name="SameValue">是否要求各字段值也相同</param>
 		/// <returns>存在为true</returns>
-		public bool JugeDataRowIsExsit(DataRow rowJuge)
+		public bool JugeDataRowIsExsit(DataRow rowJuge, bool SameValue = false)
 		{
 			DataRow rowTemp = null;
 			bool IsExsit = this.FindTargetDataRow(rowJuge, out rowTemp);
+			if(IsExsit && SameValue) IsExsit = this.JugeDataRow(rowJuge, rowTemp) == ETLWebInterface.RowUpdateState.OPIgnoreNotSave;
 			return IsExsit;
 		}
 
