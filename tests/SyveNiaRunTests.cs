@@ -21,7 +21,7 @@ namespace ETL.Tests
             Assert.True(wh.ExecSql(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Warehouse.sql"))), wh.ErrMsg);
             foreach (DBAccess db in new[] { src, dst })
                 foreach (string t in new[] { "A", "B" })
-                    db.ExecSql("create table " + t + " (ID integer primary key, NAME varchar(20), FLAG integer, UPD varchar(20))");
+                    db.ExecSql("create table " + t + " (ID integer primary key, NAME varchar(20), FLAG integer, UPD datetime)");
             src.ExecSql("insert into A values (1,'a1',0,'2024-01-01'),(2,'a2',0,'2024-01-01')");
             src.ExecSql("insert into B values (1,'b1',0,'2024-01-01')");
         }
@@ -80,6 +80,25 @@ namespace ETL.Tests
             Assert.Equal("1,b1", Rows(dst, "select ID,NAME from B order by ID"));
             Assert.Equal("", Rows(wh, "select ErrContent from ETL_TaskRunLogErrList"));
             Assert.Equal(4, run.curRunState.OpRowCount);
+        }
+
+        [Theory]
+        [InlineData(InncrementSynType.RowMarkUpdate, "FLAG")]
+        [InlineData(InncrementSynType.TimeBlock, "UPD")]
+        public void IncrementalSyncCopiesOnlyChangedRows(InncrementSynType type, string field)
+        {
+            TaskConfigInfo task = NewTask("A");
+            task.TaskTableMappingConfig.TableMappingList[0].TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType = type;
+            task.TaskTableMappingConfig.TableMappingList[0].TaskSourceTableConfig.TableInncrementConfig.InncrementSynField = field;
+            Run(task);
+            Assert.Equal("1,a1;2,a2", Rows(dst, "select ID,NAME from A order by ID"));
+            // row 1 changes unmarked; row 2 changes with its flag cleared and a later time
+            src.ExecSql("update A set NAME=NAME||'x'");
+            src.ExecSql("update A set FLAG=0, UPD='2024-02-01' where ID=2");
+            CTaskRunInfoStruct run = Run(task);
+            Assert.Equal("1,a1;2,a2x", Rows(dst, "select ID,NAME from A order by ID"));
+            Assert.Equal(1, run.curRunState.OpRowCount);
+            Assert.Equal("", Rows(wh, "select ErrContent from ETL_TaskRunLogErrList"));
         }
     }
 }

@@ -603,7 +603,7 @@ namespace SyveNia
 			//判定表中是否有二进制大文件字段定义
 
 			JugeHaveField(newDataBlock, curTableConfig);
-			string strIncrementType = curTableConfig.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType.ToString();
+			string strIncrementType = ((int)curTableConfig.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType).ToString();
 			string strIncrementField = curTableConfig.TaskSourceTableConfig.TableInncrementConfig.InncrementSynField;
 			// Without both an increment type and a field, the table is read as a full copy with
 			// None.

@@ -157,9 +157,9 @@ namespace SyveNia
                 curRow["LogGuid"] = LogGuid;
                 curRow["LogTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
                 // Entries from this overload always carry the table-run error type, plus the table
-                // name and the query condition that failed.
+                // name (upper-cased, as TaskRunLogQuery matches it) and the query condition that failed.
                 curRow["ExecErrType"] = (int)ExecErrType.DBOpErr;
-                curRow["OpTarget"] = TableName;
+                curRow["OpTarget"] = TableName.ToUpper().Trim();
                 curRow["QueryCondition"] = QueryCondition;
                 curRow["ErrContent"] = ErrInfo;
                 ETL_TaskRunLogErrList.Rows.Add(curRow);
@@ -180,7 +180,7 @@ namespace SyveNia
                 // Each save pushes only the rows changed since the last successful save.
                 // AcceptChanges runs only on success, so a failed update leaves the changes
                 // pending for the next save.
-                string SQLStr = "select * from ETL_TaskRunLog where LogGuid='" + LogGuid + "'";
+                string SQLStr = "select * from ETL_TaskRunLog where Guid='" + LogGuid + "'";
                 if (dbAccess.UpdateDateTable(ETL_TaskRunLog, SQLStr))
                     ETL_TaskRunLog.AcceptChanges();
             }

@@ -711,7 +711,7 @@ namespace SyveNia
             if (curTable.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType == InncrementSynType.RowMarkUpdate)
             {
                 // 中间字段辅助增量更新
-                strConditionstr = "(" + strKindField + " not in(select " + strKindField + "))";
+                strConditionstr = "(" + strKindField + " is null or " + strKindField + "<>1)";
             }
 
             return strConditionstr;

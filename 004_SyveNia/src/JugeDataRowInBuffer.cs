@@ -499,7 +499,7 @@ namespace SyveNia
 					{
 						strPrimaryTemp = strPrimaryTemp + " and ";
 					}
-					if (fi.FiledType == "datetime")
+					if (fi.FiledType == "system.datetime")
 					{
 						//有时间的会出现数据库操作不正常的问题。
 						strFieldValue = curNeedUpdateRow[fi.Name].ToString();
@@ -526,7 +526,7 @@ namespace SyveNia
 						}
 						else
 						{
-							strPrimaryTemp = strPrimaryTemp + fi.FieldHeadStr + fi.Name + fi.FieldEndStr + " = " + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd") + fi.EndStr;
+							strPrimaryTemp = strPrimaryTemp + fi.FieldHeadStr + fi.Name + fi.FieldEndStr + " = " + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd HH:mm:ss") + fi.EndStr;
 						}
 					}
 					else
@@ -586,7 +586,7 @@ namespace SyveNia
 					if(!string.IsNullOrEmpty(strFieldValue))
 					{
 						strFieldUpdateTemp = strFieldUpdateTemp + fi.FieldHeadStr + fi.Name + fi.FieldEndStr + " = ";
-						if (fi.FiledType == "datetime")
+						if (fi.FiledType == "system.datetime")
 						{
 							//有时间的会出现数据库操作不正常的问题。
 							if (dbAccessTarget.curDBKind == DBKind.Oracle)
@@ -611,7 +611,7 @@ namespace SyveNia
 							}
 							else
 							{
-								strFieldUpdateTemp = strFieldUpdateTemp + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd") + fi.EndStr;
+								strFieldUpdateTemp = strFieldUpdateTemp + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd HH:mm:ss") + fi.EndStr;
 							}
 						}
 						else
@@ -684,7 +684,7 @@ namespace SyveNia
 					strFieldValueList += ",";
 				}
 				strFieldList = strFieldList + fi.FieldHeadStr + fi.Name + fi.FieldEndStr;
-				if (fi.FiledType == "datetime")
+				if (fi.FiledType == "system.datetime")
 				{
 					//有时间的会出现数据库操作不正常的问题。
 					if (dbAccessTarget.curDBKind == DBKind.Oracle)
@@ -709,7 +709,7 @@ namespace SyveNia
 					}
 					else
 					{
-						strFieldValueList = strFieldValueList + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd") + fi.EndStr;
+						strFieldValueList = strFieldValueList + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd HH:mm:ss") + fi.EndStr;
 					}
 				}
 				else
