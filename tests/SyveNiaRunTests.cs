@@ -2,7 +2,9 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using ETLWebInterface;
 using LorlaLio.DBAccess;
 using SyveNia;
@@ -99,6 +101,82 @@ namespace ETL.Tests
             Assert.Equal("1,a1;2,a2x", Rows(dst, "select ID,NAME from A order by ID"));
             Assert.Equal(1, run.curRunState.OpRowCount);
             Assert.Equal("", Rows(wh, "select ErrContent from ETL_TaskRunLogErrList"));
+        }
+
+        [Fact]
+        public void FieldMappingsFillTargetColumns()
+        {
+            dst.ExecSql("create table M (ID integer primary key, NM varchar(20), FIX varchar(20), GID varchar(40), SQ varchar(20))");
+            TaskConfigInfo task = NewTask("A");
+            TableMapping m = task.TaskTableMappingConfig.TableMappingList[0];
+            m.TaskTargetTableConfig.TargetTableName = "M";
+            foreach (var f in new[] { (FiledMapType.TableField, "ID", "ID"), (FiledMapType.TableField, "NAME", "NM"), (FiledMapType.FixFieldValue, "X", "FIX"),
+                (FiledMapType.GUID, "GUID", "GID"), (FiledMapType.SQLFieldFromSource, "select NAME from B where ID=:ID", "SQ") })
+                m.TaskTableFieldMappingConfig.Add(new TableFieldMapping { FiledMappingType = f.Item1, SourceValue = f.Item2, TagetFiledName = f.Item3 });
+            Run(task);
+            Assert.Equal("", Rows(wh, "select ErrContent from ETL_TaskRunLogErrList"));
+            Assert.Equal("1,a1,X,b1;2,a2,X,", Rows(dst, "select ID,NM,FIX,SQ from M order by ID"));
+            Assert.Equal(2, dst.GetDataTable("select distinct GID from M where length(GID)=36").Rows.Count);
+        }
+
+        [Fact]
+        public void EventsRunAtTheirMomentsAndVariablesFillTableSql()
+        {
+            dst.ExecSql("create table EV (T varchar(20))");
+            TaskConfigInfo task = NewTask("A", "A");
+            TableMapping v = task.TaskTableMappingConfig.TableMappingList[1];
+            v.TaskTargetTableConfig.TargetTableName = "B";
+            v.TaskSourceTableConfig.sourceTableType = TableType.VirtualTable;
+            v.TaskSourceTableConfig.CustomSQL = "select * from A where ID>:MINID";
+            task.TaskTableMappingConfig.VariableConfigList.Add(new VariableConfig { VarName = "MINID", VarDefaultValue = "1" });
+            string ev(string moment) => "insert into EV select '" + moment + ":'||count(*) from A";
+            task.TaskEvenInfoConfig.TaskRunEvent.Add(new TaskRunEvent { EventTigger = TaskEvent.TaskBefore, EventsTarget = DataDirectionType.Target, CurstomSQL = ev("before") });
+            task.TaskEvenInfoConfig.TaskRunEvent.Add(new TaskRunEvent { EventTigger = TaskEvent.TaskRunEnd, EventsTarget = DataDirectionType.Target, CurstomSQL = ev("end") });
+            task.TaskTableMappingConfig.TableMappingList[0].TaskTableEvenConfig.Add(new TableEvenConfig { EventTigger = TableEvent.TableRunBegin, EventsTarget = DataDirectionType.Target, CurstomSQL = ev("abegin") });
+            task.TaskTableMappingConfig.TableMappingList[0].TaskTableEvenConfig.Add(new TableEvenConfig { EventTigger = TableEvent.TableRunEnd, EventsTarget = DataDirectionType.Target, CurstomSQL = ev("aend") });
+            Run(task);
+            Assert.Equal("before:0;abegin:0;aend:2;end:2", Rows(dst, "select T from EV order by rowid"));
+            Assert.Equal("2,a2", Rows(dst, "select ID,NAME from B"));
+        }
+
+        [Fact]
+        public void BadSourceEndsTheRunWithTheErrorLogged()
+        {
+            TaskConfigInfo task = NewTask("A", "NOPE", "B");
+            task.TaskTableMappingConfig.TableMappingList[2].TaskTableFieldMappingConfig.Add(new TableFieldMapping { SourceValue = "BAD", TagetFiledName = "NAME" });
+            CTaskRunInfoStruct run = Run(task);
+            Assert.Equal("1,a1;2,a2", Rows(dst, "select ID,NAME from A order by ID"));
+            Assert.Equal("", Rows(dst, "select * from B"));
+            Assert.Equal(new[] { (int)ExecErrType.SourceTableNotExist + ",NOPE", (int)ExecErrType.ProgramError + ",B" },
+                Rows(wh, "select ExecErrType,OpTarget from ETL_TaskRunLogErrList order by ExecErrType").Split(';'));
+            Assert.Equal("3,1,2", Rows(wh, "select TableTotalCount,TableSuccessCount,TableErrCount from ETL_TaskRunLog"));
+        }
+
+        [Fact]
+        public void RunLogHoldsCountsAndErrorsAndRunLogFormShowsThem()
+        {
+            dst.ExecSql("drop table A");
+            dst.ExecSql("create table A (ID integer primary key, NAME varchar(20) not null, FLAG integer, UPD datetime)");
+            src.ExecSql("insert into A values (3,null,0,'2024-01-01')");
+            TaskConfigInfo task = NewTask("a", "NOPE");
+            Run(task);
+            Assert.Equal("3,2,0,0,1,0,2,0,1", Rows(wh, "select OPTotalCount,OpInsertCount,OpUpdateCount,OpDeleteCount,OpErrCount,OPIgnoreCount,TableTotalCount,TableSuccessCount,TableErrCount from ETL_TaskRunLog"));
+            Assert.Equal("A,3,2,1", Rows(wh, "select TableName,OPTotalCount,OpInsertCount,OpErrCount from ETL_TaskRunLog_Detail"));
+            TestDb.RunUi(() =>
+            {
+                RunLogForm form = new RunLogForm(task.TaskBaseInfoConfig.TaskID, "运行", wh);
+                form.Show();
+                UCTaskRunLog uc = (UCTaskRunLog)typeof(RunLogForm).GetField("ucTaskRunLog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                T Get<T>(string name) => (T)typeof(UCTaskRunLog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uc);
+                Assert.Equal("运行,3,2", string.Join(",", Get<DataGridView>("dgvRunList").Rows[0].Cells.Cast<DataGridViewCell>().Take(6).Select(c => c.Value).Where((c, i) => i == 0 || i == 3 || i == 4)));
+                Assert.Equal("A", ((DataTable)Get<DataGridView>("dgvTableLog").DataSource).Rows[0]["TableName"]);
+                Assert.Equal("表NOPE源表不存在,不继续操作", ((DataTable)Get<DataGridView>("dgvErrList").DataSource).Rows[0]["ErrContent"]);
+                ListBox errTables = Get<ListBox>("lstErrTable");
+                Assert.Equal(new object[] { "A" }, errTables.Items.Cast<object>());
+                errTables.SelectedIndex = 0;
+                Assert.Equal("3", ((DataTable)Get<DataGridView>("dgvErrData").DataSource).Rows[0]["ID"].ToString());
+                form.Close();
+            });
         }
     }
 }

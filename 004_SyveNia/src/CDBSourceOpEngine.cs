@@ -175,7 +175,19 @@ namespace SyveNia
 							continue;
 						}
 					}
-					BegionOpTable(dbAccessSouce, curTableConfig);
+					try
+					{
+						BegionOpTable(dbAccessSouce, curTableConfig);
+					}
+					catch (System.Exception ex)
+					{
+						// A table that throws is logged and failed, so this reader goes on and its
+						// count still drops when it ends (writers wait for that).
+						curTaskStruct.logInfo.WriteLog(ExecErrType.ProgramError, curTableConfig.TaskSourceTableConfig.SourceTableName,
+						                               "表" + curTableConfig.TaskSourceTableConfig.SourceTableName + "读取出错:" + ex.Message);
+						curTableConfig.CurTableUpdateLogInfo.CurTableRunResult = TableRunResult.Faile;
+						curTableConfig.TaskThreadState = ThreadOpState.OpFaile;
+					}
 				}
 			}
 			// A transaction may still be open after the last table, so commit it before closing.

@@ -262,13 +262,13 @@ namespace SyveNia
                                     fieldList += ",";
                                 }
 
-                                fieldList += dr["name"].ToString();
+                                fieldList += dr["COLUMN_NAME"].ToString();
 
                                 // Once the flag column has been seen, the check is skipped for the
                                 // remaining columns.
                                 if (needAddInncrementField && !containInncrementField)
                                 {
-                                    if (dr["name"].ToString().ToLower() == strIncrementField)
+                                    if (dr["COLUMN_NAME"].ToString().ToLower() == strIncrementField)
                                     {
                                         containInncrementField = true;
                                     }
@@ -405,6 +405,8 @@ namespace SyveNia
                         break;
 
                     default:
+                        // GUID与SQL取值的字段先以空值占位，读出数据后由RepairTableColumn填值
+                        fieldList = fieldList + "'' as " + strTagetField;
                         break;
                 }
             }
@@ -441,8 +443,8 @@ namespace SyveNia
             }
 
             // Quotes are doubled because DataTable.Select takes a filter expression. For example,
-            // O'Neil becomes name='O''Neil'. A null name is searched as an empty name.
-            string strFind = "name='" + (strFieldName ?? "").Replace("'", "''") + "'";
+            // O'Neil becomes COLUMN_NAME='O''Neil'. A null name is searched as an empty name.
+            string strFind = "COLUMN_NAME='" + (strFieldName ?? "").Replace("'", "''") + "'";
 
             DataRow[] drFind = this.dtSourceTableField.Select(strFind);
 
@@ -531,24 +533,24 @@ namespace SyveNia
 
                 // The display title is the caption with the column name in brackets when a caption
                 // exists, and the bare name otherwise.
-                ffs = dr["file_cname"].ToString();
+                ffs = dr["MC"].ToString();
 
                 if (string.IsNullOrEmpty(ffs))
                 {
-                    conditionItem.Title = dr["name"].ToString();
+                    conditionItem.Title = dr["COLUMN_NAME"].ToString();
                 }
                 else
                 {
-                    ffs = ffs + "(" + dr["name"].ToString() + ")";
+                    ffs = ffs + "(" + dr["COLUMN_NAME"].ToString() + ")";
 
                     conditionItem.Title = ffs;
                 }
 
-                conditionItem.FieldName = dr["name"].ToString();
+                conditionItem.FieldName = dr["COLUMN_NAME"].ToString();
 
                 conditionItem.curEditType = ConditionEditType.String;
 
-                strFiledType = dr["type"].ToString().ToLower().Trim();
+                strFiledType = dr["DATA_TYPE"].ToString().ToLower().Trim();
 
                 // 字符串类型要相对应
                 switch (strFiledType)
@@ -570,8 +572,8 @@ namespace SyveNia
                         continue;
                 }
 
-                // max_length is carried as the item's unit text.
-                conditionItem.Unit = dr["max_length"].ToString();
+                // LENGTH is carried as the item's unit text.
+                conditionItem.Unit = dr["LENGTH"].ToString();
 
                 tableFiledList.Add(conditionItem);
             }
@@ -600,24 +602,24 @@ namespace SyveNia
             {
                 ConditionItem conditionItem = new ConditionItem();
 
-                ffs = dr["file_cname"].ToString();
+                ffs = dr["MC"].ToString();
 
                 if (string.IsNullOrEmpty(ffs))
                 {
-                    conditionItem.Title = dr["name"].ToString();
+                    conditionItem.Title = dr["COLUMN_NAME"].ToString();
                 }
                 else
                 {
-                    ffs = ffs + "(" + dr["name"].ToString() + ")";
+                    ffs = ffs + "(" + dr["COLUMN_NAME"].ToString() + ")";
 
                     conditionItem.Title = ffs;
                 }
 
-                conditionItem.FieldName = dr["name"].ToString();
+                conditionItem.FieldName = dr["COLUMN_NAME"].ToString();
 
                 conditionItem.curEditType = ConditionEditType.String;
 
-                strFiledType = dr["type"].ToString().ToLower().Trim();
+                strFiledType = dr["DATA_TYPE"].ToString().ToLower().Trim();
 
                 // 字符串类型要相对应
                 switch (strFiledType)
@@ -639,7 +641,7 @@ namespace SyveNia
                         continue;
                 }
 
-                conditionItem.Unit = dr["max_length"].ToString();
+                conditionItem.Unit = dr["LENGTH"].ToString();
 
                 tableFiledList.Add(conditionItem);
             }
