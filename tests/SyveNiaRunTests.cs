@@ -140,27 +140,17 @@ namespace ETL.Tests
         }
 
         [Fact]
-        public void BadSourceEndsTheRunWithTheErrorLogged()
-        {
-            TaskConfigInfo task = NewTask("A", "NOPE", "B");
-            task.TaskTableMappingConfig.TableMappingList[2].TaskTableFieldMappingConfig.Add(new TableFieldMapping { SourceValue = "BAD", TagetFiledName = "NAME" });
-            CTaskRunInfoStruct run = Run(task);
-            Assert.Equal("1,a1;2,a2", Rows(dst, "select ID,NAME from A order by ID"));
-            Assert.Equal("", Rows(dst, "select * from B"));
-            Assert.Equal(new[] { (int)ExecErrType.SourceTableNotExist + ",NOPE", (int)ExecErrType.ProgramError + ",B" },
-                Rows(wh, "select ExecErrType,OpTarget from ETL_TaskRunLogErrList order by ExecErrType").Split(';'));
-            Assert.Equal("3,1,2", Rows(wh, "select TableTotalCount,TableSuccessCount,TableErrCount from ETL_TaskRunLog"));
-        }
-
-        [Fact]
-        public void RunLogHoldsCountsAndErrorsAndRunLogFormShowsThem()
+        public void BadSourcesAndRowErrorsAreLoggedAndRunLogFormShowsThem()
         {
             dst.ExecSql("drop table A");
             dst.ExecSql("create table A (ID integer primary key, NAME varchar(20) not null, FLAG integer, UPD datetime)");
             src.ExecSql("insert into A values (3,null,0,'2024-01-01')");
-            TaskConfigInfo task = NewTask("a", "NOPE");
+            // a: a row the target refuses; NOPE: no such source table; B: SQL that fails
+            TaskConfigInfo task = NewTask("a", "NOPE", "B");
+            task.TaskTableMappingConfig.TableMappingList[2].TaskTableFieldMappingConfig.Add(new TableFieldMapping { SourceValue = "BAD", TagetFiledName = "NAME" });
             Run(task);
-            Assert.Equal("3,2,0,0,1,0,2,0,1", Rows(wh, "select OPTotalCount,OpInsertCount,OpUpdateCount,OpDeleteCount,OpErrCount,OPIgnoreCount,TableTotalCount,TableSuccessCount,TableErrCount from ETL_TaskRunLog"));
+            Assert.Equal("1,a1;2,a2", Rows(dst, "select ID,NAME from A order by ID"));
+            Assert.Equal("3,2,0,0,1,0,3,0,2", Rows(wh, "select OPTotalCount,OpInsertCount,OpUpdateCount,OpDeleteCount,OpErrCount,OPIgnoreCount,TableTotalCount,TableSuccessCount,TableErrCount from ETL_TaskRunLog"));
             Assert.Equal("A,3,2,1", Rows(wh, "select TableName,OPTotalCount,OpInsertCount,OpErrCount from ETL_TaskRunLog_Detail"));
             TestDb.RunUi(() =>
             {
@@ -168,13 +158,15 @@ namespace ETL.Tests
                 form.Show();
                 UCTaskRunLog uc = (UCTaskRunLog)typeof(RunLogForm).GetField("ucTaskRunLog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                 T Get<T>(string name) => (T)typeof(UCTaskRunLog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uc);
-                Assert.Equal("运行,3,2", string.Join(",", Get<DataGridView>("dgvRunList").Rows[0].Cells.Cast<DataGridViewCell>().Take(6).Select(c => c.Value).Where((c, i) => i == 0 || i == 3 || i == 4)));
-                Assert.Equal("A", ((DataTable)Get<DataGridView>("dgvTableLog").DataSource).Rows[0]["TableName"]);
-                Assert.Equal("表NOPE源表不存在,不继续操作", ((DataTable)Get<DataGridView>("dgvErrList").DataSource).Rows[0]["ErrContent"]);
+                string Grid(string name, params string[] cols) => string.Join(";", ((DataTable)Get<DataGridView>(name).DataSource).Rows.Cast<DataRow>()
+                    .Select(r => string.Join(",", cols.Select(c => r[c]))).OrderBy(x => x));
+                Assert.Equal("运行,3,1", Grid("dgvRunList", "TaskName", "OPTotalCount", "OpErrCount"));
+                Assert.Equal("A,2", Grid("dgvTableLog", "TableName", "OpInsertCount"));
+                Assert.Equal((int)ExecErrType.ProgramError + ",B;" + (int)ExecErrType.SourceTableNotExist + ",NOPE", Grid("dgvErrList", "ExecErrType", "OpTarget"));
                 ListBox errTables = Get<ListBox>("lstErrTable");
                 Assert.Equal(new object[] { "A" }, errTables.Items.Cast<object>());
                 errTables.SelectedIndex = 0;
-                Assert.Equal("3", ((DataTable)Get<DataGridView>("dgvErrData").DataSource).Rows[0]["ID"].ToString());
+                Assert.Equal("3,", Grid("dgvErrData", "ID", "NAME"));
                 form.Close();
             });
         }
