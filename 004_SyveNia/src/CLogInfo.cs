@@ -42,8 +42,15 @@ namespace SyveNia
 
         ~CLogInfo()
         {
-            if (dbAccess != null)
-                dbAccess.CloseConnection();
+            // 终结时连接可能已先被自身的终结器释放(SQLite此后访问即抛出)，异常不能抛出终结线程
+            try
+            {
+                if (dbAccess != null)
+                    dbAccess.CloseConnection();
+            }
+            catch (ObjectDisposedException)
+            {
+            }
         }
 
         /// <summary>
