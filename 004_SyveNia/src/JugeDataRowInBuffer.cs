@@ -173,7 +173,7 @@ namespace SyveNia
 			Object o1 = null;
 			Object o2 = null;
 			bool JugeRowIsEqual = false;
-			foreach(DataColumn dc in rowCur.Table.Columns)
+			foreach(DataColumn dc in rowFind.Table.Columns)//按目标缓存行的字段比较
 			{
 				o1 = rowCur[dc.ColumnName];
 				o2 = rowFind[dc.ColumnName];
