@@ -687,6 +687,9 @@ namespace LorlaLio.DBAccess
                 case DBKind.SQLite:
                     _dbObject = new Helper_SQLite(ConnStr);
                     break;
+                case DBKind.FileDb:
+                    _dbObject = new FileDbOperation(ConnStr);
+                    break;
                 // Industrial connection strings are '|'-separated. Field 5, when present, is
                 // either a Remoting host or the marker "MonitorChnage".
                 case DBKind.Industrial:

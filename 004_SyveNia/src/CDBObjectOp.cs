@@ -226,7 +226,7 @@ namespace SyveNia
         }
 
         /// <summary>
-        /// Returns the Table_Comment of the first matching object row, or an empty string when the
+        /// Returns the TABLEMC of the first matching object row, or an empty string when the
         /// table is not listed.
         /// </summary>
         public string GetTableMC(string strTableName, DataDirectionType curType)
@@ -255,10 +255,10 @@ namespace SyveNia
                 dt = dtTargetDBTableObject;
             }
 
-            string strFilter = "Table_Name ='" + strTableName + "'";
+            string strFilter = "TABLENAME ='" + strTableName + "'";
             DataRow[] curObjectRow = dt.Select(strFilter);
             if (curObjectRow.Length ==0) return "";
-            string strTableComment = curObjectRow[0]["Table_Comment"].ToString();
+            string strTableComment = curObjectRow[0]["TABLEMC"].ToString();
             return strTableComment;
 
         }

@@ -185,6 +185,7 @@ namespace SyveNia
                 // Only tables that pass every check get a block. BegionOpTable looks up blocks by
                 // TableID and logs any table that has none.
                 basSaveDataBlockList.Add(newDataBlock.strTableID, newDataBlock);
+                curTable.TaskThreadState = ThreadOpState.OpNotBegin;
             }
             curTaskStruct.dbAccess_Source.Commit();
             curTaskStruct.dbAccess_Target.Commit();
@@ -883,7 +884,7 @@ namespace SyveNia
         {
             DBAccess dbOper = new DBAccess(curTaskStruct.dbAccess_ETL.curDBKind, curTaskStruct.dbAccess_ETL.ConnStr);
             dbOper.NeedThrowException = false;
-            string tableName = "ETL_DELLOG";
+            string tableName = "select * from ETL_DELLOG where 1<>1";
             if (dbOper.GetDataTable(tableName,ref dtDelLog) == false)
             {
                 curTaskStruct.logInfo.WriteLog(ExecErrType.ErrEtlTask_TableRunLogTableErr, "取日志表出错：" + dbOper.ErrMsg);
@@ -926,7 +927,7 @@ namespace SyveNia
                 // HH:mm:ss format.
                 drDelLog["DELLOG_GUID"] = MyMethod.GetGUID();
                 drDelLog["DELLOG_TIME"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                drDelLog["DELLOG_TABLENAME"] = curDataBlock.strSourceTableName;
+                drDelLog["DELLOG_TABLENAME"] = curDataBlock.strTargetTableName;
                 drDelLog["DELLOG_DELVALUE"] = strValue;
                 drDelLog["DELLOG_TASKID"] = curTaskStruct.TaskConfigStructInfo.TaskBaseInfoConfig.TaskID;
                 drDelLog["DELLOG_LOGGUID"] = curTaskStruct.logInfo.LogGuid;
@@ -934,7 +935,7 @@ namespace SyveNia
                 dtDelLog.Rows.Add(drDelLog);
             }
 
-            // New rows added to the loaded table are saved back to the log table in one call.
+            // The new rows (the table is loaded empty) are saved to the log table in one call.
             if (dbOper.UpdateDateTable(dtDelLog, tableName)==false)
             {
                 curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "记日志时出错：" + dbOper.ErrMsg);

@@ -278,6 +278,11 @@ namespace SyveNia
                         this.curTaskStruct.dstTarget = DataSourceType.File;
                         break;
                     }
+                case (DataSourceType.Excel):
+                    {
+                        this.curTaskStruct.dstTarget = DataSourceType.Excel;
+                        break;
+                    }
                 case (DataSourceType.FileFolder):
                     {
                         this.curTaskStruct.dstTarget = DataSourceType.FileFolder;
@@ -298,7 +303,7 @@ namespace SyveNia
                 connStr = dbConnOp.GetConnStr(ref eKind);
                 curTaskStruct.dbAccess_Target = new DBAccess(eKind, connStr);
             }
-            else if (this.curTaskStruct.dstTarget == DataSourceType.File )
+            else if (this.curTaskStruct.dstTarget == DataSourceType.File || this.curTaskStruct.dstTarget == DataSourceType.Excel)
             {
                 DBKind eKind = DBKind.FileDb;
                 string connStr = this.curTaskStruct.TaskConfigStructInfo.TaskDBTargetConfig.SelFileOrFolderPath;

@@ -294,7 +294,7 @@ namespace SyveNia
                 else
                 {
                     // Other databases page by offset. RowsAffted only advances after a full page.
-                    dt_CurTable = opDB.GetDataTable(strSql, RowsAffted, RowsAffted + this.GetRowCount);
+                    dt_CurTable = opDB.GetDataTable(strSql, RowsAffted, this.GetRowCount);
                 }
                 PageCount++;
                 TotelRows += dt_CurTable.Rows.Count;
@@ -670,7 +670,7 @@ namespace SyveNia
             }
 
             // Dictionary keys are matched upper-cased and trimmed.
-            String sel_FieldName = "键='" + ColumnName.ToUpper().Trim() + "'";
+            String sel_FieldName = "COLUMN_NAME='" + ColumnName.ToUpper().Trim() + "'";
 
             var dr = dt_FieldDic.Select(sel_FieldName);  //进行表的字典数据查找
 
@@ -679,7 +679,7 @@ namespace SyveNia
 
                 return ColumnName;
             }
-            String Line_FieldMC = dr[0]["值"].ToString(); //如果找到，那么就取这个表的中文名称
+            String Line_FieldMC = dr[0]["MC"].ToString(); //如果找到，那么就取这个表的中文名称
             // A blank caption falls back to the column name.
             if (string.IsNullOrEmpty(Line_FieldMC.Trim()))
             {
