@@ -93,8 +93,9 @@ namespace SyveNia
 			curTaskStruct.curRunState.UpdateThreadCount = curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.ThreadCount;
 			if (curTaskStruct.dbAccess_Target != null)
 			{
-				// Access and Excel targets are written by a single thread for the same reason.
+				// Access, SQLite and Excel targets are written by a single thread for the same reason.
 				if (curTaskStruct.dbAccess_Target.curDBKind == DBKind.Access
+				   || curTaskStruct.dbAccess_Target.curDBKind == DBKind.SQLite
 				   || curTaskStruct.dbAccess_Target.curDBKind == DBKind.FileDb)
 				{//防止ACCESS数据源时的多线程异常
 					curTaskStruct.curRunState.UpdateThreadCount = 1;
@@ -174,7 +175,19 @@ namespace SyveNia
 							continue;
 						}
 					}
-					BegionOpTable(dbAccessSouce, curTableConfig);
+					try
+					{
+						BegionOpTable(dbAccessSouce, curTableConfig);
+					}
+					catch (System.Exception ex)
+					{
+						// A table that throws is logged and failed, so this reader goes on and its
+						// count still drops when it ends (writers wait for that).
+						curTaskStruct.logInfo.WriteLog(ExecErrType.ProgramError, curTableConfig.TaskSourceTableConfig.SourceTableName,
+						                               "表" + curTableConfig.TaskSourceTableConfig.SourceTableName + "读取出错:" + ex.Message);
+						curTableConfig.CurTableUpdateLogInfo.CurTableRunResult = TableRunResult.Faile;
+						curTableConfig.TaskThreadState = ThreadOpState.OpFaile;
+					}
 				}
 			}
 			// A transaction may still be open after the last table, so commit it before closing.
@@ -354,7 +367,7 @@ namespace SyveNia
 				}
 			}
 			dbAccessSouce.RollBack();
-			curTableConfig.TaskThreadState = ThreadOpState.OpFaile;
+			curTableConfig.TaskThreadState = ThreadOpState.OpComplete;
 		}
 
 		/// <summary>
@@ -602,7 +615,7 @@ namespace SyveNia
 			//判定表中是否有二进制大文件字段定义
 
 			JugeHaveField(newDataBlock, curTableConfig);
-			string strIncrementType = curTableConfig.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType.ToString();
+			string strIncrementType = ((int)curTableConfig.TaskSourceTableConfig.TableInncrementConfig.TaskInncrementSynType).ToString();
 			string strIncrementField = curTableConfig.TaskSourceTableConfig.TableInncrementConfig.InncrementSynField;
 			// Without both an increment type and a field, the table is read as a full copy with
 			// None.

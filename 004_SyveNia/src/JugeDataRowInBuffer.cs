@@ -56,11 +56,13 @@ namespace SyveNia
 		/// 判断一行记录是否在目标数据库中已经存在
 		/// </summary>
 		/// <param name="rowJuge">待判断的数据</param>
+		/// <param name="SameValue">是否要求各字段值也相同</param>
 		/// <returns>存在为true</returns>
-		public bool JugeDataRowIsExsit(DataRow rowJuge)
+		public bool JugeDataRowIsExsit(DataRow rowJuge, bool SameValue = false)
 		{
 			DataRow rowTemp = null;
 			bool IsExsit = this.FindTargetDataRow(rowJuge, out rowTemp);
+			if(IsExsit && SameValue) IsExsit = this.JugeDataRow(rowJuge, rowTemp) == ETLWebInterface.RowUpdateState.OPIgnoreNotSave;
 			return IsExsit;
 		}
 
@@ -497,7 +499,7 @@ namespace SyveNia
 					{
 						strPrimaryTemp = strPrimaryTemp + " and ";
 					}
-					if (fi.FiledType == "datetime")
+					if (fi.FiledType == "system.datetime")
 					{
 						//有时间的会出现数据库操作不正常的问题。
 						strFieldValue = curNeedUpdateRow[fi.Name].ToString();
@@ -524,7 +526,7 @@ namespace SyveNia
 						}
 						else
 						{
-							strPrimaryTemp = strPrimaryTemp + fi.FieldHeadStr + fi.Name + fi.FieldEndStr + " = " + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd") + fi.EndStr;
+							strPrimaryTemp = strPrimaryTemp + fi.FieldHeadStr + fi.Name + fi.FieldEndStr + " = " + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd HH:mm:ss") + fi.EndStr;
 						}
 					}
 					else
@@ -584,7 +586,7 @@ namespace SyveNia
 					if(!string.IsNullOrEmpty(strFieldValue))
 					{
 						strFieldUpdateTemp = strFieldUpdateTemp + fi.FieldHeadStr + fi.Name + fi.FieldEndStr + " = ";
-						if (fi.FiledType == "datetime")
+						if (fi.FiledType == "system.datetime")
 						{
 							//有时间的会出现数据库操作不正常的问题。
 							if (dbAccessTarget.curDBKind == DBKind.Oracle)
@@ -609,7 +611,7 @@ namespace SyveNia
 							}
 							else
 							{
-								strFieldUpdateTemp = strFieldUpdateTemp + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd") + fi.EndStr;
+								strFieldUpdateTemp = strFieldUpdateTemp + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd HH:mm:ss") + fi.EndStr;
 							}
 						}
 						else
@@ -682,7 +684,7 @@ namespace SyveNia
 					strFieldValueList += ",";
 				}
 				strFieldList = strFieldList + fi.FieldHeadStr + fi.Name + fi.FieldEndStr;
-				if (fi.FiledType == "datetime")
+				if (fi.FiledType == "system.datetime")
 				{
 					//有时间的会出现数据库操作不正常的问题。
 					if (dbAccessTarget.curDBKind == DBKind.Oracle)
@@ -707,7 +709,7 @@ namespace SyveNia
 					}
 					else
 					{
-						strFieldValueList = strFieldValueList + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd") + fi.EndStr;
+						strFieldValueList = strFieldValueList + fi.HeadStr + DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd HH:mm:ss") + fi.EndStr;
 					}
 				}
 				else
