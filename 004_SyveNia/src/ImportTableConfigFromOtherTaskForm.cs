@@ -221,8 +221,8 @@ namespace SyveNia
                 return;
             }
             lableTip.Visible = true;
-            tabPageTableList.Parent = tabControl_List;
             tabPageTaskList.Parent = null;
+            tabPageTableList.Parent = tabControl_List;
 
             // Reopening the same task keeps the list and its selection instead of rebuilding it.
             if (curSelTaskID == treeTask.SelectedNode.Tag.ToString())

@@ -277,7 +277,7 @@ namespace SyveNia
                 //显示目标表名
                 if (string.IsNullOrEmpty(curTableMapping.TaskTargetTableConfig.TargetTableName))
                 {
-                    combSelTargetTable.Text = "";
+                    combSelTargetTable.SelectedIndex = -1;
                 }
                 else
                 {
