@@ -145,12 +145,15 @@ namespace ETL.Tests
             dst.ExecSql("drop table A");
             dst.ExecSql("create table A (ID integer primary key, NAME varchar(20) not null, FLAG integer, UPD datetime)");
             src.ExecSql("insert into A values (3,null,0,'2024-01-01')");
-            // a: a row the target refuses; NOPE: no such source table; B: SQL that fails
-            TaskConfigInfo task = NewTask("a", "NOPE", "B");
+            dst.ExecSql("create table K (ID integer primary key, NM varchar(20))");
+            // a: a row the target refuses; NOPE: no such source table; B: SQL that fails; A to K: a mapping without the key the writer needs
+            TaskConfigInfo task = NewTask("a", "NOPE", "B", "A");
             task.TaskTableMappingConfig.TableMappingList[2].TaskTableFieldMappingConfig.Add(new TableFieldMapping { SourceValue = "BAD", TagetFiledName = "NAME" });
+            task.TaskTableMappingConfig.TableMappingList[3].TaskTargetTableConfig.TargetTableName = "K";
+            task.TaskTableMappingConfig.TableMappingList[3].TaskTableFieldMappingConfig.Add(new TableFieldMapping { SourceValue = "NAME", TagetFiledName = "NM" });
             Run(task);
             Assert.Equal("1,a1;2,a2", Rows(dst, "select ID,NAME from A order by ID"));
-            Assert.Equal("3,2,0,0,1,0,3,0,2", Rows(wh, "select OPTotalCount,OpInsertCount,OpUpdateCount,OpDeleteCount,OpErrCount,OPIgnoreCount,TableTotalCount,TableSuccessCount,TableErrCount from ETL_TaskRunLog"));
+            Assert.Equal("4,2,0,0,1,0,4,0,3", Rows(wh, "select OPTotalCount,OpInsertCount,OpUpdateCount,OpDeleteCount,OpErrCount,OPIgnoreCount,TableTotalCount,TableSuccessCount,TableErrCount from ETL_TaskRunLog"));
             Assert.Equal("A,3,2,1", Rows(wh, "select TableName,OPTotalCount,OpInsertCount,OpErrCount from ETL_TaskRunLog_Detail"));
             TestDb.RunUi(() =>
             {
@@ -160,9 +163,9 @@ namespace ETL.Tests
                 T Get<T>(string name) => (T)typeof(UCTaskRunLog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uc);
                 string Grid(string name, params string[] cols) => string.Join(";", ((DataTable)Get<DataGridView>(name).DataSource).Rows.Cast<DataRow>()
                     .Select(r => string.Join(",", cols.Select(c => r[c]))).OrderBy(x => x));
-                Assert.Equal("运行,3,1", Grid("dgvRunList", "TaskName", "OPTotalCount", "OpErrCount"));
+                Assert.Equal("运行,4,1", Grid("dgvRunList", "TaskName", "OPTotalCount", "OpErrCount"));
                 Assert.Equal("A,2", Grid("dgvTableLog", "TableName", "OpInsertCount"));
-                Assert.Equal((int)ExecErrType.ProgramError + ",B;" + (int)ExecErrType.SourceTableNotExist + ",NOPE", Grid("dgvErrList", "ExecErrType", "OpTarget"));
+                Assert.Equal((int)ExecErrType.ProgramError + ",B;" + (int)ExecErrType.ProgramError + ",K;" + (int)ExecErrType.SourceTableNotExist + ",NOPE", Grid("dgvErrList", "ExecErrType", "OpTarget"));
                 ListBox errTables = Get<ListBox>("lstErrTable");
                 Assert.Equal(new object[] { "A" }, errTables.Items.Cast<object>());
                 errTables.SelectedIndex = 0;

@@ -18,6 +18,14 @@ namespace ETL.Tests
     /// </summary>
     public static class TestDb
     {
+        static TestDb()
+        {
+            // A run of the engine keeps up to 20 pool threads polling (readers and writers) for a while
+            // after its end; Mono adds pool threads slowly, so the forms' background loads would queue
+            // behind them.
+            ThreadPool.SetMinThreads(100, 100);
+        }
+
         public static string MySqlConnStr =>
             Environment.GetEnvironmentVariable("ETL_TEST_MYSQL") ?? "Server=127.0.0.1;Port=3306;uid=etltest;pwd=etltest;database=etltest";
 
@@ -42,26 +50,33 @@ namespace ETL.Tests
         private static Control uiThread;
 
         /// <summary>
-        /// Runs a test of forms on the one thread that runs a WinForms message loop, as the
-        /// program's windows run under Application.Run (background loads report back to it).
+        /// Starts the one thread that runs a WinForms message loop before any test runs: Mono's
+        /// WindowsFormsSynchronizationContext posts through one control, made on the first thread
+        /// that uses it, so background loads of the forms report back only if that is this thread.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void StartUi()
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                uiThread = new Control();
+                uiThread.CreateControl();
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+        }
+
+        /// <summary>
+        /// Runs a test of forms on that thread, as the program's windows run under Application.Run.
         /// </summary>
         public static void RunUi(Action body)
         {
-            if (uiThread == null)
-            {
-                ManualResetEvent ready = new ManualResetEvent(false);
-                Thread thread = new Thread(() =>
-                {
-                    uiThread = new Control();
-                    uiThread.CreateControl();
-                    ready.Set();
-                    Application.Run();
-                });
-                thread.IsBackground = true;
-                thread.SetApartmentState(ApartmentState.STA);
-                thread.Start();
-                ready.WaitOne();
-            }
             Exception error = null;
             uiThread.Invoke(new Action(() =>
             {
@@ -99,5 +114,13 @@ namespace ETL.Tests
             p.ParamValue = value;
             return p;
         }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
     }
 }

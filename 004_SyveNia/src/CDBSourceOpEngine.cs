@@ -1123,7 +1123,18 @@ namespace SyveNia
 								dbAccessTarget.BeginTransaction();
 							}
 						}
-						UpdateDataBlock(dataBlock, dbAccessTarget, treadRunProgress);
+						try
+						{
+							UpdateDataBlock(dataBlock, dbAccessTarget, treadRunProgress);
+						}
+						catch (System.Exception ex)
+						{
+							// A block that throws is logged and its table failed, so this writer goes on
+							// and its count still drops when it ends (the run waits for that).
+							curTaskStruct.logInfo.WriteLog(ExecErrType.ProgramError, dataBlock.strTargetTableName,
+							                               "表" + dataBlock.strTargetTableName + "写入出错:" + ex.Message);
+							curTaskStruct.GetSpecTableMappingConfig(dataBlock.strTableID).CurTableUpdateLogInfo.CurTableRunResult = TableRunResult.Faile;
+						}
 						if (dbAccessTarget != null)
 						{
 							intCurOpCount = treadRunProgress.OpInsertCount;
