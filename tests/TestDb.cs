@@ -50,33 +50,29 @@ namespace ETL.Tests
         private static Control uiThread;
 
         /// <summary>
-        /// Starts the one thread that runs a WinForms message loop before any test runs: Mono's
-        /// WindowsFormsSynchronizationContext posts through one control, made on the first thread
-        /// that uses it, so background loads of the forms report back only if that is this thread.
-        /// </summary>
-        [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void StartUi()
-        {
-            ManualResetEvent ready = new ManualResetEvent(false);
-            Thread thread = new Thread(() =>
-            {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                uiThread = new Control();
-                uiThread.CreateControl();
-                ready.Set();
-                Application.Run();
-            });
-            thread.IsBackground = true;
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            ready.WaitOne();
-        }
-
-        /// <summary>
-        /// Runs a test of forms on that thread, as the program's windows run under Application.Run.
+        /// Runs a test of forms on the one thread that runs a WinForms message loop, as the
+        /// program's windows run under Application.Run. Mono's WindowsFormsSynchronizationContext
+        /// posts through one static control, made on the first thread that made a control (maybe
+        /// one of another test): it is pointed at this thread, so background loads report back.
         /// </summary>
         public static void RunUi(Action body)
         {
+            if (uiThread == null)
+            {
+                ManualResetEvent ready = new ManualResetEvent(false);
+                Thread thread = new Thread(() =>
+                {
+                    uiThread = new Control();
+                    uiThread.CreateControl();
+                    typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)?.SetValue(null, uiThread);
+                    ready.Set();
+                    Application.Run();
+                });
+                thread.IsBackground = true;
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                ready.WaitOne();
+            }
             Exception error = null;
             uiThread.Invoke(new Action(() =>
             {
@@ -114,13 +110,5 @@ namespace ETL.Tests
             p.ParamValue = value;
             return p;
         }
-    }
-}
-
-namespace System.Runtime.CompilerServices
-{
-    [AttributeUsage(AttributeTargets.Method)]
-    internal sealed class ModuleInitializerAttribute : Attribute
-    {
     }
 }

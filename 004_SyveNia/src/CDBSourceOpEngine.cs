@@ -83,7 +83,9 @@ namespace SyveNia
 			{//防止ACCESS数据源时的多线程异常
 				curTaskStruct.curRunState.ReadThreadCount = 1;
 			}
-			for (int i = 0; i < curTaskStruct.curRunState.ReadThreadCount; i++)
+			// The count drops as each thread ends, so the threads to start are counted first.
+			int readThreadCount = curTaskStruct.curRunState.ReadThreadCount;
+			for (int i = 0; i < readThreadCount; i++)
 			{
 				BackgroundWorker bgWork = new BackgroundWorker();
 				bgWork.WorkerSupportsCancellation = true;
@@ -101,7 +103,8 @@ namespace SyveNia
 					curTaskStruct.curRunState.UpdateThreadCount = 1;
 				}
 			}
-			for (int i = 0; i < curTaskStruct.curRunState.UpdateThreadCount; i++)
+			int updateThreadCount = curTaskStruct.curRunState.UpdateThreadCount;
+			for (int i = 0; i < updateThreadCount; i++)
 			{
 				BackgroundWorker bgWork = new BackgroundWorker();
 				bgWork.WorkerSupportsCancellation = true;

@@ -60,7 +60,9 @@ namespace SyveNia
                 curTaskStruct.curRunState.UpdateThreadCount = 1;
             }
 
-            for (int i = 0; i < curTaskStruct.curRunState.UpdateThreadCount; i++)
+            // The count drops as each thread ends, so the threads to start are counted first.
+            int updateThreadCount = curTaskStruct.curRunState.UpdateThreadCount;
+            for (int i = 0; i < updateThreadCount; i++)
             {
                 BackgroundWorker newOpDataSaveThread = new BackgroundWorker();
                 newOpDataSaveThread.WorkerSupportsCancellation = true;
