@@ -18,14 +18,6 @@ namespace ETL.Tests
     /// </summary>
     public static class TestDb
     {
-        static TestDb()
-        {
-            // A run of the engine keeps up to 20 pool threads polling (readers and writers) for a while
-            // after its end; Mono adds pool threads slowly, so the forms' background loads would queue
-            // behind them.
-            ThreadPool.SetMinThreads(100, 100);
-        }
-
         public static string MySqlConnStr =>
             Environment.GetEnvironmentVariable("ETL_TEST_MYSQL") ?? "Server=127.0.0.1;Port=3306;uid=etltest;pwd=etltest;database=etltest";
 
