@@ -14,13 +14,6 @@ namespace ETL.Tests
 {
     public class ETLWebInterfaceTests
     {
-        /// <summary>A new SQLite warehouse created from the schema that ships with SyveNia.</summary>
-        static DBAccess Warehouse()
-        {
-            DBAccess db = TestDb.Open(DBKind.SQLite);
-            Assert.True(db.ExecSql(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Warehouse.sql"))), db.ErrMsg);
-            return db;
-        }
 
         /// <summary>Public fields, recursively, as text (the task model has no Equals).</summary>
         static string Dump(object o)
@@ -78,7 +71,7 @@ namespace ETL.Tests
         [Fact]
         public void TaskStorageSavesEditsLoadsListsAndDeletes()
         {
-            DBAccess db = Warehouse();
+            DBAccess db = TestDb.Warehouse();
             TaskSaveAndLoad store = new TaskSaveAndLoad(db);
             TaskConfigInfo task = NewTask("/tmp/src.db");
             string id = task.TaskBaseInfoConfig.TaskID, err = "";
@@ -108,7 +101,7 @@ namespace ETL.Tests
         [Fact]
         public void RunCycleSettingsReadBackFromTaskList()
         {
-            DBAccess db = Warehouse();
+            DBAccess db = TestDb.Warehouse();
             TaskSaveAndLoad store = new TaskSaveAndLoad(db);
             TaskConfigInfo task = NewTask("");
             string err = "";
@@ -181,7 +174,7 @@ namespace ETL.Tests
         public void RunLogQueryReadsTotalTableAndErrorRowsOfARun()
         {
             DBAccess source = SQLiteDb("create table T_SRC (ID int, NAME text)", "insert into T_SRC values (1, 'a')", "insert into T_SRC values (2, 'b')", "insert into T_SRC values (3, 'c')");
-            DBAccess db = Warehouse();
+            DBAccess db = TestDb.Warehouse();
             TaskConfigInfo task = NewTask(source.ConnStr);
             task.TaskDBSourceConfig.DBConfig.DBUserPwd = "";
             string id = task.TaskBaseInfoConfig.TaskID, err = "";

@@ -24,8 +24,7 @@ namespace ETL.Tests
         /// <summary>Stores the task in a new warehouse, runs it by hand as MainForm does and waits for its end.</summary>
         static DBAccess Run(TaskConfigInfo task, DBAccess source, Action<DBAccess> before = null)
         {
-            DBAccess warehouse = TestDb.Open(DBKind.SQLite);
-            Assert.True(warehouse.ExecSql(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Warehouse.sql"))), warehouse.ErrMsg);
+            DBAccess warehouse = TestDb.Warehouse();
             task.TaskBaseInfoConfig.TaskID = Guid.NewGuid().ToString("N");
             task.TaskDBSourceConfig.DBConfig = Sqlite(source);
             task.TaskDBAdvanceConfig.EnThread = false;

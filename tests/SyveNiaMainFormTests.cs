@@ -17,8 +17,7 @@ namespace ETL.Tests
         [Fact]
         public void MainFormListsTheWarehouseTasks()
         {
-            DBAccess db = TestDb.Open(DBKind.SQLite);
-            Assert.True(db.ExecSql(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Warehouse.sql"))), db.ErrMsg);
+            DBAccess db = TestDb.Warehouse();
             string err = "";
             foreach (string name in new[] { "任务甲", "任务乙" })
             {

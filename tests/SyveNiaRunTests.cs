@@ -16,11 +16,10 @@ namespace ETL.Tests
     /// <summary>Manual runs as MainForm starts them: a task stored in a warehouse, SQLite source and target.</summary>
     public class SyveNiaRunTests
     {
-        DBAccess wh = TestDb.Open(DBKind.SQLite), src = TestDb.Open(DBKind.SQLite), dst = TestDb.Open(DBKind.SQLite);
+        DBAccess wh = TestDb.Warehouse(), src = TestDb.Open(DBKind.SQLite), dst = TestDb.Open(DBKind.SQLite);
 
         public SyveNiaRunTests()
         {
-            Assert.True(wh.ExecSql(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Warehouse.sql"))), wh.ErrMsg);
             foreach (DBAccess db in new[] { src, dst })
                 foreach (string t in new[] { "A", "B" })
                     db.ExecSql("create table " + t + " (ID integer primary key, NAME varchar(20), FLAG integer, UPD datetime)");

@@ -17,11 +17,10 @@ namespace ETL.Tests
     /// <summary>The task wizard driven through its controls, on a SQLite warehouse, source and target.</summary>
     public class SyveNiaWizardTests
     {
-        DBAccess wh = TestDb.Open(DBKind.SQLite), src = TestDb.Open(DBKind.SQLite), dst = TestDb.Open(DBKind.SQLite);
+        DBAccess wh = TestDb.Warehouse(), src = TestDb.Open(DBKind.SQLite), dst = TestDb.Open(DBKind.SQLite);
 
         public SyveNiaWizardTests()
         {
-            Assert.True(wh.ExecSql(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Warehouse.sql"))), wh.ErrMsg);
             src.ExecSql("create table A (ID integer primary key, NAME varchar(20), VAL integer)");
             src.ExecSql("create table B (ID integer primary key, TITLE varchar(20))");
             src.ExecSql("insert into A values (1,'a1',10),(2,'a2',20)");

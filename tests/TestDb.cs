@@ -39,6 +39,14 @@ namespace ETL.Tests
             return db;
         }
 
+        /// <summary>A new SQLite warehouse created from the schema that ships with SyveNia.</summary>
+        public static DBAccess Warehouse()
+        {
+            DBAccess db = Open(DBKind.SQLite);
+            Xunit.Assert.True(db.ExecSql(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Warehouse.sql"))), db.ErrMsg);
+            return db;
+        }
+
         private static Control uiThread;
 
         /// <summary>
