@@ -1,10 +1,13 @@
 using System.Data;
 using System.Data.Common;
+using System.IO;
+using System.Text;
 
 namespace LorlaLio.DBAccess
 {
     /// <summary>
     /// 文件数据源（DBKind.FileDb）访问对象：连接串即文件路径，文件由其读写类（如NPOI）整体读写，没有要打开的连接。
+    /// 文本文件目标：执行的语句依次写入该文件。
     /// </summary>
     internal class FileDbOperation : ADBOperation
     {
@@ -23,6 +26,16 @@ namespace LorlaLio.DBAccess
         {
             transactioning = false;
         }
+
+        public override bool ExecSql(string StrSql, DBParams[] Params)
+        {
+            errMsg = "";
+            File.AppendAllText(ConnStr, StrSql.Trim() + ";\r\n", Encoding.Default);
+            return true;
+        }
+
+        /// <summary>文件没有事务</summary>
+        public override IDbTransaction GetDbTransaction() { return null; }
 
         public override OracleDisUserClientRead GetOracleDisUserClientRead(string StrSql) { return null; }
         public override IDbCommand GetDbCommand(string sql, CommandType type) { return null; }

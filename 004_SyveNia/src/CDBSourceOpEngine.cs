@@ -48,6 +48,7 @@ namespace SyveNia
 			{//数据目标是文件
 				if (!JugeFTP())
 				{//判定服务状态是否异常继续原流程否则退出
+					curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.TaskRunError;
 					curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
 					curTaskStruct.logInfo.SaveLogInfo(true);
 					return;
@@ -390,7 +391,19 @@ namespace SyveNia
 							DoWorkEventArgs e)
 		{
 			ModifyTablePriority();
-			OpDataCheck();
+			try
+			{
+				OpDataCheck();
+			}
+			catch (System.Exception ex)
+			{
+				// Readers wait for tables still in Analysis, so a check that throws fails them and
+				// the run ends.
+				curTaskStruct.logInfo.WriteLog(ExecErrType.ProgramError, "检查数据表出错:" + ex.Message);
+				foreach (TableMapping curTableConfig in curTaskStruct.TaskConfigStructInfo.TaskTableMappingConfig.TableMappingList)
+					if (curTableConfig.TaskThreadState == ThreadOpState.Analysis)
+						curTableConfig.TaskThreadState = ThreadOpState.OpFaile;
+			}
 		}
 
 		private bool JugeTableEnOP(DBAccess dbAccessTarget,
@@ -515,10 +528,11 @@ namespace SyveNia
 				newDataBlock.strTargetTableName = newDataBlock.strSourceTableName;
 			TablePrimaryInfo curTargetTablePrimaryInfo = null;
 			// For FTP targets the key comes from the source table, because there is no target
-			// table.
+			// table. The field list goes with the block to the database that a folder source
+			// writes it into.
 			if (curTaskStruct.dstTarget == DataSourceType.FTP)
 			{//目标数据源为文件的情况 
-				newDataBlock.strTargetUpdateFieldList = "";
+				newDataBlock.strTargetUpdateFieldList = curTableConfig.GetTargetDBTableQueryFieldList();
 				curTargetTablePrimaryInfo = sourceDBGetPrimary.GetTablePrimaryInfo(newDataBlock.strSourceTableName);
 			}
 			else if (curTaskStruct.dstTarget == DataSourceType.Excel)

@@ -108,7 +108,7 @@ namespace SyveNia
                     TableMapping tableMapping = this.curTaskStruct.GetSpecTableMappingConfig(this.curDataBlock.strTableID);
                     // Only a table still marked Success is lowered to PartError, so a worse
                     // result set earlier is kept.
-                    if (tableMapping.CurTableUpdateLogInfo.CurTableRunResult == TableRunResult.Success)
+                    if (tableMapping != null && tableMapping.CurTableUpdateLogInfo.CurTableRunResult == TableRunResult.Success)
                     {
                         tableMapping.CurTableUpdateLogInfo.CurTableRunResult = TableRunResult.PartError;
                     }

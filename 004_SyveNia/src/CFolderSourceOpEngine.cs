@@ -95,7 +95,7 @@ namespace SyveNia
             if (!strFolder.EndsWith("\\"))
             { strFolder = strFolder + "\\"; }
 
-            string[] fileList = System.IO.Directory.GetFiles(strFolder, "*.data", System.IO.SearchOption.AllDirectories);
+            string[] fileList = System.IO.Directory.GetFiles(strFolder, "*.ods", System.IO.SearchOption.AllDirectories);
             if (fileList.Length == 0)
             {
                 //没文件 自杀
@@ -274,7 +274,8 @@ namespace SyveNia
                         pagecount = this.curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.PageCount;
                     }
 
-                    if (curDataBlockInfo.dtDataBlock.Rows.Count < pagecount)
+                    // 文件数据源不需要分表设置，只有任务中配置了的表才有表事件
+                    if (curDataBlockInfo.dtDataBlock.Rows.Count < pagecount && curTaskStruct.GetSpecTableMappingConfig(curDataBlockInfo.strTableID) != null)
                     {
                         CTableEventOp curTableEvenOp = new CTableEventOp(curTaskStruct, curDataBlockInfo.strTableID);
                         curTableEvenOp.RunTableEven(TableEvent.TableRunEnd);

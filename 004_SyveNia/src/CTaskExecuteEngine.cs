@@ -283,6 +283,11 @@ namespace SyveNia
                         this.curTaskStruct.dstTarget = DataSourceType.Excel;
                         break;
                     }
+                case (DataSourceType.FTP):
+                    {
+                        this.curTaskStruct.dstTarget = DataSourceType.FTP;
+                        break;
+                    }
                 case (DataSourceType.FileFolder):
                     {
                         this.curTaskStruct.dstTarget = DataSourceType.FileFolder;
