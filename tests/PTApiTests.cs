@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using LorlaLio.DBAccess;
@@ -20,7 +21,7 @@ namespace ETL.Tests
             "create table GTUSER (login varchar(20) primary key, passwd varchar(50), name varchar(50), xh int, appointment varchar(50), bz varchar(100), dwdm varchar(20), email varchar(50), expireddatetime varchar(20), dwadmin varchar(1), islocked varchar(1), virtualuser varchar(1), lastalterdate datetime, mobile varchar(20), qq varchar(20), rtx varchar(20), sex varchar(2), reason varchar(100), userip varchar(50), idcard varchar(20), phone varchar(20))",
             "create table GTUSERPOWER_ROLE (login varchar(20), managerole varchar(50))",
             "create table GTIPUSERBIND (login varchar(20), ip varchar(50), isenable varchar(1), islock varchar(1))",
-            "create table GTMODULE (subsysid varchar(36), moduleguid varchar(36), modulename varchar(50), moudelinfo varchar(100), moduletype int, sendargstype int, startname varchar(100), namespaceandclass varchar(100), funtionname varchar(50), args varchar(100), modulehelppage varchar(100), rightlinkpara varchar(100), adddate datetime, ico varchar(100), tag varchar(36))",
+            "create table GTMODULE (subsysid varchar(36), moduleguid varchar(36), modulename varchar(50), moudelinfo varchar(100), moduletype int, sendargstype int, startname varchar(100), namespaceandclass varchar(100), funtionname varchar(50), args varchar(100), newprocess varchar(5), modulehelppage varchar(100), canrightlink varchar(5), rightlinkpara varchar(100), adddate datetime, ico varchar(100), formviewtype varchar(5), tag varchar(36))",
             "create table GTSUBMODULE (moduleguid varchar(36), submoduleguid varchar(36), submodulename varchar(50), submoudelinfo varchar(100))",
             "create table GTROLEMODULEPOWER (rolename varchar(50), moduleguid varchar(36))",
             "create table GTROLESUBMODULEPOWER (rolename varchar(50), submoduleguid varchar(36))",
@@ -93,6 +94,27 @@ namespace ETL.Tests
 
             roles.Delete("访客");
             Assert.Throws<Exception>(() => roles.GetRole("访客"));
+        }
+
+        [Fact]
+        public void RolePowerWritesModuleRows()
+        {
+            DBAccess db = NewPtDb();
+            new PtRoleClass().UpdateRole_Power(new List<ModuleConfigInfo> { new ModuleConfigInfo { ViewSubSysId = "s1", ModuleGuid = "m1", ModuleName = "模块", RightLinkParams = "待办=1", IcoPath = "m.ico" } });
+            DataRow row = db.GetDataTable("select modulename, rightlinkpara, ico from GTMODULE").Rows.Cast<DataRow>().Single();
+            Assert.Equal("模块|待办=1|m.ico", string.Join("|", row.ItemArray));
+        }
+
+        [Fact]
+        public void UserRolesAddedAndDeletedThroughUserClass()
+        {
+            DBAccess db = NewPtDb();
+            db.ExecSql("insert into GTUSER (login, name) values ('u1', '用户')");
+            PtUserClass users = new PtUserClass();
+            users.AddUserRole("管理员", "u1");
+            Assert.Equal("u1", users.GetUserInfoListEx("管理员").Single().Login);
+            users.DeleteUserRole("管理员", "u1");
+            Assert.Empty(users.GetUserInfoListEx("管理员"));
         }
 
         [Fact]

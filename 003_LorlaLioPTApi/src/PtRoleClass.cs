@@ -223,6 +223,7 @@ namespace LorlaLio.PTApi
                      "'" + SqlText(mi.NewProcess) + "'," +
                      "'" + SqlText(mi.HelpPagePath) + "'," +
                      "'" + SqlText(mi.CanRightLink) + "'," +
+                     "'" + SqlText(mi.RightLinkParams) + "'," +
                      "'" + SqlText(mi.CreateTime) + "'," +
                      "'" + SqlText(mi.IcoPath) + "'," +
                     "'" + SqlText(mi.IsFormViewState) + "')";

@@ -704,7 +704,7 @@ namespace LorlaLio.PTApi
         /// <returns></returns>
         public void DeleteUserRole(string RoleName, string Login)
         {
-
+            new PtRoleClass(m_PTDB).DeleteRoleInUser(Login, RoleName);
         }
         /// <summary>
         /// 添加用户角色
@@ -713,7 +713,7 @@ namespace LorlaLio.PTApi
         /// <param name="login">登录名</param>
         public void AddUserRole(string RoleName, string Login)
         {
-
+            new PtRoleClass(m_PTDB).AddRoleInUser(Login, RoleName);
         }
         /// <summary>
         /// 更新用户角色权限
