@@ -83,6 +83,18 @@ namespace ETL.Tests
         }
 
         [Fact]
+        public void ImportsSQLiteTableIntoDictionary()
+        {
+            DBAccess db = SourceWithGoods(out _);
+            db.ExecSql("create table BD_DICT_TABLE (TABLENAME varchar(50) primary key, TABLEMC varchar(100), CATEGORY varchar(50), ISVIRTUALTABLE int, ISENABLE int)");
+            db.ExecSql("create table BD_DICT_FIELD (BM varchar(50), ZDDM varchar(50), XH int, MC varchar(100), LX varchar(20), KZ varchar(5), WIDTH varchar(10), MRXS int, ZM varchar(1), primary key (BM, ZDDM))");
+            OpDataDic dic = new OpDataDic(db);
+            Assert.True(dic.ImportToDic(new List<string> { "T_GOODS[商品]" }, "业务"), dic.strErr);
+            Assert.Equal("T_GOODS|业务|1", string.Join("|", db.GetDataTable("select TABLENAME, CATEGORY, ISENABLE from BD_DICT_TABLE").Rows.Cast<DataRow>().Single().ItemArray));
+            Assert.Equal(new[] { "ID", "CODE", "NAME", "PRICE", "D" }, Col(db.GetDataTable("select ZDDM from BD_DICT_FIELD where BM = 'T_GOODS' order by XH"), "ZDDM"));
+        }
+
+        [Fact]
         public void EncryptCompressAndFileHelpers()
         {
             string plain = "pwd|a,b;c 中文";

@@ -315,7 +315,7 @@ namespace TeldeZa  {
                 case DBKind.SQLite:
                     szSql = @"SELECT NAME AS TABLENAME, NAME AS TABLEMC
                                       FROM SQLITE_MASTER WHERE TYPE='table'
-                                      AND SUBSTR(NAME,1,1)='" + SqlLiteral(strTableName) + @"'
+                                      AND NAME='" + SqlLiteral(strTableName) + @"'
                                      ORDER BY NAME";
                     p_curDB.GetDataTable(szSql, ref dt);
                     break;
