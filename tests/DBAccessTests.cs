@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using LorlaLio.DBAccess;
 using Xunit;
 
@@ -122,6 +123,33 @@ namespace ETL.Tests
             Assert.Equal(DBKind.SQLite, db.curDBKind);
             Assert.Equal(0, Convert.ToInt32(db.ExecuteScalar("select count(*) from T_CFG")));
         }
+
+        [Fact]
+        public void DamagedConfigFileIsRefilledInTheDialogAndRead() => TestDb.RunUi(() =>
+        {
+            string dataFile = TestDb.NewSQLiteFile();
+            new DBAccess(DBKind.SQLite, dataFile).ExecSql("create table T_CFG (ID int)");
+            string cfg = Path.ChangeExtension(TestDb.NewSQLiteFile(), ".bddb");
+            File.WriteAllText(cfg, "not xml");
+            // the user picks SQLite in the dialog, names the file and saves
+            int ticks = 0;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                DBConfigForm f = Application.OpenForms.OfType<DBConfigForm>().FirstOrDefault(x => x.Visible);
+                if (f == null) return;
+                if (f.TempleateList.Items.Count == 0) { if (++ticks > 200) f.Close(); return; }
+                f.SQLite.PerformClick();
+                f.DBPath.Text = dataFile;
+                f.SaveBtn.PerformClick();
+            };
+            timer.Start();
+            DBAccess db = null;
+            try { Assert.Equal(new[] { "载入配置文件出错，可能文件被破坏，请重新添写！" }, TestDb.Messages(() => db = new DBAccess(cfg))); }
+            finally { timer.Dispose(); }
+            Assert.Equal(DBKind.SQLite, db.curDBKind);
+            Assert.Equal(0, Convert.ToInt32(db.ExecuteScalar("select count(*) from T_CFG")));
+        });
 
         [Fact]
         public void RunsNamedSqlOfSqlFileWithParameters()

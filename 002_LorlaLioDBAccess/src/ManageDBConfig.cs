@@ -702,10 +702,11 @@ namespace LorlaLio.DBAccess
                 DBConfigForm dbcf = new DBConfigForm(cfp);
                 dbcf.ShowDialog();
                 dbcf.Dispose();
+                //读入重建的配置文件
+                if (System.IO.File.Exists(cfp)) return this.LoadConfigFile();
             }
 
-            // Success here means only that a file exists at the path. A file rebuilt by the dialog
-            // after a read failure has not been loaded into the table by this call.
+            // A read failure reaches this only when the dialog was closed without writing a file.
             if (!System.IO.File.Exists(cfp)) return false; //如果仍然出错，则返回空值
 
             return true;
