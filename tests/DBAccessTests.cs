@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -175,5 +176,34 @@ namespace ETL.Tests
             DataTable t = db.GetDataTableEx("查询", new[] { new SQLParams("ID", 7) });
             Assert.Equal("O'Neil", t.Rows.Cast<DataRow>().Single()[0]);
         }
+
+        [Fact]
+        public void SqlManagerSavesOwnParametersOfItsLibrary() => TestDb.RunUi(() =>
+        {
+            string sqlFile = Path.ChangeExtension(TestDb.NewSQLiteFile(), ".bdsql");
+            SQLManageForm form = new SQLManageForm(new[] { sqlFile });
+            form.Show();
+            Application.DoEvents();
+            // 参数配置 → 当前自带参数 opens the parameters of the library; the user saves them
+            Exception error = null;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                ParameConfigForm f = Application.OpenForms.OfType<ParameConfigForm>().FirstOrDefault(x => x.Visible);
+                if (f == null) return;
+                try { f.UpdateBtn.PerformClick(); }
+                catch (Exception ex) { error = ex; }
+                f.Close();
+            };
+            timer.Start();
+            List<string> messages;
+            try { messages = TestDb.Messages(form.Tool_OwnParame.PerformClick); }
+            finally { timer.Dispose(); form.Dispose(); }
+            Assert.Null(error);
+            Assert.Equal(new[] { "保存成功！" }, messages);
+            DataSet back = new DataSet();
+            back.ReadXml(sqlFile);
+            Assert.True(back.Tables.Contains("ParameList"));
+        });
     }
 }

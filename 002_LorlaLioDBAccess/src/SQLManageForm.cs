@@ -233,7 +233,7 @@ namespace LorlaLio.DBAccess
             // New, this menu item does nothing.
             if (m_strcurStoryPath == "")
                 return;
-            ParameConfigForm tempForm = new ParameConfigForm(m_strcurStoryPath);
+            ParameConfigForm tempForm = new ParameConfigForm(m_strcurStoryPath.Trim());
             tempForm.Width = this.Width;
             tempForm.Height = this.Height;
             tempForm.ShowDialog();
