@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using LorlaLio.DBAccess;
 using Xunit;
 
@@ -124,6 +126,33 @@ namespace ETL.Tests
         }
 
         [Fact]
+        public void DamagedConfigFileIsRefilledInTheDialogAndRead() => TestDb.RunUi(() =>
+        {
+            string dataFile = TestDb.NewSQLiteFile();
+            new DBAccess(DBKind.SQLite, dataFile).ExecSql("create table T_CFG (ID int)");
+            string cfg = Path.ChangeExtension(TestDb.NewSQLiteFile(), ".bddb");
+            File.WriteAllText(cfg, "not xml");
+            // the user picks SQLite in the dialog, names the file and saves
+            int ticks = 0;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                DBConfigForm f = Application.OpenForms.OfType<DBConfigForm>().FirstOrDefault(x => x.Visible);
+                if (f == null) return;
+                if (f.TempleateList.Items.Count == 0) { if (++ticks > 200) f.Close(); return; }
+                f.SQLite.PerformClick();
+                f.DBPath.Text = dataFile;
+                f.SaveBtn.PerformClick();
+            };
+            timer.Start();
+            DBAccess db = null;
+            try { Assert.Equal(new[] { "载入配置文件出错，可能文件被破坏，请重新添写！" }, TestDb.Messages(() => db = new DBAccess(cfg))); }
+            finally { timer.Dispose(); }
+            Assert.Equal(DBKind.SQLite, db.curDBKind);
+            Assert.Equal(0, Convert.ToInt32(db.ExecuteScalar("select count(*) from T_CFG")));
+        });
+
+        [Fact]
         public void RunsNamedSqlOfSqlFileWithParameters()
         {
             string dataFile = TestDb.NewSQLiteFile();
@@ -147,5 +176,34 @@ namespace ETL.Tests
             DataTable t = db.GetDataTableEx("查询", new[] { new SQLParams("ID", 7) });
             Assert.Equal("O'Neil", t.Rows.Cast<DataRow>().Single()[0]);
         }
+
+        [Fact]
+        public void SqlManagerSavesOwnParametersOfItsLibrary() => TestDb.RunUi(() =>
+        {
+            string sqlFile = Path.ChangeExtension(TestDb.NewSQLiteFile(), ".bdsql");
+            SQLManageForm form = new SQLManageForm(new[] { sqlFile });
+            form.Show();
+            Application.DoEvents();
+            // 参数配置 → 当前自带参数 opens the parameters of the library; the user saves them
+            Exception error = null;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                ParameConfigForm f = Application.OpenForms.OfType<ParameConfigForm>().FirstOrDefault(x => x.Visible);
+                if (f == null) return;
+                try { f.UpdateBtn.PerformClick(); }
+                catch (Exception ex) { error = ex; }
+                f.Close();
+            };
+            timer.Start();
+            List<string> messages;
+            try { messages = TestDb.Messages(form.Tool_OwnParame.PerformClick); }
+            finally { timer.Dispose(); form.Dispose(); }
+            Assert.Null(error);
+            Assert.Equal(new[] { "保存成功！" }, messages);
+            DataSet back = new DataSet();
+            back.ReadXml(sqlFile);
+            Assert.True(back.Tables.Contains("ParameList"));
+        });
     }
 }
