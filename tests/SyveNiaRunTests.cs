@@ -110,7 +110,7 @@ namespace ETL.Tests
             TableMapping m = task.TaskTableMappingConfig.TableMappingList[0];
             m.TaskTargetTableConfig.TargetTableName = "M";
             foreach (var f in new[] { (FiledMapType.TableField, "ID", "ID"), (FiledMapType.TableField, "NAME", "NM"), (FiledMapType.FixFieldValue, "X", "FIX"),
-                (FiledMapType.GUID, "GUID", "GID"), (FiledMapType.SQLFieldFromSource, "select NAME from B where ID=:ID", "SQ") })
+                (FiledMapType.GUID, "", "GID"), (FiledMapType.SQLFieldFromSource, "select NAME from B where ID=:ID", "SQ") })
                 m.TaskTableFieldMappingConfig.Add(new TableFieldMapping { FiledMappingType = f.Item1, SourceValue = f.Item2, TagetFiledName = f.Item3 });
             Run(task);
             Assert.Equal("", Rows(wh, "select ErrContent from ETL_TaskRunLogErrList"));
@@ -122,7 +122,7 @@ namespace ETL.Tests
         public void EventsRunAtTheirMomentsAndVariablesFillTableSql()
         {
             dst.ExecSql("create table EV (T varchar(20))");
-            TaskConfigInfo task = NewTask("A", "A");
+            TaskConfigInfo task = NewTask("A", "VA");
             TableMapping v = task.TaskTableMappingConfig.TableMappingList[1];
             v.TaskTargetTableConfig.TargetTableName = "B";
             v.TaskSourceTableConfig.sourceTableType = TableType.VirtualTable;

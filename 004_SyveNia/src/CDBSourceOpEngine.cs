@@ -402,10 +402,11 @@ namespace SyveNia
 			{
 				return true;
 			}
-			//判定源数据库中表是否存在
+			//判定源数据库中表是否存在(虚拟表以自定义SQL为源,不判定)
 			string targetTableName = curTableConfig.TaskTargetTableConfig.TargetTableName;
 			string sourceTableName = curTableConfig.TaskSourceTableConfig.SourceTableName;
-			if (curTaskStruct.curDBObject.JugeSourceDBTableExist(sourceTableName) == false)
+			if (curTableConfig.TaskSourceTableConfig.sourceTableType == TableType.Normal
+			    && curTaskStruct.curDBObject.JugeSourceDBTableExist(sourceTableName) == false)
 			{//源表不存在
 				curTaskStruct.logInfo.WriteLog(ExecErrType.SourceTableNotExist,
 				                               sourceTableName,
@@ -853,8 +854,8 @@ namespace SyveNia
 				strModifyFiledSourceValue = curFieldConfig.SourceValue;
 				curModifyFieldName = curFieldConfig.TagetFiledName;
 				
-				// A mapping with an empty source value is skipped, whatever its mapping type.
-				if(string.IsNullOrEmpty(strModifyFiledSourceValue))
+				// A mapping with an empty source value is skipped, except a GUID, which needs none.
+				if(string.IsNullOrEmpty(strModifyFiledSourceValue) && curFieldConfig.FiledMappingType != ETLWebInterface.FiledMapType.GUID)
 				{//空值忽略处理
 					continue;
 				}

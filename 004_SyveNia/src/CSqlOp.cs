@@ -318,14 +318,15 @@ namespace SyveNia
             // 处理字段的对应关系
             foreach (TableFieldMapping TaskMappingField in curTable.TaskTableFieldMappingConfig)
             {
-                // Mappings with an empty source value are dropped. The comma is added only after
-                // that check, so skipped entries leave no stray separators.
+                // Field-to-field mappings with an empty source value are dropped, as in the target's
+                // GetTargetDBTableQueryFieldList (GUID and system time need none). The comma is
+                // added only after that check, so skipped entries leave no stray separators.
                 strsField = TaskMappingField.SourceValue;
 
                 strTagetField = TaskMappingField.TagetFiledName;
 
                 // 如果源字段值为空，则不添加该字段
-                if (string.IsNullOrEmpty(strsField))
+                if (string.IsNullOrEmpty(strsField) && TaskMappingField.FiledMappingType == FiledMapType.TableField)
                 {
                     continue;
                 }
