@@ -87,7 +87,9 @@ namespace ETL.Tests
             return task;
         }
 
-        /// <summary>A new task through every step: tables A (field mapped by hand) and B (auto-matched), advanced setting, saved.</summary>
+        string[] mapRows;
+
+        /// <summary>A new task through every step: tables A (a field and a GUID mapped by hand, the field list's rows kept) and B (auto-matched), advanced setting, saved.</summary>
         bool NewTask(TaskGuideConfigForm w)
         {
             if (!Loaded(w)) return false;
@@ -116,14 +118,17 @@ namespace ETL.Tests
                 ComboBox target = Field<ComboBox>(f, "combSelTargetTable");
                 if (target.DataSource == null || !Field<Button>(f, "btnOK").Enabled) return false;
                 target.SelectedValue = "A";
-                Answer<TableFieldMapConfig>(Tool(f, "toolAdd").PerformClick, m =>
-                {
-                    if (Field<ComboBox>(m, "cmbSourceValue").Items.Count == 0) return false;
-                    Field<ComboBox>(m, "cmbTargetField").Text = "V2";
-                    Field<ComboBox>(m, "cmbSourceValue").Text = "VAL";
-                    Field<Button>(m, "btnOK").PerformClick();
-                    return true;
-                });
+                foreach (var map in new[] { ("V2", "字段对应", "VAL"), ("NAME", "GUID值", "") })
+                    Answer<TableFieldMapConfig>(Tool(f, "toolAdd").PerformClick, m =>
+                    {
+                        if (Field<ComboBox>(m, "cmbSourceValue").Items.Count == 0) return false;
+                        Field<ComboBox>(m, "cmbTargetField").Text = map.Item1;
+                        Field<ComboBox>(m, "cmbMapType").SelectedItem = map.Item2;
+                        Field<ComboBox>(m, "cmbSourceValue").Text = map.Item3;
+                        Field<Button>(m, "btnOK").PerformClick();
+                        return true;
+                    });
+                mapRows = Field<ListView>(f, "lvMapFieldList").Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.SubItems[2].Text + ":" + i.Group?.Name).ToArray();
                 Field<Button>(f, "btnOK").PerformClick();
                 return true;
             });
@@ -184,7 +189,8 @@ namespace ETL.Tests
                     Assert.Equal("备注", task.TaskBaseInfoConfig.TaskRemark);
                     Assert.Equal(new[] { DBKind.SQLite, DBKind.SQLite }, new[] { task.TaskDBSourceConfig.DBConfig.CurDBKind, task.TaskDBTargetConfig.DBConfig.CurDBKind });
                     Assert.Equal(src.ConnStr + ">" + dst.ConnStr, task.TaskDBSourceConfig.DBConfig.DBIPPath + ">" + task.TaskDBTargetConfig.DBConfig.DBIPPath);
-                    Assert.Equal(new[] { "A>A:V2=VAL", "B>B:ID=ID,TITLE=TITLE" }, task.TaskTableMappingConfig.TableMappingList.Select(m =>
+                    Assert.Equal(new[] { "V2:字段对应:NoVariable", "NAME:GUID值:HaveVariable" }, mapRows);
+                    Assert.Equal(new[] { "A>A:V2=VAL,NAME=", "B>B:ID=ID,TITLE=TITLE" }, task.TaskTableMappingConfig.TableMappingList.Select(m =>
                         m.TaskSourceTableConfig.SourceTableName + ">" + m.TaskTargetTableConfig.TargetTableName + ":" +
                         string.Join(",", m.TaskTableFieldMappingConfig.Select(f => f.TagetFiledName + "=" + f.SourceValue))));
                     Assert.Equal(DBUpdateType.ForceInsert, task.TaskDBAdvanceConfig.TaskDBUpdateType);

@@ -197,9 +197,7 @@ namespace SyveNia
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void FillFiledList()
         {
-            // BeginUpdate and EndUpdate stop the list from redrawing for each item added. A
-            // mapping type missing from the switch gets no type column and no group, and its
-            // description then shifts into the third column.
+            // BeginUpdate and EndUpdate stop the list from redrawing for each item added.
             lvMapFieldList.BeginUpdate();
             lvMapFieldList.Items.Clear();
             foreach (TableFieldMapping mapFiled in curTableMapping.TaskTableFieldMappingConfig)
@@ -217,6 +215,10 @@ namespace SyveNia
                         break;
                     case FiledMapType.FixFieldValue:
                         newItem.SubItems.Add("静态赋值");
+                        newItem.Group = lvMapFieldList.Groups["HaveVariable"];
+                        break;
+                    case FiledMapType.GUID:
+                        newItem.SubItems.Add("GUID值");
                         newItem.Group = lvMapFieldList.Groups["HaveVariable"];
                         break;
                     case FiledMapType.SQLFieldFromSource:
