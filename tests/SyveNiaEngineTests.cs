@@ -51,6 +51,7 @@ namespace ETL.Tests
                 }
                 Assert.Equal("OK:未运行", await ask("T1,curstate"));
                 Assert.Equal("OK:运行中1时30分,0,0,0,0,0,0,0&nbsp;&nbsp;累计运行时间", await ask("T2,curstate"));
+                await Task.Delay(65000); // the client idles past a minute (no ping answered meanwhile) and keeps its connection
                 Assert.Equal("OK:指令已发送,等待响应......", await ask("T1,run"));
                 Assert.Equal("OK:该任务已停止", await ask("T1,stop"));
                 Assert.Equal("OK:指令已发送,等待响应......", await ask("T2,stop"));

@@ -24,6 +24,8 @@ namespace Fleck
             if (config == null)
                 throw new ArgumentNullException(nameof(config));
             inner.Log.Level = FleckLog.ToWebSocketSharp(FleckLog.Level);
+            // Fleck drops no idle client: no sweep closing each client that answers no ping within a second every minute
+            inner.KeepClean = false;
             inner.AddWebSocketService<Session>("/", () =>
             {
                 var connection = new Connection();
