@@ -274,8 +274,7 @@ namespace SyveNia
                         pagecount = this.curTaskStruct.TaskConfigStructInfo.TaskDBAdvanceConfig.PageCount;
                     }
 
-                    // 文件数据源不需要分表设置，只有任务中配置了的表才有表事件
-                    if (curDataBlockInfo.dtDataBlock.Rows.Count < pagecount && curTaskStruct.GetSpecTableMappingConfig(curDataBlockInfo.strTableID) != null)
+                    if (curDataBlockInfo.dtDataBlock.Rows.Count < pagecount)
                     {
                         CTableEventOp curTableEvenOp = new CTableEventOp(curTaskStruct, curDataBlockInfo.strTableID);
                         curTableEvenOp.RunTableEven(TableEvent.TableRunEnd);

@@ -84,6 +84,8 @@ namespace SyveNia
             // Events run in configured order, each only when its trigger matches. Each handler
             // catches and logs its own errors, so one failing event does not stop the rest.
             // Functions not listed below are ignored.
+            // 文件夹数据源的任务不做分表设置，其数据块的表不在任务中，没有表事件
+            if (curTableConfig == null) return;
             foreach (TableEvenConfig curTableEvenConfig in curTableConfig.TaskTableEvenConfig)
             {
                 if (!(curTableEvenConfig.EventTigger == curTableEven))
