@@ -1,9 +1,7 @@
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using ETLWebInterface;
 using LorlaLio.DBAccess;
@@ -28,15 +26,8 @@ namespace ETL.Tests
             task.TaskBaseInfoConfig.TaskID = Guid.NewGuid().ToString("N");
             task.TaskDBSourceConfig.DBConfig = Sqlite(source);
             task.TaskDBAdvanceConfig.EnThread = false;
-            string err = "";
-            Assert.True(new TaskSaveAndLoad(warehouse).UpdateTaskInfo(task, ref err), err);
             before?.Invoke(warehouse);
-            CTaskExecuteEngine engine = new CTaskExecuteEngine(task.TaskBaseInfoConfig.TaskID, warehouse);
-            engine.BeginExecute(true);
-            Stopwatch wait = Stopwatch.StartNew();
-            while (engine.curTaskStruct.curRunState.taskRunMoments != TaskRunMoments.End && wait.Elapsed.TotalSeconds < 60)
-                Thread.Sleep(100);
-            Assert.Equal(TaskRunMoments.End, engine.curTaskStruct.curRunState.taskRunMoments);
+            Assert.Equal(TaskRunMoments.End, TestDb.RunTask(warehouse, task).curRunState.taskRunMoments);
             return warehouse;
         }
 

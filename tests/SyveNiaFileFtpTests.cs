@@ -42,14 +42,7 @@ namespace ETL.Tests
         /// <summary>Stores the task, runs it by hand as MainForm does, waits for its end; returns the logged errors.</summary>
         string Run(TaskConfigInfo task)
         {
-            string err = "";
-            Assert.True(new TaskSaveAndLoad(wh).UpdateTaskInfo(task, ref err), err);
-            CTaskExecuteEngine engine = new CTaskExecuteEngine(task.TaskBaseInfoConfig.TaskID, wh);
-            engine.BeginExecute(true);
-            CTaskRunStateInfo s = engine.curTaskStruct.curRunState;
-            for (int i = 0; i < 300 && !((s.taskRunMoments == TaskRunMoments.End || s.taskRunMoments == TaskRunMoments.TaskRunError) && s.ReadThreadCount == 0 && s.UpdateThreadCount == 0); i++)
-                Thread.Sleep(100);
-            Assert.True(s.taskRunMoments == TaskRunMoments.End || s.taskRunMoments == TaskRunMoments.TaskRunError, s.taskRunMoments + " " + s.ReadThreadCount + "/" + s.UpdateThreadCount);
+            TestDb.RunTask(wh, task);
             Assert.Equal("1", wh.GetDataTable("select count(*) from ETL_TaskRunLog where TaskID='" + task.TaskBaseInfoConfig.TaskID + "'").Rows[0][0].ToString());
             return string.Join(";", wh.GetDataTable("select ExecErrType from ETL_TaskRunLogErrList where TaskID='" + task.TaskBaseInfoConfig.TaskID + "'").Rows.Cast<DataRow>().Select(r => r[0]));
         }

@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using ETLWebInterface;
 using LorlaLio.DBAccess;
@@ -44,19 +43,7 @@ namespace ETL.Tests
             return task;
         }
 
-        /// <summary>Stores the task, runs it as MainForm does and waits until the run has ended (MainForm: no thread left; UCTaskRunState: End).</summary>
-        CTaskRunInfoStruct Run(TaskConfigInfo task)
-        {
-            string err = "";
-            Assert.True(new TaskSaveAndLoad(wh).UpdateTaskInfo(task, ref err), err);
-            CTaskExecuteEngine engine = new CTaskExecuteEngine(task.TaskBaseInfoConfig.TaskID, wh);
-            engine.BeginExecute(true);
-            CTaskRunStateInfo s = engine.curTaskStruct.curRunState;
-            for (int i = 0; i < 600 && !((s.taskRunMoments == TaskRunMoments.End || s.taskRunMoments == TaskRunMoments.TaskRunError) && s.ReadThreadCount == 0 && s.UpdateThreadCount == 0); i++)
-                Thread.Sleep(100);
-            Assert.True(s.taskRunMoments == TaskRunMoments.End || s.taskRunMoments == TaskRunMoments.TaskRunError, s.taskRunMoments + " " + s.ReadThreadCount + "/" + s.UpdateThreadCount);
-            return engine.curTaskStruct;
-        }
+        CTaskRunInfoStruct Run(TaskConfigInfo task) => TestDb.RunTask(wh, task);
 
         static string Rows(DBAccess db, string sql) =>
             string.Join(";", db.GetDataTable(sql).Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray)));

@@ -5,7 +5,9 @@ using System.IO;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using ETLWebInterface;
 using LorlaLio.DBAccess;
+using SyveNia;
 
 // the tests share files beside the test host (profiles, StartupInfo.xml) and open forms: run them one at a time
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -45,6 +47,20 @@ namespace ETL.Tests
             DBAccess db = Open(DBKind.SQLite);
             Xunit.Assert.True(db.ExecSql(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Warehouse.sql"))), db.ErrMsg);
             return db;
+        }
+
+        /// <summary>Stores the task, runs it by hand as MainForm does and waits until the run has ended (MainForm: no thread left; UCTaskRunState: End or TaskRunError).</summary>
+        public static CTaskRunInfoStruct RunTask(DBAccess warehouse, TaskConfigInfo task)
+        {
+            string err = "";
+            Xunit.Assert.True(new TaskSaveAndLoad(warehouse).UpdateTaskInfo(task, ref err), err);
+            CTaskExecuteEngine engine = new CTaskExecuteEngine(task.TaskBaseInfoConfig.TaskID, warehouse);
+            engine.BeginExecute(true);
+            CTaskRunStateInfo s = engine.curTaskStruct.curRunState;
+            for (int i = 0; i < 600 && !((s.taskRunMoments == TaskRunMoments.End || s.taskRunMoments == TaskRunMoments.TaskRunError) && s.ReadThreadCount == 0 && s.UpdateThreadCount == 0); i++)
+                Thread.Sleep(100);
+            Xunit.Assert.True(s.taskRunMoments == TaskRunMoments.End || s.taskRunMoments == TaskRunMoments.TaskRunError, s.taskRunMoments + " " + s.ReadThreadCount + "/" + s.UpdateThreadCount);
+            return engine.curTaskStruct;
         }
 
         private static Control uiThread;
