@@ -107,6 +107,7 @@ namespace ETL.Tests
             task.TaskDBSourceConfig.TaskDataSourceType = DataSourceType.File;
             task.TaskDBSourceConfig.SelFileOrFolderPath = csv;
             Assert.Equal(((int)ExecErrType.ProgramError).ToString(), Run(task));
+            Assert.Equal("1,0,1", string.Join(",", wh.GetDataTable("select TableTotalCount,TableSuccessCount,TableErrCount from ETL_TaskRunLog").Rows[0].ItemArray));
         }
     }
 }

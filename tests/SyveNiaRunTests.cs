@@ -70,6 +70,21 @@ namespace ETL.Tests
             Assert.Equal(4, run.curRunState.OpRowCount);
         }
 
+        [Fact]
+        public void TargetWithoutPrimaryKeyTakesForceInsertOnlyAndOtherModesSkipIt()
+        {
+            dst.ExecSql("create table N (ID integer, NAME varchar(20))");
+            TaskConfigInfo task = NewTask("A");
+            task.TaskTableMappingConfig.TableMappingList[0].TaskTargetTableConfig.TargetTableName = "N";
+            Run(task);
+            Assert.Equal((int)ExecErrType.NoPrimaryKey + ",跳过表N无主键的表,不继续处理;" + (int)ExecErrType.TotalNoValisTable + ",检出来的数据表均不可用,执行中断", Rows(wh, "select ExecErrType,ErrContent from ETL_TaskRunLogErrList order by rowid"));
+            Assert.Equal("", Rows(dst, "select ID,NAME from N"));
+            task.TaskDBAdvanceConfig.TaskDBUpdateType = DBUpdateType.ForceInsert;
+            Run(task);
+            Assert.Equal("1,a1;2,a2", Rows(dst, "select ID,NAME from N order by ID"));
+            Assert.Equal(2, wh.GetDataTable("select * from ETL_TaskRunLogErrList").Rows.Count);
+        }
+
         [Theory]
         [InlineData(InncrementSynType.RowMarkUpdate, "FLAG")]
         [InlineData(InncrementSynType.TimeBlock, "UPD")]

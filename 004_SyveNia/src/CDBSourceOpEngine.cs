@@ -402,7 +402,10 @@ namespace SyveNia
 				curTaskStruct.logInfo.WriteLog(ExecErrType.ProgramError, "检查数据表出错:" + ex.Message);
 				foreach (TableMapping curTableConfig in curTaskStruct.TaskConfigStructInfo.TaskTableMappingConfig.TableMappingList)
 					if (curTableConfig.TaskThreadState == ThreadOpState.Analysis)
+					{
 						curTableConfig.TaskThreadState = ThreadOpState.OpFaile;
+						curTableConfig.CurTableUpdateLogInfo.CurTableRunResult = TableRunResult.Faile;
+					}
 			}
 		}
 

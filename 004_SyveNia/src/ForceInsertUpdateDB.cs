@@ -47,7 +47,8 @@ namespace SyveNia
             this.treadRunProgress = treadRunProgress;
 
 
-            if (curDataBlock.dtTargetDBBuffer != null)
+            //无主键的表无法在缓存中查找,直接插入
+            if (curDataBlock.dtTargetDBBuffer != null && curDataBlock.targetTablePrimaryInfo.PrimaryFieldList.Count > 0)
             {
                 opJugeBuffer = new JugeDataRowInBuffer(dbAccessTarget, curDataBlock, null);
             }

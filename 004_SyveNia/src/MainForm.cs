@@ -673,7 +673,7 @@ namespace SyveNia
                 {
                     CTaskRunInfoStruct tTaskRunInfo = (CTaskRunInfoStruct)(hashTaskRunInfoStruct[strTaskID]);
                     //判断是否用户强制停止 还是自动停止
-                    if (tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.End)
+                    if (tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.End || tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.TaskRunError || tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.TaskNoNeedRun)
                     {
                         hashTaskRunInfoStruct.Remove(strTaskID);
                     }
@@ -713,7 +713,7 @@ namespace SyveNia
                     {
                         CTaskRunInfoStruct tTaskRunInfo = (CTaskRunInfoStruct)(hashTaskRunInfoStruct[strTaskID]);
                         //判断是否用户强制停止 还是自动停止
-                        if (tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.End)
+                        if (tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.End || tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.TaskRunError || tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.TaskNoNeedRun)
                         {
                             // The completed-state text is written only once; checking the image
                             // avoids rewriting it every 3000 ms tick.
@@ -1068,6 +1068,8 @@ namespace SyveNia
         //当远程命令到达后,系统处理
         private void OpSocket_TaskRemotingCommandChanged(object sender, TaskOpEventArgs e)
         {
+            //命令在Socket线程到达,转到窗口线程执行(界面定时器只在窗口线程运行)
+            if (this.InvokeRequired) { this.BeginInvoke(new CSocketServer.TaskRemotingCommandHandle(OpSocket_TaskRemotingCommandChanged), sender, e); return; }
             string strTaskID = e.strTaskID;
             switch (e.curTaskOpType)
             {
