@@ -44,6 +44,19 @@ namespace LorlaLio.DBAccess
             Title.Text = strTitle;
         }
 
+        /// <summary>
+        /// Close()发出的WM_CLOSE直接释放窗体：Mono在另一个模态窗体激活时会忽略该消息，窗体将留在屏幕上
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == 0x0010)
+            {
+                Dispose();
+                return;
+            }
+            base.WndProc(ref m);
+        }
+
         private void InitializeComponent()
         {
             this.Title = new Label();
