@@ -33,6 +33,14 @@ namespace SyveNia
         public double Tag;  //记录任务执行进度的一个标记
 
         /// <summary>
+        /// 任务运行是否已结束(完成、出错或不需运行)
+        /// </summary>
+        public bool RunEnded
+        {
+            get { return taskRunMoments == TaskRunMoments.End || taskRunMoments == TaskRunMoments.TaskRunError || taskRunMoments == TaskRunMoments.TaskNoNeedRun; }
+        }
+
+        /// <summary>
         /// 操作记录的数据个数
         /// </summary>
         public int OpRowCount

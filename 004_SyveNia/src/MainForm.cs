@@ -673,7 +673,7 @@ namespace SyveNia
                 {
                     CTaskRunInfoStruct tTaskRunInfo = (CTaskRunInfoStruct)(hashTaskRunInfoStruct[strTaskID]);
                     //判断是否用户强制停止 还是自动停止
-                    if (tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.End || tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.TaskRunError || tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.TaskNoNeedRun)
+                    if (tTaskRunInfo.curRunState.RunEnded)
                     {
                         hashTaskRunInfoStruct.Remove(strTaskID);
                     }
@@ -713,7 +713,7 @@ namespace SyveNia
                     {
                         CTaskRunInfoStruct tTaskRunInfo = (CTaskRunInfoStruct)(hashTaskRunInfoStruct[strTaskID]);
                         //判断是否用户强制停止 还是自动停止
-                        if (tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.End || tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.TaskRunError || tTaskRunInfo.curRunState.taskRunMoments == TaskRunMoments.TaskNoNeedRun)
+                        if (tTaskRunInfo.curRunState.RunEnded)
                         {
                             // The completed-state text is written only once; checking the image
                             // avoids rewriting it every 3000 ms tick.

@@ -70,8 +70,7 @@ namespace SyveNia
         private void timerRefresh_Tick(object sender, EventArgs e)
         {
             RefreshState();
-            TaskRunMoments moments = _CurTaskStruct.curRunState.taskRunMoments;
-            if (moments == TaskRunMoments.End || moments == TaskRunMoments.TaskRunError || moments == TaskRunMoments.TaskNoNeedRun)
+            if (_CurTaskStruct.curRunState.RunEnded)
             {
                 timerRefresh.Stop();
                 if (OnTaskRunOver != null) OnTaskRunOver(this, EventArgs.Empty);
