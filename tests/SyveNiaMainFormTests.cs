@@ -21,7 +21,7 @@ namespace ETL.Tests
     public class SyveNiaMainFormTests
     {
         [Fact]
-        public void MainFormListsTheWarehouseTasksAndShowsTheEndOfARemoteRunThatFails()
+        public void MainFormListsTheWarehouseTasksAndShowsTheEndOfEachRemoteRunThatFails()
         {
             DBAccess db = TestDb.Warehouse();
             string err = "";
@@ -64,7 +64,7 @@ namespace ETL.Tests
                     }
                     Assert.Equal(new[] { "任务乙", "任务甲" }, list.Items.Cast<ListViewItem>().Select(x => x.Text));
                     // the remote command comes on the socket's thread; the list shows the run's end
-                    Task.Run(async () =>
+                    Action run = () => Task.Run(async () =>
                     {
                         using (ClientWebSocket ws = new ClientWebSocket())
                         {
@@ -73,6 +73,7 @@ namespace ETL.Tests
                             await ws.ReceiveAsync(new ArraySegment<byte>(new byte[4096]), CancellationToken.None);
                         }
                     }).Wait();
+                    run();
                     ListViewItem item = list.Items[1];
                     for (int i = 0; i < 300 && item.ImageIndex != 2; i++)
                     {
@@ -82,6 +83,17 @@ namespace ETL.Tests
                     Assert.Equal(2, item.ImageIndex);
                     Assert.Equal("", item.SubItems[2].Text);
                     Assert.False(((System.Windows.Forms.Timer)typeof(MainForm).GetField("timerRefresh", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Enabled);
+                    // a second run's end replaces the first one's in the row
+                    string firstEnd = item.SubItems[1].Text;
+                    Thread.Sleep(1100);
+                    run();
+                    for (int i = 0; i < 300 && item.SubItems[1].Text == firstEnd; i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                    }
+                    CTaskRunInfoStruct second = (CTaskRunInfoStruct)((System.Collections.Hashtable)typeof(MainForm).GetField("hashTaskRunInfoStruct", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form))[failing.TaskBaseInfoConfig.TaskID];
+                    Assert.Equal(second.curRunState.TaskEndTime.ToString("yyyy-MM-dd HH:mm:ss"), item.SubItems[1].Text);
                     ((CSocketServer)typeof(MainForm).GetField("opSocket", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Stop();
                     form.Dispose();
                 });

@@ -715,13 +715,14 @@ namespace SyveNia
                         //判断是否用户强制停止 还是自动停止
                         if (tTaskRunInfo.curRunState.RunEnded)
                         {
-                            // The completed-state text is written only once; checking the image
-                            // avoids rewriting it every 3000 ms tick.
-                            if (li.ImageIndex != 2)
+                            // The completed-state text is written once per run; checking the image
+                            // and the end time avoids rewriting it every 3000 ms tick.
+                            string strEndTime = tTaskRunInfo.curRunState.TaskEndTime.ToString("yyyy-MM-dd HH:mm:ss");
+                            if (li.ImageIndex != 2 || li.SubItems[1].Text != strEndTime)
                             {
                                 //用图片表示完成并且要显示完成时间
                                 li.ImageIndex = 2;
-                                li.SubItems[1].Text = tTaskRunInfo.curRunState.TaskEndTime.ToString("yyyy-MM-dd HH:mm:ss");
+                                li.SubItems[1].Text = strEndTime;
                                 li.SubItems[2].Text = "";
                             }
                         }
