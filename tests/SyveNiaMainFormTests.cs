@@ -57,11 +57,7 @@ namespace ETL.Tests
                     MainForm form = new MainForm();
                     ListView list = (ListView)typeof(MainForm).GetField("lsvTaskList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                     form.Show();
-                    for (int i = 0; i < 200 && list.Items.Count < 2; i++)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(50);
-                    }
+                    TestDb.WaitFor(() => list.Items.Count == 2);
                     Assert.Equal(new[] { "任务乙", "任务甲" }, list.Items.Cast<ListViewItem>().Select(x => x.Text));
                     // the remote command comes on the socket's thread; the list shows the run's end
                     Action run = () => Task.Run(async () =>
@@ -75,11 +71,7 @@ namespace ETL.Tests
                     }).Wait();
                     run();
                     ListViewItem item = list.Items[1];
-                    for (int i = 0; i < 300 && item.ImageIndex != 2; i++)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(50);
-                    }
+                    TestDb.WaitFor(() => item.ImageIndex == 2);
                     Assert.Equal(2, item.ImageIndex);
                     Assert.Equal("", item.SubItems[2].Text);
                     Assert.False(((System.Windows.Forms.Timer)typeof(MainForm).GetField("timerRefresh", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Enabled);
@@ -87,11 +79,7 @@ namespace ETL.Tests
                     string firstEnd = item.SubItems[1].Text;
                     Thread.Sleep(1100);
                     run();
-                    for (int i = 0; i < 300 && item.SubItems[1].Text == firstEnd; i++)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(50);
-                    }
+                    TestDb.WaitFor(() => item.SubItems[1].Text != firstEnd);
                     CTaskRunInfoStruct second = (CTaskRunInfoStruct)((System.Collections.Hashtable)typeof(MainForm).GetField("hashTaskRunInfoStruct", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form))[failing.TaskBaseInfoConfig.TaskID];
                     Assert.Equal(second.curRunState.TaskEndTime.ToString("yyyy-MM-dd HH:mm:ss"), item.SubItems[1].Text);
                     ((CSocketServer)typeof(MainForm).GetField("opSocket", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Stop();

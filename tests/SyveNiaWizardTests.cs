@@ -32,12 +32,6 @@ namespace ETL.Tests
         static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
 
-        static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 600 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
-            Assert.True(done());
-        }
-
         /// <summary>Runs act; the first open T for which answer returns true (ready and answered) is answered, as a user does (closed unanswered after 10 s).</summary>
         static void Answer<T>(Action act, Func<T, bool> answer) where T : Form
         {
@@ -183,7 +177,7 @@ namespace ETL.Tests
                     ListView list = Field<ListView>(main, "lsvTaskList");
                     main.Show();
                     Answer<TaskGuideConfigForm>(Tool(main, "btnTaskAdd").PerformClick, NewTask);
-                    WaitFor(() => list.Items.Count == 1 && list.Items[0].Text == "任务一");
+                    TestDb.WaitFor(() => list.Items.Count == 1 && list.Items[0].Text == "任务一");
                     string id = ((DataRow)list.Items[0].Tag)["TaskID"].ToString();
                     TaskConfigInfo task = Stored(id);
                     Assert.Equal("备注", task.TaskBaseInfoConfig.TaskRemark);
@@ -198,7 +192,7 @@ namespace ETL.Tests
 
                     list.Items[0].Selected = true;
                     Answer<TaskGuideConfigForm>(Tool(main, "btnTaskEdit").PerformClick, EditTask);
-                    WaitFor(() => list.Items.Count == 1 && list.Items[0].Text == "任务二");
+                    TestDb.WaitFor(() => list.Items.Count == 1 && list.Items[0].Text == "任务二");
                     Assert.Equal("任务二", Stored(id).TaskBaseInfoConfig.TaskName);
                     Assert.Equal(2, Stored(id).TaskTableMappingConfig.TableMappingList.Count);
 
@@ -224,7 +218,7 @@ namespace ETL.Tests
             TaskConfigInfo task = Store("运行", "A", "B");
             TaskGuideConfigForm w = new TaskGuideConfigForm(wh, task.TaskBaseInfoConfig.TaskID);
             w.Show();
-            WaitFor(() => Loaded(w));
+            TestDb.WaitFor(() => Loaded(w));
             Field<TextBox>(Field<UCTaskBaseInfo>(w, "ucTaskBaseInfo"), "txtTaskRemark").Text = "立即运行前保存";
             for (int i = 0; i < 4; i++) Next(w).PerformClick();
             UCTaskRunCycleConfig s5 = Field<UCTaskRunCycleConfig>(w, "ucTaskRunCycleConfig");
@@ -232,7 +226,7 @@ namespace ETL.Tests
             s5.btnAtonceRun.PerformClick();
             Assert.Equal("停止任务", s5.btnAtonceRun.Text);
             Assert.Equal("立即运行前保存", Stored(task.TaskBaseInfoConfig.TaskID).TaskBaseInfoConfig.TaskRemark);
-            WaitFor(() => s5.btnAtonceRun.Text == "立即运行");
+            TestDb.WaitFor(() => s5.btnAtonceRun.Text == "立即运行");
             Assert.Equal("运行阶段：执行完成", Field<Label>(s5.ucTaskRunState, "labMoments").Text);
             Assert.Contains("插入：3", Field<Label>(s5.ucTaskRunState, "labCount").Text);
             Assert.Equal("1,2;1", string.Join(";", new[] { "A", "B" }.Select(t => string.Join(",", dst.GetDataTable("select ID from " + t + " order by ID").Rows.Cast<DataRow>().Select(r => r[0])))));
@@ -247,7 +241,7 @@ namespace ETL.Tests
             TaskConfigInfo task = Store("导入");
             TaskGuideConfigForm w = new TaskGuideConfigForm(wh, task.TaskBaseInfoConfig.TaskID);
             w.Show();
-            WaitFor(() => Loaded(w));
+            TestDb.WaitFor(() => Loaded(w));
             for (int i = 0; i < 3; i++) Next(w).PerformClick();
             Answer<ImportTableConfigFromOtherTaskForm>(Tool(Field<UCSelTableList>(w, "ucSelTableList"), "toolImportFromOtherTask").PerformClick, f =>
             {
@@ -276,7 +270,7 @@ namespace ETL.Tests
         {
             TaskGuideConfigForm w = new TaskGuideConfigForm(wh);
             w.Show();
-            WaitFor(() => Loaded(w));
+            TestDb.WaitFor(() => Loaded(w));
             if (step > 1)
             {
                 Field<TextBox>(Field<UCTaskBaseInfo>(w, "ucTaskBaseInfo"), "txtTaskName").Text = "任务一";

@@ -99,6 +99,13 @@ namespace ETL.Tests
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
 
+        /// <summary>Pumps the window's messages until done holds (at most 12 s), then asserts it.</summary>
+        public static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 600 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
+            Xunit.Assert.True(done());
+        }
+
         /// <summary>Runs act and closes each message box it shows; returns their texts.</summary>
         public static List<string> Messages(Action act)
         {
