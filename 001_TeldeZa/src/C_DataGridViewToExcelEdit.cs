@@ -140,6 +140,11 @@ namespace TeldeZa
             // a completed pair of moves means the editor has let go of the file.
             try
             {
+                if (File.Exists(pt))
+                {
+                    if (File.Exists(ExcelFileName)) File.Delete(pt);
+                    else File.Move(pt, ExcelFileName);
+                }
                 // 移动型重命名,过了这一步系统会认为EXCEL已存盘成功!
                 File.Move(ExcelFileName, pt);
                 File.Move(pt, ExcelFileName);
@@ -151,6 +156,11 @@ namespace TeldeZa
             catch (Exception ex)
             {
                 string reMess = ex.Message;
+                if (!File.Exists(ExcelFileName) && File.Exists(pt))
+                {
+                    try { File.Move(pt, ExcelFileName); }
+                    catch (Exception) { }
+                }
                 // File still locked (or move failed): keep polling every 500 ms. If the file never
                 // frees, the wait never ends.
                 dosTimer.Enabled = true;
@@ -191,10 +201,16 @@ namespace TeldeZa
             }
             else
             {
-                RefreshDataGridView();
-                pfmProgress.Close();
-                MyForm.Enabled = true;
-                MyForm.Activate();
+                try
+                {
+                    RefreshDataGridView();
+                }
+                finally
+                {
+                    pfmProgress.Close();
+                    MyForm.Enabled = true;
+                    MyForm.Activate();
+                }
 
             }
         }
@@ -219,12 +235,6 @@ namespace TeldeZa
             // An empty read leaves the grid alone and keeps the file on disk; RefreshTable stays
             // false.
             if (DataFromXLS.Columns.Count == 0) return;
-
-            // 删除外部编辑用Excel文件
-            MyMethod.DelFile(ExcelFileName);
-
-            // 判断更新成功
-            RefreshTable = true;
 
             //判断是哪种数据绑定方式
             string tDataSourceType = "";
@@ -269,6 +279,10 @@ namespace TeldeZa
 
                         MyTableZB.DataSource = DataFromXLS;
                     }//End MyTableZB != null
+                    // 删除外部编辑用Excel文件
+                    MyMethod.DelFile(ExcelFileName);
+                    // 判断更新成功
+                    RefreshTable = true;
                     break;
 
                 //---------------DataSet到表格
@@ -297,8 +311,12 @@ namespace TeldeZa
                         ((BindingSource)MyTableZB.DataSource).DataSource = DataFromXLS;
                     }//End MyTableZB != null
 
+                    // 删除外部编辑用Excel文件
+                    MyMethod.DelFile(ExcelFileName);
+                    // 判断更新成功
+                    RefreshTable = true;
                     break;
-                // Reached after the Excel file has already been deleted and RefreshTable set true.
+                // Reached before the Excel file is deleted; RefreshTable stays false.
                 default: throw new Exception("未处理的数据源类型");
             }//end switch            
         }
