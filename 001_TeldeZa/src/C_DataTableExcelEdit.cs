@@ -191,8 +191,9 @@ namespace TeldeZa
 
                 myProcess.StartInfo.FileName = strFile;   //将Excel文件的全路径Call入编辑器
                 myProcess.Start();
-                // Unlike the grid version there is no 5 s delay, so the first 500 ms tick may find
-                // the file not yet locked and end the wait early.
+                // As in the grid version, a 5 s delay lets the editor open and lock the file
+                // before the first 500 ms tick checks it.
+                Thread.Sleep(5000);
                 dosTimer.Enabled = true;
 
                 while (_wbIsTheUsing)
@@ -240,6 +241,7 @@ namespace TeldeZa
             try
             {
                 // 移动型重命名,过了这一步系统会认为EXCEL已存盘成功!
+                if (File.Exists(pt) && !File.Exists(ExcelFileName)) File.Move(pt, ExcelFileName); else MyMethod.DelFile(pt);
                 File.Move(ExcelFileName, pt);
                 // The move away and back succeeds only when no process holds the file, so this
                 // marks the editor as finished.
@@ -270,14 +272,16 @@ namespace TeldeZa
             if (NewEditTable.Columns.Count == 0) return;
 
 
-            // 删除外部编辑用Excel文件
-            MyMethod.DelFile(ExcelFileName);
-
-            // Must run before ImportRow, which copies values by column name; Excel columns with no
-            // matching caption are skipped on import.
-            MapFieldToOld(EditTable,NewEditTable);
+            DataTable oldRows = EditTable.Copy();
             try
             {
+                // Must run before ImportRow, which copies values by column name; Excel columns with no
+                // matching caption are skipped on import.
+                MapFieldToOld(EditTable,NewEditTable);
+                // Empty cells become DBNull rather than "", so numeric and date columns take them
+                foreach (DataRow dr in NewEditTable.Rows)
+                    foreach (DataColumn dc in NewEditTable.Columns)
+                        if (dr[dc].ToString() == "") dr[dc] = DBNull.Value;
                 // Rows are cleared, not removed and re-added, so their RowState history is lost
                 // and the imported rows keep the states they had in NewEditTable.
                 EditTable.Rows.Clear();
@@ -286,10 +290,18 @@ namespace TeldeZa
                     EditTable.ImportRow(dr);
                 }
             }
-            catch (Exception)
+            catch (Exception err)
             {
-
+                EditTable.Rows.Clear();
+                foreach (DataRow dr in oldRows.Rows)
+                {
+                    EditTable.ImportRow(dr);
+                }
+                MyMethod.ShowMessage("加载编辑后的数据失败！\n" + err.Message);
+                return;
             }
+            // 删除外部编辑用Excel文件
+            MyMethod.DelFile(ExcelFileName);
             // 判断更新成功
             RefreshTable = true;
             return;
