@@ -991,13 +991,13 @@ namespace TeldeZa
                 {
                     query += " or ";
                 }
-                query += p + " like '%" + lvDropDown.text_Query.Text + "%'";
+                query += p + " like '%" + lvDropDown.text_Query.Text.Replace("'", "''") + "%'";
             }
             if (curCombSet.PyQueryField != "")
             {
                 if (curCombSet.CurTable.Columns.Contains("PY_Query"))
                 {
-                    query = query + " or PY_Query like '%" + lvDropDown.text_Query.Text + "%'";
+                    query = query + " or PY_Query like '%" + lvDropDown.text_Query.Text.Replace("'", "''") + "%'";
                 }
             }
             if(query =="")
@@ -2188,12 +2188,14 @@ namespace TeldeZa
             }
             else
             {
-                string query = lvDropDown.text_SelQuery.Text;
+                string query = lvDropDown.text_SelQuery.Text.Replace("'", "''");
+                decimal num;
+                string numQuery = decimal.TryParse(query, out num) ? num.ToString(System.Globalization.CultureInfo.InvariantCulture) : "null";
                 OPDataTable odt = new OPDataTable(curCombSet.CurTable);
                 string newquery = "(" + curCombSet.DisplayField;
                 if (odt.IsNumType(curCombSet.DisplayField))
                 {
-                    newquery = newquery + "=" + query;
+                    newquery = newquery + "=" + numQuery;
                 }
                 else
                 {
@@ -2202,7 +2204,7 @@ namespace TeldeZa
                 newquery = newquery + " or " + curCombSet.SaveTagField;
                 if (odt.IsNumType(curCombSet.SaveTagField))
                 {
-                    newquery = newquery + "=" + query;
+                    newquery = newquery + "=" + numQuery;
                 }
                 else
                 {
@@ -2238,12 +2240,14 @@ namespace TeldeZa
             }
             else
             {
-                string query = lvDropDown.text_UnSelQuery.Text;
+                string query = lvDropDown.text_UnSelQuery.Text.Replace("'", "''");
+                decimal num;
+                string numQuery = decimal.TryParse(query, out num) ? num.ToString(System.Globalization.CultureInfo.InvariantCulture) : "null";
                 OPDataTable odt = new OPDataTable(curCombSet.CurTable);
                 string newquery = "(" + curCombSet.DisplayField;
                 if (odt.IsNumType(curCombSet.DisplayField))
                 {
-                    newquery = newquery + "=" + query;
+                    newquery = newquery + "=" + numQuery;
                 }
                 else
                 {
@@ -2252,7 +2256,7 @@ namespace TeldeZa
                 newquery = newquery + " or " + curCombSet.SaveTagField;
                 if (odt.IsNumType(curCombSet.SaveTagField))
                 {
-                    newquery = newquery + "=" + query;
+                    newquery = newquery + "=" + numQuery;
                 }
                 else
                 {
@@ -2281,7 +2285,15 @@ namespace TeldeZa
         /// <param name="query"></param>
         private void ChangeByUnSelQuery(string query)
         {
-            DataRow[] rows = datatable.Select(query);
+            DataRow[] rows = null;
+            try
+            {
+                rows = datatable.Select(query);
+            }
+            catch
+            {
+                return;
+            }
 
             lvDropDown.listView_UnSelList.BeginUpdate();
             lvDropDown.listView_UnSelList.Items.Clear();
@@ -2323,7 +2335,15 @@ namespace TeldeZa
         /// <param name="query"></param>
         private void ChangeBySelQuery(string query)
         {
-            DataRow[] rows = datatable.Select(query);
+            DataRow[] rows = null;
+            try
+            {
+                rows = datatable.Select(query);
+            }
+            catch
+            {
+                return;
+            }
 
             lvDropDown.listView_SelList.BeginUpdate();
             lvDropDown.listView_SelList.Items.Clear();
@@ -3356,7 +3376,7 @@ namespace TeldeZa
                     return;
                 }
             }
-            string tdefault = curCombo.Text;
+            string tdefault = curCombo.Text.Replace("'", "''");
             string filter = curCombSet.DisplayField + "=";
             if (OPDataTable.IsNumType(curCombSet.CurTable, curCombSet.DisplayField))
             {
@@ -3370,7 +3390,14 @@ namespace TeldeZa
             {
                 filter = filter + " and " + filterStr_test(curCombSet.FilterStr);
             }
-            DataRow[] rows = curCombSet.CurTable.Select(filter);
+            DataRow[] rows = new DataRow[0];
+            try
+            {
+                rows = curCombSet.CurTable.Select(filter);
+            }
+            catch
+            {
+            }
             if (rows.Length != 0)
             {
                 if (curvalue == null)
@@ -3405,7 +3432,14 @@ namespace TeldeZa
                 {
                     filter = filter + " and " + filterStr_test(curCombSet.FilterStr);
                 }
-                DataRow[] rows1 = curCombSet.CurTable.Select(filter);
+                DataRow[] rows1 = new DataRow[0];
+                try
+                {
+                    rows1 = curCombSet.CurTable.Select(filter);
+                }
+                catch
+                {
+                }
                 if (rows1.Length != 0)
                 {
                     if (curvalue == null)
@@ -3446,6 +3480,7 @@ namespace TeldeZa
             {
                 UserSelValue = "";
                 curCombo.Text = "";
+                return;
             }
             if (curCombSet.SaveTagField == null)
             {
