@@ -149,7 +149,7 @@ namespace TeldeZa
             {
                 String strFilter = curCombSet.DisplayField + "=";
                 OPDataTable opTable = new OPDataTable(curCombSet.CurTable);
-                if (opTable.IsNumType(curCombSet.SaveTagField))
+                if (opTable.IsNumType(curCombSet.DisplayField))
                 {
                     strFilter = strFilter + CombText;
                 }
@@ -197,7 +197,12 @@ namespace TeldeZa
                     // In a grid the shown text is rebuilt only when the value changed or the text
                     // is empty; otherwise only the stored value is updated, so the list stays in
                     // place.
-                    if (m_CurValue != value.ToString() || string.IsNullOrEmpty(Text))
+                    if (value == null)
+                    {
+                        opComb.UserSelValue = value;
+                        Text = "";
+                    }
+                    else if (m_CurValue != value.ToString() || string.IsNullOrEmpty(Text))
                     {
                         this.opComb.SetShowValue(value.ToString());
                         m_CurValue = value.ToString();
@@ -207,8 +212,7 @@ namespace TeldeZa
                         opComb.UserSelValue = value;
                     }
 
-                    // Calls value.ToString() before this check, so a null value throws in grid
-                    // mode.
+                    // A null value has already cleared the text above, so it is not shown here.
                     if (Text == "" && value != null)
                     {
                         Text = value;
