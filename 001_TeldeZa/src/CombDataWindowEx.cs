@@ -35,6 +35,8 @@ namespace TeldeZa
                 if (value == null || value.ToString() == "")
                 {
                     base.Text = "";
+                    if (opComb != null) opComb.UserSelValue = "";
+                    m_CurValue = "";
                 }
                 else
                 {
