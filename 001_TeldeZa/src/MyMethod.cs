@@ -623,7 +623,7 @@ namespace TeldeZa
         static public void CloseApplication(string fileName)
         {
             System.Diagnostics.Process[] aa = System.Diagnostics.Process.GetProcessesByName(fileName);
-            aa[0].Kill();
+            if (aa.Length > 0) aa[0].Kill();
         }
 
         /// <summary>
@@ -1282,7 +1282,7 @@ namespace TeldeZa
         {
             byte[] DeCompData = DecompressBytes(CompressData);
             //保存到本地
-            FileStream fstream = new FileStream(SavePath, FileMode.OpenOrCreate);
+            FileStream fstream = new FileStream(SavePath, FileMode.Create);
             fstream.Write(DeCompData, 0, DeCompData.Length);
             fstream.Flush();
             fstream.Close();
