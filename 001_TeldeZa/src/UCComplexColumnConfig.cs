@@ -485,9 +485,9 @@ namespace TeldeZa
             }
             else
             {
-                // Deleting a title removes only its own row. Rows of its descendants stay in the
-                // table with a ParentID that no longer appears in the tree.
+                // Deleting a title removes its own row and the rows of all its descendants.
                 DataRow r = (DataRow)node.Tag;
+                DeleteChildRows(r["ID"].ToString());
                 r.Delete();
                 node.Remove();
 
@@ -496,6 +496,18 @@ namespace TeldeZa
             }
             // The field list is rebuilt so a field released by the delete becomes available again.
             SetCanbindUsed();
+        }
+
+        /// <summary>
+        /// 删除某个父级下的全部子级行
+        /// </summary>
+        private void DeleteChildRows(string parentID)
+        {
+            foreach (DataRow rc in dtComplexHeadConfig.Select("ParentID='" + parentID + "'"))
+            {
+                DeleteChildRows(rc["ID"].ToString());
+                rc.Delete();
+            }
         }
 
         /// <summary>
@@ -606,6 +618,7 @@ namespace TeldeZa
         {
             DataRow row = (DataRow)node.Tag;
             string XH = row["XH"].ToString();
+            if (string.IsNullOrEmpty(XH)) return node.Index;
             return System.Convert.ToInt32(XH);
 
         }
@@ -1003,6 +1016,18 @@ namespace TeldeZa
                 }
 
 
+                // A field marker under a title shares the title's row, so it is not moved on its own.
+                if (ndDragNode.ImageIndex == 3 && ndDragNode.Parent.ImageIndex != 0)
+                {
+                    return;
+                }
+
+                // A title cannot be moved under itself or one of its own descendants.
+                for (TreeNode ndCheck = nd; ndCheck != null; ndCheck = ndCheck.Parent)
+                {
+                    if (ndCheck.Equals(ndDragNode)) return;
+                }
+
                 r1 = (DataRow)ndDragNode.Tag;
                 ID = r1["ID"].ToString();
                 // A title dropped onto itself, or onto the title it came from, is ignored.
@@ -1097,7 +1122,7 @@ namespace TeldeZa
                             }
                             newRow["Title"] = fieldName;
                             newRow["FieldName"] = r_temp["ZDDM"].ToString();
-                            newRow["XH"] = nd.Nodes[0].Nodes.Count + 1;
+                            newRow["XH"] = nd.Nodes.Count + 1;
                             dtComplexHeadConfig.Rows.Add(newRow);
 
                             TreeNode nodes1 = new TreeNode();
@@ -1110,6 +1135,7 @@ namespace TeldeZa
                             nodessub.Text = r_temp["ZDDM"].ToString();
                             nodessub.ImageIndex = 3;
                             nodessub.SelectedImageIndex = 2;
+                            nodessub.Tag = newRow;
                             nodes1.Nodes.Add(nodessub);
 
                             nd.Nodes.Add(nodes1);
@@ -1142,6 +1168,7 @@ namespace TeldeZa
                                 nodessub.Text = r_temp["ZDDM"].ToString();
                                 nodessub.ImageIndex = 3;
                                 nodessub.SelectedImageIndex = 2;
+                                nodessub.Tag = rowParent;
 
                                 nd.Nodes.Add(nodessub);
                                 nodessub.EnsureVisible();
@@ -1173,6 +1200,7 @@ namespace TeldeZa
                                 nodessub.Text = r_temp["ZDDM"].ToString();
                                 nodessub.ImageIndex = 3;
                                 nodessub.SelectedImageIndex = 2;
+                                nodessub.Tag = newRow;
                                 nodes1.Nodes.Add(nodessub);
 
                                 nd.Nodes.Add(nodes1);
@@ -1209,6 +1237,7 @@ namespace TeldeZa
                         nodessub.Text = r_temp["ZDDM"].ToString();
                         nodessub.ImageIndex = 3;
                         nodessub.SelectedImageIndex = 2;
+                        nodessub.Tag = newRow;
                         nodes1.Nodes.Add(nodessub);
 
                         nd.Nodes.Add(nodes1);
@@ -1238,6 +1267,7 @@ namespace TeldeZa
                         if (string.IsNullOrEmpty(fieldName)) nodes1.Text = r_temp["ZDDM"].ToString(); else nodes1.Text = r_temp["ZDDM"].ToString() + "(" + fieldName + ")";
                         nodes1.ImageIndex = 3;
                         nodes1.SelectedImageIndex = 2;
+                        nodes1.Tag = newRow;
 
                         nd.Nodes.Add(nodes1);
                         nodes1.EnsureVisible();
@@ -1360,7 +1390,7 @@ namespace TeldeZa
         private void treeFieldList_DoubleClick(object sender, EventArgs e)
         {
             TreeNode node = treeFieldList.SelectedNode;
-            if (node == null) return;
+            if (node == null || node.Parent == null) return;
 
             // ImageIndex 6 marks fields that cannot be added by double-click (MRXS "0" in the
             // field lists).
@@ -1503,7 +1533,7 @@ namespace TeldeZa
         private void treeCBZD_DoubleClick(object sender, EventArgs e)
         {
             TreeNode node = treeCBZD.SelectedNode;
-            if (node == null) return;
+            if (node == null || node.Parent == null) return;
 
             if (node.ImageIndex == 6) return;
             if (treeColumnHeadConfig.Nodes.Count == 0) return;
@@ -1835,7 +1865,7 @@ namespace TeldeZa
                 string title = r["Title"].ToString();
                 // A leaf is bound only when exactly one field has an MC equal to its title. No
                 // match, or several matches, leaves FieldName empty.
-                filter = "MC='" + title + "'";
+                filter = "MC='" + title.Replace("'", "''") + "'";
                 DataRow[] rows3 = dt_bd_DataTable_Field.Select(filter);
                 if (rows3.Length == 1)
                 {
@@ -1896,6 +1926,7 @@ namespace TeldeZa
                 else
                 {
                     //不包含后续列
+                    BuildCurParentIDRow(dtSource, r["ID"].ToString(), 1, j, j + 1);
                 }
 
                 j = j + 1;
@@ -1951,6 +1982,7 @@ namespace TeldeZa
                 else
                 {
                     //不包含后续列
+                    BuildCurParentIDRow(dtSource, r["ID"].ToString(), iRow + 1, j, j + 1);
                 }
                 j = j + 1;
             }
