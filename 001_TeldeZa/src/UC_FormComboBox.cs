@@ -244,6 +244,7 @@ namespace TeldeZa
 			this.panel_MutiSel.SuspendLayout();
 			base.SuspendLayout();
 			this.listView_Info.BorderStyle = BorderStyle.None;
+			this.listView_Info.ContextMenuStrip = this.contextMenuStrip1;
 			this.listView_Info.Columns.AddRange(new ColumnHeader[]
 			{
 				this.columnHeader1,
