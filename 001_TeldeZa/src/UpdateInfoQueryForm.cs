@@ -317,6 +317,9 @@ namespace TeldeZa
                     case UpdateType.DataDown:
                         itemInfo = new ListViewItem(listView_UpdateInfo.Groups[5]);
                         break;
+                    default:
+                        itemInfo = new ListViewItem();
+                        break;
                 }
 
                 //序号
