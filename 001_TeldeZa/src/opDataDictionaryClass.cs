@@ -86,7 +86,7 @@ namespace TeldeZa
             // category node is opened only when the value changes from the previous row. An empty
             // category is shown as "未分类", and because empty strings sort first, that group comes
             // first.
-            foreach (DataRow dr in dt_Table.Select("","Category,TableMc"))
+            foreach (DataRow dr in (dt_Table.Columns.Count == 0 ? new DataRow[0] : dt_Table.Select("","Category,TableMc")))
             {
                 
                 strCategory = dr["Category"].ToString();
