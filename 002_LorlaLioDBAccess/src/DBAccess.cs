@@ -793,14 +793,13 @@ namespace LorlaLio.DBAccess
                         break;
 
                     }
-                    // Mode "1" assigns a Remoting object and flags IsRemotingSevice. Even so,
-                    // isPingSuccess is never set true in this switch, so CreateOPObject continues
+                    // Mode "1" assigns a Remoting object and flags IsRemotingSevice. isPingSuccess
+                    // becomes true only when its connection opens; otherwise CreateOPObject continues
                     // its normal Oracle selection and may replace _dbObject.
                     try
                     {
                         _dbObject = new DBOperationRemotingService(ConnStr, DBKind.Oracle, RemotingSeverPath);
-                        if (!_dbObject.OpenConnection())
-                            isPingSuccess = false;
+                        isPingSuccess = _dbObject.OpenConnection();
                         IsRemotingSevice = true;
                     }
                     catch (Exception)
@@ -1052,9 +1051,8 @@ namespace LorlaLio.DBAccess
                 this.TimeOutCount = curTimeOut.TimeOutCount;
                 return curDT;
             }
-            // Unlike the other overloads, this direct path passes sqlstr without trimming a
-            // trailing ';'.
-            return (_dbObject.GetDataTable(sqlstr));
+            // Like the other overloads, this direct path trims a trailing ';' from sqlstr.
+            return (_dbObject.GetDataTable(sqlstr.TrimEnd(';')));
         }
         public DataTable GetDataTable(string sqlstr, int StartRecord, int MaxRecord)
         {
