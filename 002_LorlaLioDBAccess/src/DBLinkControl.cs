@@ -46,9 +46,9 @@ namespace LorlaLio.DBAccess
 			m_DBConfigStruct = c_DBConfigStruct;
 
 			string dbType = c_DBConfigStruct.dbtype;
-			// Matching is case-insensitive. The stored "MySQL" and any unknown value match no
-			// branch, so the current radio selection and field states stay. dbtype must not be
-			// null, since ToLower is called on it.
+			// Matching is case-insensitive. Any unknown value matches no branch, so the current
+			// radio selection and field states stay. dbtype must not be null, since ToLower is
+			// called on it.
 			if (dbType.ToLower() == "oracle")
 			{
 				Oracle.Checked = true;
@@ -76,6 +76,11 @@ namespace LorlaLio.DBAccess
             {
                 FileDb.Checked = true;
                 FileDb_Checked(null, null);
+            }
+            if (dbType.ToLower() == "mysql")
+            {
+                MySql.Checked = true;
+                MSDE_Checked(null, null);
             }
 
             tb_TempName.Text = c_DBConfigStruct.TempleateName;
@@ -230,8 +235,8 @@ namespace LorlaLio.DBAccess
         private void BrownBtn_Click(object sender, System.EventArgs e)
 		{
             string filename = "";
-            // Access and SQLite use separate dialogs with their own filters. For any other type,
-            // filename stays "" and the address box is cleared.
+            // Access and SQLite use separate dialogs with their own filters, and FileDb uses a
+            // third dialog. For any other type, filename stays "" and the address box is cleared.
             if (Access.Checked)
             {
                 if (OpenFileDialog1.ShowDialog() != DialogResult.OK)
@@ -243,6 +248,12 @@ namespace LorlaLio.DBAccess
                 if (OpenFileDialog2.ShowDialog() != DialogResult.OK)
                     return;
                 filename = OpenFileDialog2.FileName;
+            }
+            if (FileDb.Checked)
+            {
+                if (OpenFileDialog3.ShowDialog() != DialogResult.OK)
+                    return;
+                filename = OpenFileDialog3.FileName;
             }
             DBPath.Text = filename;
         }
@@ -302,7 +313,7 @@ namespace LorlaLio.DBAccess
                     return false;
                 }
             }
-            else //非access数据库
+            else if (!FileDb.Checked) //非access数据库
             {
                 if (UserName.Text == "")
                 {
@@ -338,8 +349,7 @@ namespace LorlaLio.DBAccess
 
 			DBConfigStruct c_DBConfigStruct = m_DBConfigStruct;
 			// Each type check assigns separately and none is an else branch, so one checked radio
-			// button decides dbtype. FileDb has no branch here, so a FileDb selection keeps the
-			// dbtype and curDBKind already held by the struct.
+			// button decides dbtype.
 			if (Oracle.Checked)
 			{
 				c_DBConfigStruct.dbtype = "Oracle";
@@ -365,6 +375,11 @@ namespace LorlaLio.DBAccess
             {
                 c_DBConfigStruct.dbtype = "MySQL";
                 c_DBConfigStruct.curDBKind = DBKind.MySQL;
+            }
+            if (FileDb.Checked)
+            {
+                c_DBConfigStruct.dbtype = "FileDb";
+                c_DBConfigStruct.curDBKind = DBKind.FileDb;
             }
 			
 			c_DBConfigStruct.TempleateName = tb_TempName.Text;
@@ -1390,6 +1405,7 @@ namespace LorlaLio.DBAccess
             this.MySql.TabIndex = 61;
             this.MySql.Text = "MySQL";
             this.MySql.UseVisualStyleBackColor = true;
+            this.MySql.Click += new System.EventHandler(this.MSDE_Checked);
             // 
             // DBLinkControl
             // 
