@@ -186,7 +186,7 @@ namespace IndustrialAccess
                     throw new Exception(ex.Message);
                 }
                 else
-                    throw new Exception(ex.Message);
+                    return -1;
             }
             return sqls.Length;
         }
@@ -205,6 +205,8 @@ namespace IndustrialAccess
                 if (!OpenConnection())
                     return false;
                 DataTable dt = GetDataTable(sql, p_FillSchema);
+                if (!string.IsNullOrEmpty(ErrMsg))
+                    return false;
                 // The result is added to the caller's DataSet, so dsResult must not be null and
                 // must not already hold a table with the same name.
                 dsResult.Tables.Add(dt);
@@ -265,11 +267,15 @@ namespace IndustrialAccess
                         {
                             DataRow dr = result.NewRow();
                             TagDataRecord record;
-                            // This read does not take the lock the change handler uses, so it can
-                            // race with a callback writing the same dictionary.
-                            if (SubscribeDataRecDic.ContainsKey(tagName))
+                            // This read takes the lock the change handler uses.
+                            bool cached;
+                            lock (SubscribeDataRecDic)
                             {
-                                record = SubscribeDataRecDic[tagName];
+                                cached = SubscribeDataRecDic.TryGetValue(tagName, out record);
+                            }
+                            if (cached)
+                            {
+                                // record was read from the cache above
                             }
                             else
                             {
@@ -287,9 +293,12 @@ namespace IndustrialAccess
                                     subscribeDataItem.MinimumElapsedTime = 1000;
                                     lstSubscribeDataItem.Add(subscribeDataItem);
 
-                                    // Add throws if a callback has already inserted this tag
-                                    // between the check and this line.
-                                    SubscribeDataRecDic.Add(tagName, record);
+                                    // A record already inserted by a callback is kept.
+                                    lock (SubscribeDataRecDic)
+                                    {
+                                        if (!SubscribeDataRecDic.ContainsKey(tagName))
+                                            SubscribeDataRecDic.Add(tagName, record);
+                                    }
                                 }
                                 catch (Exception ex)
                                 {
@@ -345,6 +354,8 @@ namespace IndustrialAccess
                     return false;
                 // The caller's table is replaced by a new one, not filled in place.
                 dtTable = GetDataTable(sql, p_FillSchema);
+                if (!string.IsNullOrEmpty(ErrMsg))
+                    return false;
                 
             }
             catch (Exception ex)
@@ -376,7 +387,8 @@ namespace IndustrialAccess
                 if (!OpenConnection())
                     return false;
                 // startRecord and maxRecords are ignored; every matching row is returned.
-                GetDataTable(sql, ref dtTable, p_FillSchema);
+                if (!GetDataTable(sql, ref dtTable, p_FillSchema))
+                    return false;
             }
             catch (Exception ex)
             {
