@@ -40,6 +40,7 @@ namespace LorlaLio.DBAccess
         private int m_MaxRecord = 100;
         private bool m_AddWithKey = true;
         private bool m_IsSuccess = true;
+        private Exception m_WorkerException = null;
 
         public DBAccessTimeOut(IDBOperation dBOperation, int TimeOutSecound, int TimeoutRetryCount)
         {
@@ -78,6 +79,7 @@ namespace LorlaLio.DBAccess
             BackgroundWorker bkw = new BackgroundWorker();
             bkw.WorkerSupportsCancellation = true;
             bkw.DoWork += new DoWorkEventHandler(GetDataTableBody);
+            m_WorkerException = null;
             bkw.RunWorkerAsync(sqlstr);
             // The timer starts only after the worker, so the timeout covers the query alone.
             m_TimeOutTimer.Enabled = true;
@@ -111,6 +113,10 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
+                if (m_WorkerException != null)
+                {
+                    throw m_WorkerException;
+                }
                 // Returns whatever the worker last stored; ErrMsg carries the message of a failed
                 // query.
                 return m_DataTable;
@@ -126,17 +132,27 @@ namespace LorlaLio.DBAccess
         {
             try
             {
-                m_DataTable = m_IDBOperation.GetDataTable(e.Argument.ToString());
+                DataTable dt = m_IDBOperation.GetDataTable(e.Argument.ToString());
+                if (((BackgroundWorker)sender).CancellationPending)
+                {
+                    return;
+                }
+                m_DataTable = dt;
                 ErrMsg = m_IDBOperation.ErrMsg;
             }
             catch (Exception ex)
             {
+                if (((BackgroundWorker)sender).CancellationPending)
+                {
+                    return;
+                }
+                m_DataTable = null;
                 ErrMsg = ex.Message;
                 // The exception is rethrown only when the operation asks for it; otherwise the
                 // error is reported only through ErrMsg.
                 if (m_IDBOperation.NeedThrowException)
                 {
-                    throw new Exception(ex.Message);
+                    m_WorkerException = new Exception(ex.Message);
                 }
             }
         }
@@ -159,6 +175,7 @@ namespace LorlaLio.DBAccess
             BackgroundWorker bkw = new BackgroundWorker();
             bkw.WorkerSupportsCancellation = true;
             bkw.DoWork += new DoWorkEventHandler(GetDataTableBody1);
+            m_WorkerException = null;
             bkw.RunWorkerAsync(sqlstr);
             m_TimeOutTimer.Enabled = true;
 
@@ -184,6 +201,10 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
+                if (m_WorkerException != null)
+                {
+                    throw m_WorkerException;
+                }
                 return m_DataTable;
             }
         }
@@ -196,10 +217,11 @@ namespace LorlaLio.DBAccess
             }
             catch (Exception ex)
             {
+                m_DataTable = null;
                 ErrMsg = ex.Message;
                 if (m_IDBOperation.NeedThrowException)
                 {
-                    throw new Exception(ex.Message);
+                    m_WorkerException = new Exception(ex.Message);
                 }
             }
         }
@@ -220,6 +242,7 @@ namespace LorlaLio.DBAccess
             BackgroundWorker bkw = new BackgroundWorker();
             bkw.WorkerSupportsCancellation = true;
             bkw.DoWork += new DoWorkEventHandler(GetDataTableBody2);
+            m_WorkerException = null;
             bkw.RunWorkerAsync(sqlstr);
             m_TimeOutTimer.Enabled = true;
 
@@ -245,6 +268,10 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
+                if (m_WorkerException != null)
+                {
+                    throw m_WorkerException;
+                }
                 return m_DataTable;
             }
         }
@@ -257,10 +284,11 @@ namespace LorlaLio.DBAccess
             }
             catch (Exception ex)
             {
+                m_DataTable = null;
                 ErrMsg = ex.Message;
                 if (m_IDBOperation.NeedThrowException)
                 {
-                    throw new Exception(ex.Message);
+                    m_WorkerException = new Exception(ex.Message);
                 }
             }
         }
@@ -284,6 +312,7 @@ namespace LorlaLio.DBAccess
             BackgroundWorker bkw = new BackgroundWorker();
             bkw.WorkerSupportsCancellation = true;
             bkw.DoWork += new DoWorkEventHandler(GetDataTableBody3);
+            m_WorkerException = null;
             bkw.RunWorkerAsync(sqlstr);
             m_TimeOutTimer.Enabled = true;
 
@@ -309,6 +338,10 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
+                if (m_WorkerException != null)
+                {
+                    throw m_WorkerException;
+                }
                 return m_DataTable;
             }
         }
@@ -321,12 +354,13 @@ namespace LorlaLio.DBAccess
             }
             catch (Exception ex)
             {
+                m_DataTable = null;
                 // Marks the attempt as failed. Only the ref-table overloads return m_IsSuccess.
                 m_IsSuccess = false;
                 ErrMsg = ex.Message;
                 if (m_IDBOperation.NeedThrowException)
                 {
-                    throw new Exception(ex.Message);
+                    m_WorkerException = new Exception(ex.Message);
                 }
             }
         }
@@ -352,6 +386,7 @@ namespace LorlaLio.DBAccess
             BackgroundWorker bkw = new BackgroundWorker();
             bkw.WorkerSupportsCancellation = true;
             bkw.DoWork += new DoWorkEventHandler(GetDataTableBody4);
+            m_WorkerException = null;
             bkw.RunWorkerAsync(sqlstr);
             m_TimeOutTimer.Enabled = true;
 
@@ -377,6 +412,10 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
+                if (m_WorkerException != null)
+                {
+                    throw m_WorkerException;
+                }
                 // Reports the outcome of the last completed attempt.
                 return m_IsSuccess;
             }
@@ -394,7 +433,7 @@ namespace LorlaLio.DBAccess
                 ErrMsg = ex.Message;
                 if (m_IDBOperation.NeedThrowException)
                 {
-                    throw new Exception(ex.Message);
+                    m_WorkerException = new Exception(ex.Message);
                 }
             }
         }
@@ -415,6 +454,7 @@ namespace LorlaLio.DBAccess
             BackgroundWorker bkw = new BackgroundWorker();
             bkw.WorkerSupportsCancellation = true;
             bkw.DoWork += new DoWorkEventHandler(GetDataTableBody5);
+            m_WorkerException = null;
             bkw.RunWorkerAsync(sqlstr);
             m_TimeOutTimer.Enabled = true;
 
@@ -440,6 +480,10 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
+                if (m_WorkerException != null)
+                {
+                    throw m_WorkerException;
+                }
                 return m_IsSuccess;
             }
         }
@@ -456,7 +500,7 @@ namespace LorlaLio.DBAccess
                 ErrMsg = ex.Message;
                 if (m_IDBOperation.NeedThrowException)
                 {
-                    throw new Exception(ex.Message);
+                    m_WorkerException = new Exception(ex.Message);
                 }
             }
         }
@@ -476,6 +520,7 @@ namespace LorlaLio.DBAccess
             BackgroundWorker bkw = new BackgroundWorker();
             bkw.WorkerSupportsCancellation = true;
             bkw.DoWork += new DoWorkEventHandler(GetDataTableBody6);
+            m_WorkerException = null;
             bkw.RunWorkerAsync(sqlstr);
             m_TimeOutTimer.Enabled = true;
 
@@ -501,6 +546,10 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
+                if (m_WorkerException != null)
+                {
+                    throw m_WorkerException;
+                }
 
                 return m_IsSuccess;
             }
@@ -518,7 +567,7 @@ namespace LorlaLio.DBAccess
                 ErrMsg = ex.Message;
                 if (m_IDBOperation.NeedThrowException)
                 {
-                    throw new Exception(ex.Message);
+                    m_WorkerException = new Exception(ex.Message);
                 }
             }
         }
@@ -540,6 +589,7 @@ namespace LorlaLio.DBAccess
             BackgroundWorker bkw = new BackgroundWorker();
             bkw.WorkerSupportsCancellation = true;
             bkw.DoWork += new DoWorkEventHandler(GetDataTableBody7);
+            m_WorkerException = null;
             bkw.RunWorkerAsync(sqlstr);
             m_TimeOutTimer.Enabled = true;
 
@@ -565,6 +615,10 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
+                if (m_WorkerException != null)
+                {
+                    throw m_WorkerException;
+                }
                 return m_IsSuccess;
             }
         }
@@ -585,7 +639,7 @@ namespace LorlaLio.DBAccess
                 ErrMsg = ex.Message;
                 if (m_IDBOperation.NeedThrowException)
                 {
-                    throw new Exception(ex.Message);
+                    m_WorkerException = new Exception(ex.Message);
                 }
             }
         }
@@ -859,7 +913,7 @@ namespace LorlaLio.DBAccess
 
             Conn += "Server=";
             Conn += this.DBIP;
-            if (!this.Port.Equals(1521))
+            if (this.Port.Trim() != "" && !this.Port.Equals("1521"))
             {
                 Conn += "," + this.Port;
             }
