@@ -1216,6 +1216,7 @@ namespace LorlaLio.DBAccess
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void ReSetDBConn(DBKind curKind, string ConnStr)
         {
+            this.curDBKind = curKind;
             this.ConnStr = ConnStr;
         }
 
