@@ -42,6 +42,8 @@ namespace LorlaLio.DBAccess
         private string curBackFilePath = "";
         //定时刷新界面的控制
         private bool isRefresh = false;
+        //备份线程是否出错
+        private bool isBackupFailed = false;
 
         #region 构造函数与析构函数
 
@@ -70,7 +72,7 @@ namespace LorlaLio.DBAccess
             {
                 Directory.CreateDirectory(BackupPath);
             }
-            ConfigFilePath = BackupPath;
+            ConfigFilePath = Path.Combine(BackupPath, "AccessBackupConfig.xml");
             curFilePath = DBPath;
             ConnectString = "";
 
@@ -151,11 +153,11 @@ namespace LorlaLio.DBAccess
             string curDayName = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetDayName(
                 DateTime.Now.DayOfWeek);
             string oldDataFileName = curFilePath.Substring(curFilePath.LastIndexOf(@"\") + 1);
-            oldDataFileName = oldDataFileName.Substring(0, oldDataFileName.Length - 3);
+            oldDataFileName = oldDataFileName.Substring(0, oldDataFileName.Length - 4);
             // The backup name carries the current culture's weekday name. One file exists per
             // weekday, and a later run on the same weekday replaces it, so at most seven automatic
             // backups pile up in the folder.
-            string newFileName = oldDataFileName + "(" + curDayName + ")" + ".db";
+            string newFileName = oldDataFileName + "(" + curDayName + ")" + ".mdb";
 
             if (!Directory.Exists(BackUpFilePath))
             {
@@ -207,6 +209,7 @@ namespace LorlaLio.DBAccess
                 // must be set before RunWorkerAsync starts the worker thread.
                 curBaseDBPath = curFilePath;
                 curBackFilePath = BackUpFilePath + newFileName;
+                isBackupFailed = false;
                 backgroundWorker1.RunWorkerAsync();
 
                 // BackgroundWorker raises RunWorkerCompleted on the UI thread, so this loop has to
@@ -228,6 +231,10 @@ namespace LorlaLio.DBAccess
 
             // This is reached only after the wait loop has ended, so the time is recorded only
             // once the worker has run.
+            if (isBackupFailed)
+            {
+                return false;
+            }
             SetLastBackupTime();
 
             return true;
@@ -243,6 +250,11 @@ namespace LorlaLio.DBAccess
         /// <param name="e"></param>
         private void UpdateDbVersionInfoCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                isBackupFailed = true;
+                ErrMsg = e.Error.Message;
+            }
             isRefresh = false;
         }
 
@@ -276,7 +288,7 @@ namespace LorlaLio.DBAccess
             ErrMsg = "";
             File.Copy(curFilePath, BackUpDBPath,true);
 
-            return false;
+            return true;
         }
         #region Config配置文件操作
         /// <summary>
