@@ -373,6 +373,7 @@ namespace LorlaLio.DBAccess
                     break;
                 case DBKind.Oracle:
                 case DBKind.OracleDisUserClient:
+                case DBKind.WebService:
                     TabStr = arrayRes[0]["Oracle"].ToString();
                     break;
                 case DBKind.SQLite:
@@ -446,8 +447,9 @@ namespace LorlaLio.DBAccess
                     TabStr = arrayRes[0]["SQLServer"].ToString();
                     break;
                 case DBKind.Oracle:
-					// Unlike the overload above, OracleDisUserClient is not mapped here and goes
-					// through to Normal.
+                case DBKind.OracleDisUserClient:
+                case DBKind.WebService:
+					// As in the overload above, OracleDisUserClient and WebService read the Oracle column.
 					TabStr = arrayRes[0]["Oracle"].ToString();
                     break;
                 case DBKind.SQLite:
@@ -502,8 +504,8 @@ namespace LorlaLio.DBAccess
 					break;
 				case DBKind.Oracle:
 				case DBKind.OracleDisUserClient:
-                // WebService statements are stored in the Oracle column, but GetSpecSQL has no
-                // WebService case and reads Normal for it.
+                // WebService statements are stored in the Oracle column, which GetSpecSQL also
+                // reads for them.
                 case DBKind.WebService:
 					newSqlRow["Oracle"] = StrToSet;
 					break;
@@ -523,9 +525,9 @@ namespace LorlaLio.DBAccess
                     newSqlRow["Normal"] = StrToSet;
                     break;
             }
-            // EnCrypt is always set to "1", even when EnEncrypt is false and the text was stored
-            // plain, so GetSpecSQL will still try to decrypt it.
-            newSqlRow["EnCrypt"] = "1";
+            // EnCrypt follows EnEncrypt, so GetSpecSQL decrypts only text that was stored
+            // encrypted.
+            newSqlRow["EnCrypt"] = EnEncrypt ? "1" : "0";
             newSqlRow["UpdateTime"] = (DateTime.Now).ToShortDateString() + " " + (DateTime.Now).ToShortTimeString();
             // Only changes the in-memory set; SaveFile must be called to persist it.
             this.curSet.Tables["SQLList"].Rows.Add(newSqlRow);
@@ -551,8 +553,8 @@ namespace LorlaLio.DBAccess
             {
                 newSqlRow["Normal"] = StrSql;
             }
-            // As in InsertNewSql, the row is marked encrypted even when the text is stored plain.
-            newSqlRow["EnCrypt"] = "1";
+            // As in InsertNewSql, the row is marked encrypted only when the text is stored encrypted.
+            newSqlRow["EnCrypt"] = EnEncrypt ? "1" : "0";
             newSqlRow["UpdateTime"] = (DateTime.Now).ToShortDateString() + " " + (DateTime.Now).ToShortTimeString();
             this.curSet.Tables["SQLList"].Rows.Add(newSqlRow);
             return true;
