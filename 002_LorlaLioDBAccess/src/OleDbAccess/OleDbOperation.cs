@@ -74,9 +74,9 @@ namespace OleDbAccess
                                 Oparam = new OleDbParameter(item.ParamName, OleDbType.DBDate);
                                 break;
                             case ParamType.DateTime:
-                                // DateTime maps to DBTime and Float maps to Decimal; a change here
+                                // DateTime maps to Date and Float maps to Decimal; a change here
                                 // changes how every caller's values are bound.
-                                Oparam = new OleDbParameter(item.ParamName, OleDbType.DBTime);
+                                Oparam = new OleDbParameter(item.ParamName, OleDbType.Date);
                                 break;
                             case ParamType.Double:
                                 Oparam = new OleDbParameter(item.ParamName, OleDbType.Double);
