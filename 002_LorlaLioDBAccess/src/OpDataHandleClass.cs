@@ -131,6 +131,10 @@ namespace LorlaLio.DBAccess
                 form_sendProgress.Close();
                 form_sendProgress.Dispose();
             }
+            if (e.Error != null)
+            {
+                ErrMsg += "\n" + e.Error.Message;
+            }
             IsRuning = false;
         }
 
@@ -140,6 +144,11 @@ namespace LorlaLio.DBAccess
         public void Begin()
         {
             ErrMsg = "";
+            if (bw == null)
+            {
+                ErrMsg = "文件不存在，路径为：" + SqlListFilePath;
+                return;
+            }
             this.form_sendProgress = new ProgressForm("正在初始化...");
             this.form_sendProgress.TopMost = true;
             this.form_sendProgress.Show();
