@@ -146,6 +146,10 @@ namespace LorlaLio.DBAccess
                 form_sendProgress_Child.Close();
                 form_sendProgress_Child.Dispose();
             }
+            if (e.Error != null)
+            {
+                ErrMsg += "\n" + e.Error.Message;
+            }
             IsRuning = false;
         }
 
@@ -155,6 +159,11 @@ namespace LorlaLio.DBAccess
         public void Begin()
         {
             ErrMsg = "";
+            if (bw == null)
+            {
+                ErrMsg = "文件不存在，路径为：" + SqlListFilePath;
+                return;
+            }
             this.form_sendProgress = new ProgressForm("正在初始化...");
             this.form_sendProgress.TopMost = true;
             this.form_sendProgress.Show();
