@@ -244,7 +244,8 @@ namespace LorlaLio.DBAccess
         /// </summary>
         private void GetRowCount()
         {
-            string strSql = "select count(*) as TotalNum " + strSql_Op.Substring(strSql_Op.IndexOf(" from "));
+            string sqlText = strSql_Op.Replace("\t", " ").Replace("\r", " ").Replace("\n", " ");
+            string strSql = "select count(*) as TotalNum " + sqlText.Substring(sqlText.IndexOf(" from ", StringComparison.OrdinalIgnoreCase));
             System.Data.DataTable dt = Db_OP.GetDataTable(strSql);
             string RowNum = dt.Rows[0][0].ToString();
             _TotalNum = int.Parse(RowNum);
