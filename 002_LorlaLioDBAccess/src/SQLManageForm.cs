@@ -156,6 +156,7 @@ namespace LorlaLio.DBAccess
             {
                 string m_strDataTitle;
                 m_strDataTitle = saveFileDialog1.FileName;
+                m_strcurStoryPath = m_strDataTitle;
                 this.stat_CurOpenFile.Text = m_strDataTitle;
                 opCurSql = new OPSQL(this, m_strDataTitle);
                 EnabledTitleButton();
@@ -167,6 +168,9 @@ namespace LorlaLio.DBAccess
         /// </summary>
         private void open_Click(object sender, EventArgs e)
         {
+            if (opCurSql != null && opCurSql.curSet.GetChanges() != null
+                && !GetUserSel("您修改的信息尚未保存，打开其他文件将丢失，您确定要继续吗？"))
+                return;
             if (openFileDialog2.ShowDialog() == DialogResult.OK)
             {
                 m_strcurStoryPath = openFileDialog2.FileName;
@@ -229,8 +233,8 @@ namespace LorlaLio.DBAccess
         /// </summary>
         private void Btn_ConfigParam_Click(object sender, EventArgs e)
         {
-            // Only a library opened from the command line or through Open sets this path. After
-            // New, this menu item does nothing.
+            // A library opened from the command line, through Open or created with New sets this
+            // path. With no library yet, this menu item does nothing.
             if (m_strcurStoryPath == "")
                 return;
             ParameConfigForm tempForm = new ParameConfigForm(m_strcurStoryPath.Trim());
