@@ -66,7 +66,7 @@ namespace LorlaLio.DBAccess
             this.curDBKind = curDBKind;
             if (curDBKind == DBKind.OracleDisUserClient)
             {
-                curDBKind = DBKind.Oracle;
+                this.curDBKind = DBKind.Oracle;
             }
 
         }
@@ -88,7 +88,7 @@ namespace LorlaLio.DBAccess
             this.curDBKind = curDBKind;
             if (curDBKind == DBKind.OracleDisUserClient)
             {
-                curDBKind = DBKind.Oracle;
+                this.curDBKind = DBKind.Oracle;
             }
         }
         #endregion
@@ -1425,7 +1425,7 @@ String b = StrSql.Substring(i + 1).Replace("\r\n", " ");
 
             if (tt == e.ToLower())
             {
-                a = a.Substring(0, i.Length - e.Length);
+                a = a.Trim().Substring(0, i.Length - e.Length);
 
                 //判断后边的串中不能这么多)，如果多出这么多，就需要判断，比如 to_char(to_date(t32.STARTTIME,'yyyy-MM-dd HH24:mi:ss'),'yyyy-MM-dd')
 
@@ -1529,6 +1529,10 @@ String b = StrSql.Substring(i + 1).Replace("\r\n", " ");
                     if (!QianWeiZhi.Trim().EndsWith("'"))
                     {
                         result = "'" + EscapeLiteral(result) + "'";
+                    }
+                    else
+                    {
+                        result = EscapeLiteral(result);
                     }
                     break;
                 case "数字":
@@ -1752,7 +1756,7 @@ String b = StrSql.Substring(i + 1).Replace("\r\n", " ");
                     result = DateTime.Now.AddDays(-1).ToString();
                     break;
                 case "本周一":
-                    result = DateTime.Now.AddDays(0 - Convert.ToInt16(DateTime.Now.DayOfWeek)).ToShortDateString();
+                    result = DateTime.Now.AddDays(0 - (Convert.ToInt16(DateTime.Now.DayOfWeek) + 6) % 7).ToShortDateString();
                     break;
                 case "本月1号":
                     result = DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-01";
