@@ -108,7 +108,10 @@ namespace LorlaLio.DBAccess
 				int num = array.Length;
 				global::System.IO.MemoryStream memoryStream = new global::System.IO.MemoryStream();
 				memoryStream.Write(array, 0, num);
-				global::System.Drawing.Bitmap bitmap = new global::System.Drawing.Bitmap(memoryStream);
+				memoryStream.Position = 0L;
+				global::System.Drawing.Image image = global::System.Drawing.Image.FromStream(memoryStream);
+				global::System.Drawing.Bitmap bitmap = new global::System.Drawing.Bitmap(image);
+				image.Dispose();
 				memoryStream.Close();
 				this.pictureBox2.Image = bitmap;
 			}
@@ -458,16 +461,16 @@ namespace LorlaLio.DBAccess
 			DBAccessEx dBAccess;
 			string sqlFile = global::System.Windows.Forms.Application.StartupPath + "\\RDJDDB.bdsql";
 			dBAccess = new DBAccessEx(sqlFile, DBKind.Oracle, str);
-			SQLParams[] array = new SQLParams[10];
+			SQLParams[] array = new SQLParams[9];
 			array[0] = new SQLParams("strIp", "203.0.113.60");
 			array[1] = new SQLParams("strRddbDwdm1", "");
-			array[1] = new SQLParams("strRddbDwdm2", "");
-			array[2] = new SQLParams("strRddbDydm", "");
-			array[3] = new SQLParams("strRq11", "2008-01-01");
-			array[4] = new SQLParams("strRq12", "2008-01-05");
-			array[5] = new SQLParams("strRq21", "2008-01-06");
-			array[6] = new SQLParams("strRq22", "2008-01-10");
-			array[7] = new SQLParams("strJh", "'HJH4-C25'");
+			array[2] = new SQLParams("strRddbDwdm2", "");
+			array[3] = new SQLParams("strRddbDydm", "");
+			array[4] = new SQLParams("strRq11", "2008-01-01");
+			array[5] = new SQLParams("strRq12", "2008-01-05");
+			array[6] = new SQLParams("strRq21", "2008-01-06");
+			array[7] = new SQLParams("strRq22", "2008-01-10");
+			array[8] = new SQLParams("strJh", "'HJH4-C25'");
 			string strSQL = dBAccess.GetStrSql("UpYyCsRzy_DYY0040", array);
 			global::System.Data.DataSet dataSet = ((DBAccess)dBAccess).GetDataSet(strSQL, true);
 			dataSet.WriteXml(global::System.Windows.Forms.Application.StartupPath + "\\SucDataSet.xml", global::System.Data.XmlWriteMode.WriteSchema);
@@ -504,10 +507,13 @@ namespace LorlaLio.DBAccess
 			text += "YLXJQK,SYJG FROM YS_DAA02C WHERE 1=1 AND JH IN (:JH) and gjrq >= to_date(':dateBegin', 'yyyy-mm-dd') and gjrq <= to_date(':dateEnd', 'yyyy-mm-dd')";
 			DBAccessEx dBAccessEx = new DBAccessEx(DBKind.Oracle, str);
 			string strSQL = text;
-			SQLParams[] sqlParams = new SQLParams[0];
+			SQLParams[] sqlParams = new SQLParams[3];
 			SQLParams sQLParams = new SQLParams("JH", "devuserTest");
 			SQLParams sQLParams2 = new SQLParams("dateBegin", "2008-9-8");
 			SQLParams sQLParams3 = new SQLParams("dateEnd", "2008-10-1");
+			sqlParams[0] = sQLParams;
+			sqlParams[1] = sQLParams2;
+			sqlParams[2] = sQLParams3;
 			global::System.Windows.Forms.MessageBox.Show(this.dbAccessEx.GetOPParamStr(strSQL, sqlParams));
 		}
 
