@@ -457,6 +457,8 @@ namespace LorlaLio.DBAccess
                 {
                     case "varchar2":
                     case "char":
+                    case "system.char":
+                    case "system.guid":
                     case "system.string":
                         curFieldInfo.HeadStr = "'";
                         curFieldInfo.EndStr = "'";
@@ -1271,8 +1273,8 @@ namespace LorlaLio.DBAccess
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetInsertRowSql(DataRow curRow)
         {
-            // Returns "blob" when a non-empty binary value or text over 14000 characters needs
-            // parameters. Empty values are left out of the column list, so the database default or
+            // Returns "blob" when a non-empty binary value or text over 14000 characters (4000 on
+            // Oracle) needs parameters. Empty values are left out of the column list, so the database default or
             // null applies.
             string strInsertSql = "insert into " + m_TableName + " (";
             string strField = "";
@@ -1302,7 +1304,7 @@ namespace LorlaLio.DBAccess
                 else
                 {
                     curRowValue = curRow[curFieldInfo.Name].ToString();
-                    if (curRowValue.Length > 14000)
+                    if (curRowValue.Length > 14000 || (m_CurDBKind == DBKind.Oracle && curRowValue.Length > 4000))
                     {
                         curFieldInfo.IsCLOB = true;
                         return "blob";
@@ -1739,12 +1741,19 @@ namespace LorlaLio.DBAccess
                     {
                         fieldStr += ",";
                     }
-                    // Plain columns are written with the quoting from FieldInfo. No date
-                    // reformatting is done on this path.
+                    // Plain columns are written with the quoting from FieldInfo. Dates are
+                    // formatted as yyyy-MM-dd HH:mm:ss to match that quoting.
                     if (!String.IsNullOrEmpty(curRow[curFieldInfo.Name].ToString()))
                     {
                         fieldStr = fieldStr + curFieldInfo.FieldHeadStr + curFieldInfo.Name + curFieldInfo.FieldEndStr + "=";
-                        fieldStr = fieldStr + curFieldInfo.HeadStr + EscapeSqlValue(curRow[curFieldInfo.Name].ToString()) + curFieldInfo.EndStr;
+                        if (curFieldInfo.FiledType == "system.datetime")
+                        {
+                            fieldStr = fieldStr + curFieldInfo.HeadStr + Convert.ToDateTime(curRow[curFieldInfo.Name]).ToString("yyyy-MM-dd HH:mm:ss") + curFieldInfo.EndStr;
+                        }
+                        else
+                        {
+                            fieldStr = fieldStr + curFieldInfo.HeadStr + EscapeSqlValue(curRow[curFieldInfo.Name].ToString()) + curFieldInfo.EndStr;
+                        }
                     }
                     else
                     {
@@ -1868,7 +1877,14 @@ namespace LorlaLio.DBAccess
                 else
                 {
                     strField = strField + curFieldInfo.FieldHeadStr + curFieldInfo.Name + curFieldInfo.FieldEndStr;
-                    strValue = strValue + curFieldInfo.HeadStr + EscapeSqlValue(curRowValue) + curFieldInfo.EndStr;
+                    if (curFieldInfo.FiledType == "system.datetime")
+                    {
+                        strValue = strValue + curFieldInfo.HeadStr + Convert.ToDateTime(curRow[curFieldInfo.Name]).ToString("yyyy-MM-dd HH:mm:ss") + curFieldInfo.EndStr;
+                    }
+                    else
+                    {
+                        strValue = strValue + curFieldInfo.HeadStr + EscapeSqlValue(curRowValue) + curFieldInfo.EndStr;
+                    }
                 }
             }
 
@@ -2192,11 +2208,17 @@ namespace LorlaLio.DBAccess
                         continue;
                     }
                     string strTmpSql = "delete from " + m_TableName + " where " + strDelSQL;
-                    // When the delete reports more than one affected row, RollBack is called.
-                    // Either way the loop goes on with the next row.
+                    // When the delete reports more than one affected row, RollBack is called and
+                    // the update fails; outside the error-table mode the loop stops there.
                     if (m_OPDB.ExecSqlReturnCount(strTmpSql) > 1)
                     {
                         m_OPDB.RollBack();
+                        isAllSuccess = false;
+                        ErrMsg = "更新表一条记录对应更新库多条记录，出现这种错误应该是主码定义出现问题，当前主码条件为\n" + strDelSQL;
+                        if (curUpdateType != UpdateTableType.ForceUpdateRetunErrTableInfo)
+                        {
+                            break;
+                        }
                     }
                     else
                     {
@@ -2209,6 +2231,10 @@ namespace LorlaLio.DBAccess
                 }
                 else
                 {
+                    if (curRow.RowState == DataRowState.Deleted)
+                    {
+                        continue;
+                    }
                     curIndex = curIndex + 1;
                     ShowProgress(ProgressForm.OPProgressKind.SetCurValue, curIndex);
                     if (m_IsDictPrimary)
@@ -2222,18 +2248,17 @@ namespace LorlaLio.DBAccess
                             if (curUpdateType == UpdateTableType.ForceUpdateRetunErrTableInfo)
                             {
                                 errNum = errNum + 1;
-                                // This calls m_ProgressForm directly, not ShowProgress, so this
-                                // mode needs a progress form.
-                                m_ProgressForm.ModifyProgress(ProgressForm.OPProgressKind.SetErrNum, errNum);
+                                // The error count goes through ShowProgress, which does nothing
+                                // without a progress form.
+                                ShowProgress(ProgressForm.OPProgressKind.SetErrNum, errNum);
                                 ErrMsgTable.ImportRow(curRow);
                                 ErrMsgTable.Rows[ErrMsgTable.Rows.Count - 1]["BD_ErrMsg"] = m_OPDB.ErrMsg;
                             }
                             else
                             {
-                                // Only ForceUpdate rolls back here. ForceParseSqlUpdate stops
-                                // without a rollback, and its commit below is skipped because
-                                // isAllSuccess is false.
-                                if (curUpdateType == UpdateTableType.ForceUpdate)
+                                // ForceUpdate and ForceParseSqlUpdate roll back here, and the
+                                // commit below is skipped because isAllSuccess is false.
+                                if (curUpdateType == UpdateTableType.ForceUpdate || curUpdateType == UpdateTableType.ForceParseSqlUpdate)
                                 {
                                     m_OPDB.RollBack();
                                 }
@@ -2254,13 +2279,13 @@ namespace LorlaLio.DBAccess
                             if (curUpdateType == UpdateTableType.ForceUpdateRetunErrTableInfo)
                             {
                                 errNum = errNum + 1;
-                                m_ProgressForm.ModifyProgress(ProgressForm.OPProgressKind.SetErrNum, errNum);
+                                ShowProgress(ProgressForm.OPProgressKind.SetErrNum, errNum);
                                 ErrMsgTable.ImportRow(curRow);
                                 ErrMsgTable.Rows[ErrMsgTable.Rows.Count - 1]["BD_ErrMsg"] = m_OPDB.ErrMsg;
                             }
                             else
                             {
-                                if (curUpdateType == UpdateTableType.ForceUpdate)
+                                if (curUpdateType == UpdateTableType.ForceUpdate || curUpdateType == UpdateTableType.ForceParseSqlUpdate)
                                 {
                                     m_OPDB.RollBack();
                                 }
@@ -2385,7 +2410,7 @@ namespace LorlaLio.DBAccess
                         if (curUpdateType == UpdateTableType.ForceUpdateRetunErrTableInfo)
                         {
                             errNum = errNum + 1;
-                            m_ProgressForm.ModifyProgress(ProgressForm.OPProgressKind.SetErrNum, errNum);
+                            ShowProgress(ProgressForm.OPProgressKind.SetErrNum, errNum);
                             ErrMsgTable.ImportRow(curRow);
                             ErrMsgTable.Rows[ErrMsgTable.Rows.Count - 1]["BD_ErrMsg"] = m_OPDB.ErrMsg;
                         }
@@ -2412,7 +2437,7 @@ namespace LorlaLio.DBAccess
                         if (curUpdateType == UpdateTableType.ForceUpdateRetunErrTableInfo)
                         {
                             errNum = errNum + 1;
-                            m_ProgressForm.ModifyProgress(ProgressForm.OPProgressKind.SetErrNum, errNum);
+                            ShowProgress(ProgressForm.OPProgressKind.SetErrNum, errNum);
                             ErrMsgTable.ImportRow(curRow);
                             ErrMsgTable.Rows[ErrMsgTable.Rows.Count - 1]["BD_ErrMsg"] = m_OPDB.ErrMsg;
                         }
