@@ -246,12 +246,13 @@ namespace LorlaLio.PTApi
 		}
 
 		/// <summary>
-		/// DbType and DbInfoStr are not copied; the copy keeps the Access type from the
-		/// constructor.
+		/// DbInfoStr is not copied; the copy keeps the database type of this
+		/// configuration.
 		/// </summary>
 		public DbConfigInfo Copy()
 		{
 			DbConfigInfo m_DbConfigInfo=new DbConfigInfo();
+			m_DbConfigInfo.DBType=this.DBType;
 			m_DbConfigInfo.DbUserId=this.DbUserId;
 			m_DbConfigInfo.DbPwd =this.DbPwd;
 			m_DbConfigInfo.DbName=this.DbName;
