@@ -209,7 +209,10 @@ namespace LorlaLio.PTApi
                     // null; the title is still reported.
                     getFaviconRequest.Timeout = 20;
                     HttpWebResponse getFaviconResponse = (HttpWebResponse)getFaviconRequest.GetResponse();
-                    m_Favicon = System.Drawing.Image.FromStream(getFaviconResponse.GetResponseStream());
+                    using (Image vStreamImage = System.Drawing.Image.FromStream(getFaviconResponse.GetResponseStream()))
+                    {
+                        m_Favicon = new Bitmap(vStreamImage);
+                    }
                     getFaviconResponse.Close();
                 }
                 catch (Exception)
