@@ -257,6 +257,11 @@ namespace LorlaLio.PTApi
             retInfo.m_DbConfigInfo = this.m_DbConfigInfo.Copy();
             retInfo.AllLoaclIp = this.AllLoaclIp;
             retInfo.ModuleTabPage = this.ModuleTabPage;
+            retInfo.UserId = this.UserId;
+            retInfo.DepartmentName = this.DepartmentName;
+            retInfo.ParentControl = this.ParentControl;
+            retInfo.CurModuleTitile = this.CurModuleTitile;
+            retInfo.m_PtViewProgectInfo = this.m_PtViewProgectInfo;
             return retInfo;
         }
 
