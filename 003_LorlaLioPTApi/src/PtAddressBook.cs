@@ -540,7 +540,7 @@ namespace LorlaLio.PTApi
             DataTable dt = new DataTable();
             string sql = "select * from GTAddressDirRelation where UserId='" + EscapeSql(UserId) + "'";
             dt = this.m_dbaccess.GetDataTable(sql);
-            if (dt.Rows.Count == 1)
+            if (dt.Rows.Count > 0)
             {
                 try
                 {
