@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Data.OleDb;
+using System.Globalization;
 
 namespace LorlaLio.PTApi
 {
@@ -110,12 +111,11 @@ namespace LorlaLio.PTApi
                 // Upsert by gwdm: a new code inserts and an existing code updates every column.
                 if (dt.Rows.Count == 0)
                 {
-                    // SetTime.ToString() depends on the current culture and must produce text that
-                    // matches the 'YYYY-MM-DD HH24:MI:SS' mask given to to_date, or the statement
-                    // fails.
+                    // SetTime is formatted with the invariant culture so the text matches the
+                    // 'YYYY-MM-DD HH24:MI:SS' mask given to to_date.
                     SqlStr = "insert  into gtdepartment(xh,gwdm ,gwmc, dwdm, setuptime ,sjgwdm ,leader, leader1 ,leader2 ,leader3 ) values('"
                             + m_DepartmentInfo.XH + "','" + EscapeSql(m_DepartmentInfo.ID) + "','" + EscapeSql(m_DepartmentInfo.Name) + "','"
-                            + EscapeSql(m_DepartmentInfo.DwDm) + "',to_date('" + m_DepartmentInfo.SetTime.ToString()
+                            + EscapeSql(m_DepartmentInfo.DwDm) + "',to_date('" + m_DepartmentInfo.SetTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)
                             + "','YYYY-MM-DD HH24:MI:SS'),'" + EscapeSql(m_DepartmentInfo.UpID) + "','"
                             + EscapeSql(m_DepartmentInfo.Leader) + "','" + EscapeSql(m_DepartmentInfo.Leader1) + "','"
                             + EscapeSql(m_DepartmentInfo.Leader2) + "','" + EscapeSql(m_DepartmentInfo.Leader3) + "')";
@@ -127,7 +127,7 @@ namespace LorlaLio.PTApi
                     // Convert.ToInt16, so values outside -32768 to 32767 will later fail to load.
                     SqlStr = "update gtdepartment  set xh='" + m_DepartmentInfo.XH + "',gwdm='" + EscapeSql(m_DepartmentInfo.ID) +
                              "' ,gwmc='" + EscapeSql(m_DepartmentInfo.Name)
-                             + "', dwdm='" + EscapeSql(m_DepartmentInfo.DwDm) + "', setuptime=to_date('" + m_DepartmentInfo.SetTime.ToString()
+                             + "', dwdm='" + EscapeSql(m_DepartmentInfo.DwDm) + "', setuptime=to_date('" + m_DepartmentInfo.SetTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)
                              + "','YYYY-MM-DD HH24:MI:SS') ,sjgwdm='" + EscapeSql(m_DepartmentInfo.UpID)
                              + "' ,leader='" + EscapeSql(m_DepartmentInfo.Leader)
                              + "', leader1='" + EscapeSql(m_DepartmentInfo.Leader1)
@@ -165,7 +165,7 @@ namespace LorlaLio.PTApi
                     {
                         SqlStr = "insert  into gtdepartment(xh,gwdm ,gwmc, dwdm, setuptime ,sjgwdm ,leader, leader1 ,leader2 ,leader3 ) values('"
                                 + i.XH + "','" + EscapeSql(i.ID) + "','" + EscapeSql(i.Name) + "','"
-                                + EscapeSql(i.DwDm) + "',to_date('" + i.SetTime.ToString()
+                                + EscapeSql(i.DwDm) + "',to_date('" + i.SetTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)
                                 + "','YYYY-MM-DD HH24:MI:SS'),'" + EscapeSql(i.UpID) + "','"
                                 + EscapeSql(i.Leader) + "','" + EscapeSql(i.Leader1) + "','"
                                 + EscapeSql(i.Leader2) + "','" + EscapeSql(i.Leader3) + "')";
@@ -175,7 +175,7 @@ namespace LorlaLio.PTApi
                     {
                         SqlStr = "update gtdepartment  set xh='" + i.XH + "',gwdm='" + EscapeSql(i.ID) +
                                  "' ,gwmc='" + EscapeSql(i.Name)
-                                 + "', dwdm='" + EscapeSql(i.DwDm) + "', setuptime=to_date('" + i.SetTime.ToString()
+                                 + "', dwdm='" + EscapeSql(i.DwDm) + "', setuptime=to_date('" + i.SetTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)
                                  + "','YYYY-MM-DD HH24:MI:SS') ,sjgwdm='" + EscapeSql(i.UpID)
                                  + "' ,leader='" + EscapeSql(i.Leader)
                                  + "', leader1='" + EscapeSql(i.Leader1)
