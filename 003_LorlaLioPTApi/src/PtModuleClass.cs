@@ -684,10 +684,10 @@ namespace LorlaLio.PTApi
                 dtsub = this.ptdb.GetDataTable(strsql);
             }
 
-            // Sub-modules are matched on the exact start name and case, unlike the module lookup
-            // above. A start name that differs only in case may return the module without its
-            // sub-modules.
-            strsql = "select a.*  from gtsubmodule  a, GTMODULE  b where a.moduleguid=b.moduleguid and  (b.STARTNAME='" + SafeSqlValue(UrlStr.ToString()) + "' or  b.STARTNAME='" + SafeSqlValue(UrlStr.ToString()) + "')";
+            // Sub-modules are matched on the start name, with or without a leading slash, in exact
+            // case, unlike the module lookup above. A start name that differs only in case may
+            // return the module without its sub-modules.
+            strsql = "select a.*  from gtsubmodule  a, GTMODULE  b where a.moduleguid=b.moduleguid and  (b.STARTNAME='" + SafeSqlValue(UrlStr.TrimStart('/')) + "' or  b.STARTNAME='" + SafeSqlValue(UrlStr.ToString()) + "')";
             DataTable submoduleDt = ptdb.GetDataTable(strsql);//获取子模块列表
 
             foreach (DataRow row in dtmodule.Rows)
@@ -767,7 +767,7 @@ namespace LorlaLio.PTApi
                 dtsub = this.ptdb.GetDataTable(strsql);
             }
 
-            strsql = "select a.*  from gtsubmodule  a, GTMODULE  b where a.moduleguid=b.moduleguid and  (b.STARTNAME='" + SafeSqlValue(UrlStr.ToString()) + "' or  b.STARTNAME='" + SafeSqlValue(UrlStr.ToString()) + "')";
+            strsql = "select a.*  from gtsubmodule  a, GTMODULE  b where a.moduleguid=b.moduleguid and  (b.STARTNAME='" + SafeSqlValue(UrlStr.TrimStart('/')) + "' or  b.STARTNAME='" + SafeSqlValue(UrlStr.ToString()) + "')";
             DataTable submoduleDt = ptdb.GetDataTable(strsql);//获取子模块列表
 
             foreach (DataRow row in dtmodule.Rows)
