@@ -139,6 +139,7 @@ namespace LorlaLio.PTApi
                       m_PTDB.ExecSql(InsertRole);
                   }
                     dtQueryResult = m_PTDB.GetDataTable(sqlstr);
+                    User = GetUserInfo(Login);
                 }
                 else
                 {
@@ -341,6 +342,7 @@ namespace LorlaLio.PTApi
                 else if (Convert.ToInt32(m_Sresult.Properties.Count) != 2)  //可用账户
                 {
                     ErrMsg = "此用户已禁用";
+                    m_Sresult = null;
                 }
             }
             catch (Exception m_e)  //验证过程中有任何失败将被截获
@@ -518,7 +520,6 @@ namespace LorlaLio.PTApi
         {
             try
             {
-                if (string.IsNullOrEmpty(UserInfo.ExpiredDateTime.ToString()))
                 {
                     string Islocked;
                     if (UserInfo.Islocked)
