@@ -68,6 +68,7 @@ namespace LorlaLio.PTApi
 					// is not disposed here.
 					MemoryStream stream=new MemoryStream();
 					stream.Write(ImageBytes,0,IcoByteIndex);
+					stream.Position=0;
 					ico=new Bitmap(stream);
 				}
 			}
