@@ -154,7 +154,9 @@ namespace LorlaLio.PTApi
         void m_Control_Disposed(object sender, EventArgs e)
         {
             //窗体卸载后卸载应用程序域。
-            System.AppDomain.Unload(AloneAppDomain);//参数值是为这应用程序域。
+            System.AppDomain dom = AloneAppDomain ?? System.AppDomain.CurrentDomain;
+            if (!dom.IsDefaultAppDomain())
+                System.AppDomain.Unload(dom);//参数值是为这应用程序域。
         }
     }
 
@@ -853,9 +855,11 @@ namespace LorlaLio.PTApi
 
             //本地进程数
             Process[] Process_s = Process.GetProcesses();
-            // Every process is visited here, including those whose MainWindowHandle is zero.
+            // Every other process is visited here, including those whose MainWindowHandle is zero.
             foreach (Process MProcess in Process_s)
             {
+                if (MProcess.Id == Process.GetCurrentProcess().Id)
+                    continue;
                 IntPtr nPtr = MProcess.MainWindowHandle;
                 m_Proess = MProcess;
 
