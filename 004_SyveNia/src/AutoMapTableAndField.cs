@@ -47,6 +47,8 @@ namespace SyveNia
             opPregress.Begin();
 
             BackgroundWorker bgwOp = new BackgroundWorker();
+            System.Exception opError = null;
+            bgwOp.RunWorkerCompleted += (s, args) => { opError = args.Error; };
             bgwOp.DoWork += new DoWorkEventHandler(bgwOp_DoWork);
             bgwOp.WorkerSupportsCancellation = true;
             bgwOp.RunWorkerAsync();
@@ -60,6 +62,8 @@ namespace SyveNia
             frmProgress.Close();
 
             opPregress.Stop();
+
+            if (opError != null) TeldeZa.MyMethod.ShowMessage(opError.Message);
         }
 
         private void bgwOp_DoWork(object sender, DoWorkEventArgs e)
