@@ -27,6 +27,8 @@ namespace SyveNia
 
         ProgressForm frmProgress = null;
 
+        private Exception opError = null;
+
 
         /// <summary>
         /// This overload stores none of its arguments, so an instance built with it has null
@@ -56,6 +58,7 @@ namespace SyveNia
 
             frmProgress.Show();
 
+            opError = null;
             BackgroundWorker bgwOp = new BackgroundWorker();
             bgwOp.DoWork += new DoWorkEventHandler(bgwOp_DoWork);
             bgwOp.WorkerSupportsCancellation = true;
@@ -68,11 +71,22 @@ namespace SyveNia
                 Application.DoEvents();
             }
             frmProgress.Close();
+            if (opError != null)
+            {
+                throw opError;
+            }
         }
 
         private void bgwOp_DoWork(object sender, DoWorkEventArgs e)
         {
-            OpAutoMatch();
+            try
+            {
+                OpAutoMatch();
+            }
+            catch (Exception ex)
+            {
+                opError = ex;
+            }
         }
 
         /// <summary>
@@ -97,6 +111,8 @@ namespace SyveNia
             // nothing is written to either database.
             dbAccessTargetDB.BeginTransaction();
             dbAccessSourceDB.BeginTransaction();
+            try
+            {
 
             // Checked once per run and passed to every field lookup, rather than queried again for
             // each table.
@@ -159,8 +175,12 @@ namespace SyveNia
                 }
             }
 
+            }
+            finally
+            {
             dbAccessTargetDB.RollBack();
             dbAccessSourceDB.RollBack();
+            }
         }
 
         /// <summary>
