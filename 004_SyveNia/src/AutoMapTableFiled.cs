@@ -22,6 +22,8 @@ namespace SyveNia
 
         private ETLWebInterface.TableMapping curTableMapping = null;
 
+        private Exception opError = null;
+
         public AutoMapTableFiled(ETLWebInterface.TableMapping curTableMapping, LorlaLio.DBAccess.DBAccess dbaSourceDB, LorlaLio.DBAccess.DBAccess dbaTargetDB)
         {
             this.dbaSourceDB = dbaSourceDB;
@@ -38,24 +40,37 @@ namespace SyveNia
             frmProgress = new ProgressForm("正在处理中……");
             frmProgress.TopMost = true;
             frmProgress.Show();
+            opError = null;
             BackgroundWorker bgwOp = new BackgroundWorker();
             bgwOp.DoWork += new DoWorkEventHandler(bgwOp_DoWork);
             bgwOp.WorkerSupportsCancellation = true;
             bgwOp.RunWorkerAsync();          
 
             // Polling IsBusy with DoEvents makes this call synchronous. An exception in DoWork
-            // ends the worker without being rethrown here.
+            // ends the worker and is rethrown here once the progress window closes.
             while (bgwOp.IsBusy)
             {
                 System.Windows.Forms.Application.DoEvents();
             }
 
             frmProgress.Close();
+
+            if (opError != null)
+            {
+                throw new Exception(opError.Message, opError);
+            }
         }
 
         void bgwOp_DoWork(object sender, DoWorkEventArgs e)
         {
-            AutoMatchOp();
+            try
+            {
+                AutoMatchOp();
+            }
+            catch (Exception ex)
+            {
+                opError = ex;
+            }
         }
 
         private void AutoMatchOp()
