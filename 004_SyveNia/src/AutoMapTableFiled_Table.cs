@@ -24,6 +24,7 @@ namespace SyveNia
 
         private DataTable dtSourceTableFiledList = new DataTable();
         private ProgressForm frmProgress = null;
+        private Exception exOp = null;
 
         public AutoMapTableFiled_Table(string strTaskID, string strDataTableID, LorlaLio.DBAccess.DBAccess dbaSourceDB, LorlaLio.DBAccess.DBAccess dbaTargetDB,
             DataTable dtETL_TaskTableFieldConfig, string SourceTableName, string TargetTableName)
@@ -39,6 +40,7 @@ namespace SyveNia
 
         public void BeginOp()
         {
+            exOp = null;
             frmProgress = new ProgressForm("正在处理中……");
             frmProgress.TopMost = true;
             frmProgress.Show();
@@ -55,11 +57,23 @@ namespace SyveNia
             }
 
             frmProgress.Close();
+
+            if (exOp != null)
+            {
+                throw new ApplicationException(exOp.Message, exOp);
+            }
         }
 
         void bgwOp_DoWork(object sender, DoWorkEventArgs e)
         {
-            AutoMatchOp();
+            try
+            {
+                AutoMatchOp();
+            }
+            catch (Exception ex)
+            {
+                exOp = ex;
+            }
         }
 
         private void AutoMatchOp()
@@ -71,11 +85,11 @@ namespace SyveNia
 
 
             //清除目标表已有的字段配置
-            string sqlCondition = "字段映射类型='HandMapping' and DataTableID='" + strDataTableID + "'";
+            string sqlCondition = "FiledMappingType=0 and DataTableID='" + strDataTableID + "'";
             DataRow[] drsTaskDataTableFilterConfig = dtETL_TaskTableFieldConfig.Select(sqlCondition);
             // The loop walks backwards over a snapshot array returned by Select, so deleting rows
-            // does not disturb the iteration. Only rows of this DataTableID with the HandMapping
-            // type are removed.
+            // does not disturb the iteration. Only rows of this DataTableID with mapping type 0
+            // are removed.
             for (int i = drsTaskDataTableFilterConfig.Length - 1; i >= 0; i--)
             {
                 // Rows that are already deleted are skipped, because calling Delete on them again
