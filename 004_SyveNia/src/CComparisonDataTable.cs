@@ -50,6 +50,9 @@ namespace SyveNia
             // Clone copies only the schema, so dtSoureData starts empty and ends up holding just
             // the rows that were not found in the source.
             curDataBlock.dtSoureData = curDataBlock.dtDataBlock.Clone();
+            var opRowCount = treadRunProgress.OpRowCount;
+            var opIgnoreCount = treadRunProgress.OPIgnoreCount;
+            var opDeleteCount = treadRunProgress.OpDeleteCount;
             //如果智能分页成功，则采用新流程
             if (SmartUpdate())
             {
@@ -57,8 +60,11 @@ namespace SyveNia
             else
             {
                 // The row-by-row path also runs when the batch path gives up partway. In that case
-                // rows from pages that were already processed are counted again, and may be
-                // imported again.
+                // rows and counts from pages that were already processed are discarded first.
+                curDataBlock.dtSoureData = curDataBlock.dtDataBlock.Clone();
+                treadRunProgress.OpRowCount = opRowCount;
+                treadRunProgress.OPIgnoreCount = opIgnoreCount;
+                treadRunProgress.OpDeleteCount = opDeleteCount;
                 NormalUpdate();
             }
 
@@ -310,6 +316,7 @@ namespace SyveNia
                     {
                         strSubCondition.Append(" and ");
                     }
+                    strSubCondition.Append("(");
                     strSouceFdName = curDataBlock.TargetSourceFieldMap[fieldInfo.FieldName.ToUpper()].ToString();
 
                     if (fieldInfo.TypeName.ToLower() == "datetime")
@@ -339,6 +346,11 @@ namespace SyveNia
                     strSubCondition.Append(" in( ");
                     strSubCondition.Append(curFixObjec.listFiledInStrList[k].ToString());
                     strSubCondition.Append(" ) ");
+                    if (curFixObjec.listFiledInHashList[k].Contains(""))
+                    {
+                        strSubCondition.Append(" or " + strSouceFdName + " is null ");
+                    }
+                    strSubCondition.Append(") ");
                 }
                 curFixObjec.strQueryCountSql += strSubCondition.ToString();
                 curFixObjec.strQuerySql += strSubCondition.ToString();
@@ -503,9 +515,9 @@ namespace SyveNia
                 }
                 strFieldV = curRow[fieldInfo.FieldName].ToString();
                 string strTyeName = fieldInfo.TypeName.ToLower();
-                // Only nchar, nvarchar and datetime values are quoted. Other types are put in
+                // Only nchar, nvarchar, string and datetime values are quoted. Other types are put in
                 // unquoted, so a non-numeric value in them breaks the filter expression.
-                if (strTyeName == "nchar" || strTyeName == "nvarchar" || strTyeName == "datetime")
+                if (strTyeName == "nchar" || strTyeName == "nvarchar" || strTyeName == "string" || strTyeName == "datetime")
                 {
                     strFillterCondition = strFillterCondition + fieldInfo.FieldName + "=";
 
