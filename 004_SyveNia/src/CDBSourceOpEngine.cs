@@ -26,10 +26,12 @@ namespace SyveNia
 		/// 缓存待写入数据的表定义信息（待写入数据的表）
 		/// </summary>
 		private Hashtable basSaveDataBlockList;
-		private int CurTableTotalRowCount = -1;
+		[ThreadStatic]
+		private static int CurTableTotalRowCount = -1;
 		private CGetTablePrimary sourceDBGetPrimary = null;
 		private CGetTablePrimary targetDBGetPrimary = null;
 		private CSqlOp opSql = null;
+		private readonly object updateThreadLock = new object();
 
 		public CDBSourceOpEngine(
 		CTaskRunInfoStruct curTaskStruct)
@@ -475,7 +477,7 @@ namespace SyveNia
 						DataTable dt = null;
 						try
 						{
-							dt = curTaskStruct.dbAccess_Target.GetDataTable(strRealSql, 0, 1);
+							dt = curTaskStruct.dbAccess_Source.GetDataTable(strRealSql, 0, 1);
 						}
 						catch(Exception ex)
 						{
@@ -1071,6 +1073,7 @@ namespace SyveNia
 				curTaskStruct.logInfo.WriteLog(ExecErrType.SqlExecuteError, curTableConfig.TaskSourceTableConfig.SourceTableName,
 				                               "执行SQL错误" + dataBlock.strSourceTableName + " 信息" + dbAccessSouce.ErrMsg);
 				curTableConfig.CurTableUpdateLogInfo.CurTableRunResult = TableRunResult.Faile;
+				dbAccessSouce.RollBack();
 				return;
 			}
 			if (dt.Columns.Contains("rownumber"))
@@ -1080,6 +1083,7 @@ namespace SyveNia
 
 			if (dt.Rows.Count == 0)
 			{//查询结束
+				dbAccessSouce.Commit();
 				return;
 			}
 			// Same as the main reader: copy the source rows before the field mappings change them.
@@ -1211,18 +1215,21 @@ namespace SyveNia
 			}
 			// Only the last write thread still counted runs the task events and closes the shared
 			// connections. Every other thread only decrements the count.
-			if (curTaskStruct.curRunState.UpdateThreadCount == 1)
+			lock (updateThreadLock)
 			{
-				RunTaskEvent();
-				curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
-				curTaskStruct.logInfo.SaveLogInfo(true);
-				curTaskStruct.dbAccess_Source.CloseConnection();
-				if (curTaskStruct.dbAccess_Target != null)
-					curTaskStruct.dbAccess_Target.CloseConnection();
-				GC.Collect();
-				GC.WaitForPendingFinalizers();
+				if (curTaskStruct.curRunState.UpdateThreadCount == 1)
+				{
+					RunTaskEvent();
+					curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
+					curTaskStruct.logInfo.SaveLogInfo(true);
+					curTaskStruct.dbAccess_Source.CloseConnection();
+					if (curTaskStruct.dbAccess_Target != null)
+						curTaskStruct.dbAccess_Target.CloseConnection();
+					GC.Collect();
+					GC.WaitForPendingFinalizers();
+				}
+				curTaskStruct.curRunState.SubtractUpdateThreadCount();
 			}
-			curTaskStruct.curRunState.SubtractUpdateThreadCount();			
 			curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.End;
 		}
 
@@ -1402,6 +1409,7 @@ namespace SyveNia
 				}
 				
 				curTaskStruct.curRunState.strTableAnalys = curIndex.ToString() + "/" + strTableCount;
+				istableexit = false;
 				//判定表配置是否有运行支持
 				if (JugeTableEnOP(curTaskStruct.dbAccess_Target, curTableConfig, ref istableexit) == false)
 				{
