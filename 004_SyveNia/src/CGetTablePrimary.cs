@@ -199,7 +199,7 @@ namespace SyveNia
             // The table name is upper-cased and trimmed to match how Oracle stores unquoted names
             // in the dictionary view; embedded quotes are doubled.
             commandText += TableName.ToUpper().Trim().Replace("'", "''");
-            commandText += "'";
+            commandText += "')";
             DataTable FieldInfo = opDB.GetDataTable(commandText, false);
             // When Oracle reports no key constraint, the mapping table is tried as a fallback, but
             // only until it has failed once for this instance.
