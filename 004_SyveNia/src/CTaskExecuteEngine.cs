@@ -70,10 +70,10 @@ namespace SyveNia
             TaskSaveAndLoad tskSave;
             tskSave = new TaskSaveAndLoad(curTaskStruct.dbAccess_ETL.curDBKind, curTaskStruct.dbAccess_ETL.ConnStr);
             curTaskStruct.TaskConfigStructInfo = tskSave.GetTaskConfigInfo(this.curTaskStruct.strTaskID, ref strErrMsg);
-            // Failure to load settings leaves taskRunMoments at ExstractTaskConfig rather than
-            // TaskRunError.
+            // Failure to load settings sets taskRunMoments to TaskRunError.
             if (curTaskStruct.TaskConfigStructInfo == null)
             {
+                curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.TaskRunError;
                 this.curTaskStruct.logInfo.WriteLog(ExecErrType.PrepareError, "提取任务参数错误:" + strErrMsg);
                 return;
             }
@@ -160,16 +160,16 @@ namespace SyveNia
             // Exceptions are suppressed on this temporary connection, so query failures come back
             // as false and the task is treated as not needing to run.
             dbTempAccess.NeedThrowException = false;
-            string strSql = "SELECT " + TaskConfigTableField.TaskEnRun +
+            string strSql = "SELECT *" +
                  " FROM " + ETLTableName.Tab_TskBiTaskConfig + " WHERE " +
-                 TaskConfigTableField.TaskID + "=" + curTaskStruct.strTaskID;
+                 TaskConfigTableField.TaskID + "='" + curTaskStruct.strTaskID + "'";
             DataTable dtTemp = new DataTable();
             if (!dbTempAccess.GetDataTable(strSql, ref dtTemp)) return false;
             if (dtTemp == null || dtTemp.Rows.Count == 0) return false;
             // The enable flag is compared as text against the integer value of
             // TaskEnStartFlag.Enable, so a stored value with padding or a different numeric format
             // counts as disabled and the task is skipped.
-            if (dtTemp.Rows[0][0].ToString() != ((int)TaskEnStartFlag.Enable).ToString()) return false;
+            if (dtTemp.Rows[0][TaskConfigTableField.TaskEnRun.ToString()].ToString() != ((int)TaskEnStartFlag.Enable).ToString()) return false;
 
             TaskSaveAndLoad tsk = new TaskSaveAndLoad();
             RunCycleConfig runCycleConfig = new RunCycleConfig();
@@ -191,7 +191,7 @@ namespace SyveNia
         {
             string sql = "SELECT " + OprLogTableField.TaskEndTime + " FROM  "
                 + ETLTableName.Tab_SysOprLog + " WHERE "
-                + OprLogTableField.TaskID + "=" + curTaskStruct.strTaskID+
+                + OprLogTableField.TaskID + "='" + curTaskStruct.strTaskID + "'" +
                 " ORDER BY "+OprLogTableField.TaskEndTime+" DESC";
             DataTable dttemp = new DataTable();
             // Only the first row is fetched; with the ORDER BY on end time descending this is the
