@@ -66,6 +66,7 @@ namespace SyveNia
                 curTaskStruct.logInfo.WriteLog(ExecErrType.InfoTip, "没有需要筛选删除的数据！");
                 curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
                 curTaskStruct.logInfo.SaveLogInfo(true);
+                curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.End;
                 return;
             }
             // ReadThreadCount is set before any reader starts. Update threads exit once the queue

@@ -34,8 +34,9 @@ namespace SyveNia
             if (TaskConfigStructInfo == null) return true;
             foreach (TableMapping cm in TaskConfigStructInfo.TaskTableMappingConfig.TableMappingList)
             {
-                // Disabled tables are checked too, so a disabled table whose state never reaches
-                // OpComplete keeps this returning false.
+                // Disabled tables are skipped, as they are never claimed and never reach
+                // OpComplete.
+                if (!cm.Enable) continue;
                 if (cm.TaskThreadState != ThreadOpState.OpComplete) return false;
             }
 
