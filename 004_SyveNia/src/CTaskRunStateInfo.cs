@@ -45,16 +45,19 @@ namespace SyveNia
         /// </summary>
         public int OpRowCount
         {
-            // Totals are summed on every read across all threads; the list is read without the
-            // lock, so a thread added meanwhile can make the enumeration throw.
+            // Totals are summed on every read across all threads; the list is read under the
+            // lock, so a thread registering meanwhile waits until the sum is done.
             get
             {
                 int result = 0;
-                foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                lock (this)
                 {
-                    // Each thread's int counter is summed into an int, so very large totals can
-                    // overflow and wrap negative.
-                    result += ctr.OpRowCount;
+                    foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                    {
+                        // Each thread's int counter is summed into an int, so very large totals can
+                        // overflow and wrap negative.
+                        result += ctr.OpRowCount;
+                    }
                 }
 
                 return result;
@@ -69,9 +72,12 @@ namespace SyveNia
             get
             {
                 int result = 0;
-                foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                lock (this)
                 {
-                    result += ctr.OpSucCount;
+                    foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                    {
+                        result += ctr.OpSucCount;
+                    }
                 }
 
                 return result;
@@ -86,9 +92,12 @@ namespace SyveNia
             get
             {
                 int result = 0;
-                foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                lock (this)
                 {
-                    result += ctr.OpInsertCount;
+                    foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                    {
+                        result += ctr.OpInsertCount;
+                    }
                 }
 
                 return result;
@@ -104,9 +113,12 @@ namespace SyveNia
             get
             {
                 int result = 0;
-                foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                lock (this)
                 {
-                    result += ctr.OpUpdateCount;
+                    foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                    {
+                        result += ctr.OpUpdateCount;
+                    }
                 }
 
                 return result;
@@ -121,9 +133,12 @@ namespace SyveNia
             get
             {
                 int result = 0;
-                foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                lock (this)
                 {
-                    result += ctr.OpDeleteCount;
+                    foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                    {
+                        result += ctr.OpDeleteCount;
+                    }
                 }
 
                 return result;
@@ -138,9 +153,12 @@ namespace SyveNia
             get
             {
                 int result = 0;
-                foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                lock (this)
                 {
-                    result += ctr.OPIgnoreCount;
+                    foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                    {
+                        result += ctr.OPIgnoreCount;
+                    }
                 }
 
                 return result;
@@ -153,9 +171,12 @@ namespace SyveNia
             get
             {
                 int result = 0;
-                foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                lock (this)
                 {
-                    result += ctr.OpErrCount;
+                    foreach (TreadRunProgress ctr in this.treadRunPreogressList)
+                    {
+                        result += ctr.OpErrCount;
+                    }
                 }
 
                 return result;
