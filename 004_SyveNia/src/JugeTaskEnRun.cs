@@ -38,20 +38,18 @@ namespace SyveNia
             switch (TaskRunCycleConfig.taskRunCycle)
             {
                 case RunCycle.Loop:
-                    // Loop and Yearly build the same string, joining the current year and the
-                    // begin time. The hh format is 12-hour, so an afternoon begin time such as
-                    // 15:00 becomes 03:00.
-                    strJinTime = DateTime.Now.Year.ToString() + "-" + dtbegin.ToString("hh:mm:ss");
+                    // Loop starts at the begin time itself; its interval is checked below.
+                    strJinTime = dtbegin.ToString("yyyy-MM-dd HH:mm:ss");
                     break;
                 case RunCycle.EveryDay:
-                    strJinTime = DateTime.Now.ToString("yyyy-MM-dd") + " " + dtbegin.ToString("hh:mm:ss");
+                    strJinTime = DateTime.Now.ToString("yyyy-MM-dd") + " " + dtbegin.ToString("HH:mm:ss");
                     break;
                 case RunCycle.Monthly:
-                    // Monthly prefixes the current day of the month rather than a year.
-                    strJinTime = DateTime.Now.ToString("dd") + "-" + dtbegin.ToString("hh:mm:ss");
+                    // Monthly prefixes the current date, including the day of the month.
+                    strJinTime = DateTime.Now.ToString("yyyy-MM-dd") + " " + dtbegin.ToString("HH:mm:ss");
                     break;
                 case RunCycle.Yearly:
-                    strJinTime = DateTime.Now.Year.ToString() + "-" + dtbegin.ToString("hh:mm:ss");
+                    strJinTime = DateTime.Now.Year.ToString() + "-" + dtbegin.ToString("MM-dd HH:mm:ss");
                     break;
             }
             // DateTime.Parse throws if the built string is not a readable date, and also on an
