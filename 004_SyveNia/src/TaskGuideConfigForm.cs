@@ -373,6 +373,7 @@ namespace SyveNia
         private void bgwInitDataTable_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             frmProgress.Close();
+            if (e.Error != null && string.IsNullOrEmpty(strErrMsg)) strErrMsg = e.Error.Message;
             // Controls are bound only when loading succeeded. On error they keep the designer's
             // null TaskConfigStructInfo.
             if (string.IsNullOrEmpty(strErrMsg) )
@@ -393,6 +394,7 @@ namespace SyveNia
         private void bgwUpdateDataTable_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             frmProgress.Close();
+            if (e.Error != null && string.IsNullOrEmpty(strErrMsg)) strErrMsg = e.Error.Message;
         }
 
         private void Save()
