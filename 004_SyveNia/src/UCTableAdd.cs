@@ -28,9 +28,20 @@ namespace SyveNia
         {
             get
             {
-                // Only the database tab is read here, so tables ticked on the dictionary tab are
-                // not returned; ucTableDB is null until Init runs.
-                return this.ucTableDB.GetTableNames();
+                // Tables ticked on the database tab and, when present, the dictionary tab are
+                // returned together; ucTableDB is null until Init runs.
+                List<string> tables = new List<string>(this.ucTableDB.GetTableNames());
+                if (this.ucTableDic != null)
+                {
+                    foreach (string name in this.ucTableDic.GetTableNames())
+                    {
+                        if (!tables.Exists(t => t.Split('[')[0] == name.Split('[')[0]))
+                        {
+                            tables.Add(name);
+                        }
+                    }
+                }
+                return tables;
             }
         }
 
