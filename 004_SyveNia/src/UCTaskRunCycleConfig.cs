@@ -285,13 +285,15 @@ namespace SyveNia {
 
         /// <summary>
         /// Restores the run button after a run ends. Auto run is re-enabled only outside the
-        /// limited edition.
+        /// limited edition, and never for an Elasticsearch target.
         /// </summary>
         void ucTaskRunState_OnTaskRunOver(object sender, EventArgs e) {
             btnAtonceRun.ImageIndex = 0;
             btnAtonceRun.Text = "立即运行";
             if (!MainForm.FunctionLimited)
                 radAutoRun.Enabled = true;
+            if (TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.MSElasticsearch)
+                radAutoRun.Enabled = false;
             radAutoRun.ImageIndex = 0;
             btnAtonceRun.Enabled = true;
         }
