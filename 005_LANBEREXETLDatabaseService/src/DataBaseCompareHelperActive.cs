@@ -107,17 +107,18 @@ namespace LANBEREX.ETLDatabaseService
             //获得源数据库中的表 以及字段
             DataTable dtSourTable = DataBaseSystemHelper.GetFilterTable(sourDBA, tableNames);
             DataTable dtSourField = DataBaseSystemHelper.GetFilterField(sourDBA, tables);
-            DataTable dtDestTable = DataBaseSystemHelper.GetFilterTable(destDBA, tableNames);
-            DataTable dtDestField = DataBaseSystemHelper.GetFilterField(destDBA, tables);
+            List<string> destTables = tables.ConvertAll(t => prefix + t + suffix);
+            DataTable dtDestTable = DataBaseSystemHelper.GetFilterTable(destDBA, DataBasesCommon.GetTableName(destTables));
+            DataTable dtDestField = DataBaseSystemHelper.GetFilterField(destDBA, destTables);
             foreach (DataRow dr in dtSourTable.Rows)
             {
                 if ((dtDestTable.Select("TABLENAME='" + prefix + dr["TABLENAME"] + suffix + "'")).Length > 0)
                 {
                     bool fieldmatch = true;
-                    DataRow[] drsource =  dtSourField.Select("TABLENAME='" + prefix + dr["TABLENAME"] + suffix + "'");
+                    DataRow[] drsource =  dtSourField.Select("TABLENAME='" + dr["TABLENAME"] + "'");
                     foreach (DataRow drfield in drsource)
                     {
-                        DataRow[] drdest=  dtDestField.Select("TABLENAME = '"+dr["TABLENAME"]+"'  and name ='"+drfield["name"]+"'");
+                        DataRow[] drdest=  dtDestField.Select("TABLENAME = '"+ prefix + dr["TABLENAME"] + suffix +"'  and name ='"+drfield["name"]+"'");
                         if (drdest.Length ==0)
                         {
                             //字段名不匹配
@@ -128,8 +129,8 @@ namespace LANBEREX.ETLDatabaseService
                     DataRow drDataDatabase = datatableSour.NewRow();
                     drDataDatabase["SOURCETABLENAME"] = dr["TABLENAME"].ToString();
                     drDataDatabase["SOURCETABLETITLE"] = dr["TABLEMC"].ToString();
-                    drDataDatabase["TARGETTABLENAME"] =dtDestTable.Select("TABLENAME='" + dr["TABLENAME"] + "'")[0]["TABLENAME"].ToString();
-                    drDataDatabase["TARGETTABLETITLE"] = dtDestTable.Select("TABLENAME='" + dr["TABLENAME"] + "'")[0]["TABLEMC"].ToString();
+                    drDataDatabase["TARGETTABLENAME"] =dtDestTable.Select("TABLENAME='" + prefix + dr["TABLENAME"] + suffix + "'")[0]["TABLENAME"].ToString();
+                    drDataDatabase["TARGETTABLETITLE"] = dtDestTable.Select("TABLENAME='" + prefix + dr["TABLENAME"] + suffix + "'")[0]["TABLEMC"].ToString();
 
                     if (fieldmatch)
                     {
