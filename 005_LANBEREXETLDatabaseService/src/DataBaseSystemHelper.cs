@@ -129,7 +129,7 @@ namespace LANBEREX.ETLDatabaseService
                 case LorlaLio.DBAccess.DBKind.Oracle:
                 case LorlaLio.DBAccess.DBKind.OracleDisUserClient:
                 case LorlaLio.DBAccess.DBKind.Dameng:
-                    sql = @"SELECT TABLE_NAME, COMMENTS
+                    sql = @"SELECT TABLE_NAME TABLENAME, COMMENTS TABLEMC
                                       FROM USER_TAB_COMMENTS
                                      WHERE SUBSTR(TABLE_NAME, 0, 1) = '" + (Firstletter ?? string.Empty).Replace("'", "''") + @"'
                                      ORDER BY TABLE_NAME";
@@ -244,11 +244,14 @@ namespace LANBEREX.ETLDatabaseService
                             DataTable TABLE = cnn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, tmpstr.ToUpper(), null });
                             TABLE.Columns["TABLE_NAME"].ColumnName = "TABLENAME";
                             TABLE.Columns["COLUMN_NAME"].ColumnName = "NAME";
-                            FIELD = TABLE.Clone();
                             TABLE.Columns["COLUMN_DEFAULT"].ColumnName = "MC";
-                            if (TABLE.Select("TABLENAME='" + tmpstr + "'").Length > 0)
+                            if (FIELD.Columns.Count == 0)
                             {
-                                FIELD.Rows.Add(TABLE.Select("TABLENAME='" + tmpstr + "'")[0].ItemArray);
+                                FIELD = TABLE.Clone();
+                            }
+                            foreach (DataRow frow in TABLE.Select("TABLENAME='" + tmpstr + "'"))
+                            {
+                                FIELD.Rows.Add(frow.ItemArray);
                             }                            
                         }
                         cnn.Close();
@@ -352,12 +355,11 @@ namespace LANBEREX.ETLDatabaseService
                         sql.Append("tablespace USERS \r\n");
                         sql.Append("pctfree 10 \r\n");
                         sql.Append(" initrans 1 \r\n");                        
-                        sql.Append(" maxtrans 255; \r\n");                        
+                        sql.Append(" maxtrans 255 \r\n");                        
                         break;
                     }
             }
-            m_DBAccess.ExecSql(sql.ToString());
-            return true;
+            return m_DBAccess.ExecSql(sql.ToString());
         }
 
         /// <summary>
@@ -393,13 +395,13 @@ namespace LANBEREX.ETLDatabaseService
                         m_DBAccess.GetDataTable(sql, ref dt);
                         foreach (DataRow row in dt.Select("par='0'"))
                         {
-                            tableorder.Add(row["table_name"].ToString(), 1);
+                            SetTableOrder(tableorder, row["table_name"].ToString(), 1);
                             foreach (DataRow id in dt.Select("par='" + row["table_name"].ToString() + "'"))
                             {
-                                tableorder.Add(id["table_name"].ToString(),2);
+                                SetTableOrder(tableorder, id["table_name"].ToString(), 2);
                                 foreach (DataRow zd in dt.Select("par='" + id["table_name"].ToString() + "'"))
                                 {
-                                    tableorder.Add(zd["table_name"].ToString(), 3);
+                                    SetTableOrder(tableorder, zd["table_name"].ToString(), 3);
                                 }
                             }
                         }
@@ -412,6 +414,15 @@ namespace LANBEREX.ETLDatabaseService
                 #endregion
             }            
             return tableorder;
+        }
+
+        internal static void SetTableOrder(Dictionary<string, int> tableorder, string tablename, int order)
+        {
+            int current;
+            if (!tableorder.TryGetValue(tablename, out current) || current < order)
+            {
+                tableorder[tablename] = order;
+            }
         }
     }
 }
