@@ -143,7 +143,7 @@ namespace LANBEREX.ETLDatabaseService
                 case DBKind.Oracle:
                 case DBKind.OracleDisUserClient:
                 case DBKind.Dameng:
-                    sql = @"SELECT TABLE_NAME, COMMENTS
+                    sql = @"SELECT TABLE_NAME TABLENAME, COMMENTS TABLEMC
                                       FROM USER_TAB_COMMENTS
                                      WHERE SUBSTR(TABLE_NAME, 0, 1) = '" + EscapeSql(Firstletter) + @"'
                                      ORDER BY TABLE_NAME";
@@ -239,11 +239,12 @@ namespace LANBEREX.ETLDatabaseService
                             DataTable currentDt = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, tablename.ToUpper(), null });
                             currentDt.Columns["TABLE_NAME"].ColumnName = "TABLENAME";
                             currentDt.Columns["COLUMN_NAME"].ColumnName = "NAME";
-                            resultDt = currentDt.Clone();
                             currentDt.Columns["COLUMN_DEFAULT"].ColumnName = "MC";
-                            if (currentDt.Select("TABLENAME='" + tablename + "'").Length > 0)
+                            if (resultDt.Columns.Count == 0)
+                                resultDt = currentDt.Clone();
+                            foreach (DataRow row in currentDt.Select("TABLENAME='" + tablename + "'"))
                             {
-                                resultDt.Rows.Add(currentDt.Select("TABLENAME='" + tablename + "'")[0].ItemArray);
+                                resultDt.Rows.Add(row.ItemArray);
                             }
                         }
                         conn.Close();
@@ -353,7 +354,7 @@ namespace LANBEREX.ETLDatabaseService
                             }
                             else
                             {
-                                newDr["LENGTH"] = string.IsNullOrEmpty(dr["DATA_LENGTH"].ToString()) ? "255" : dr["DATA_LENGTH"].ToString();
+                                newDr["LENGTH"] = string.IsNullOrEmpty(dr["DATA_LENGTH"].ToString()) ? (string.IsNullOrEmpty(newDr["LENGTH"].ToString()) ? "255" : newDr["LENGTH"].ToString()) : dr["DATA_LENGTH"].ToString();
                             }
                             break;
                     }
@@ -519,11 +520,10 @@ namespace LANBEREX.ETLDatabaseService
                     sql.Append("tablespace USERS \r\n");
                     sql.Append("pctfree 10 \r\n");
                     sql.Append(" initrans 1 \r\n");
-                    sql.Append(" maxtrans 255; \r\n");
+                    sql.Append(" maxtrans 255 \r\n");
                     break;
             }
-            sourDBAccess.ExecSql(sql.ToString());
-            return true;
+            return sourDBAccess.ExecSql(sql.ToString());
         }
 
         /// <summary>
@@ -554,13 +554,13 @@ namespace LANBEREX.ETLDatabaseService
                     fromAccess.GetDataTable(sql, ref dt);
                     foreach (DataRow dr1 in dt.Select("par='0'"))
                     {
-                        dic.Add(dr1["table_name"].ToString(), 1);
+                        DataBaseSystemHelper.SetTableOrder(dic, dr1["table_name"].ToString(), 1);
                         foreach (DataRow dr2 in dt.Select("par='" + dr1["table_name"].ToString() + "'"))
                         {
-                            dic.Add(dr2["table_name"].ToString(), 2);
+                            DataBaseSystemHelper.SetTableOrder(dic, dr2["table_name"].ToString(), 2);
                             foreach (DataRow dr3 in dt.Select("par='" + dr2["table_name"].ToString() + "'"))
                             {
-                                dic.Add(dr3["table_name"].ToString(), 3);
+                                DataBaseSystemHelper.SetTableOrder(dic, dr3["table_name"].ToString(), 3);
                             }
                         }
                     }
