@@ -175,17 +175,19 @@ namespace LANBEREX.ETLDatabaseService
             {
                 case DBKind.Access:
                 case DBKind.OLEDB:
-                    OleDbConnection conn = new OleDbConnection(dbaccess.ConnStr);
-                    conn.Open();
-                    // "where 1=2" returns no rows. The fill only loads the schema, and AddWithKey
-                    // makes it load the key columns into Table.PrimaryKey.
-                    OleDbDataAdapter dbAdapter = new OleDbDataAdapter("select * from " + tablename + " where 1=2", conn);
-                    dbAdapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
-                    DataTable Table = new DataTable();
-                    dbAdapter.Fill(Table);
-                    foreach (DataColumn c in Table.PrimaryKey)
+                    using (OleDbConnection conn = new OleDbConnection(dbaccess.ConnStr))
                     {
-                        primaryKey.Add(c.ColumnName);
+                        conn.Open();
+                        // "where 1=2" returns no rows. The fill only loads the schema, and AddWithKey
+                        // makes it load the key columns into Table.PrimaryKey.
+                        OleDbDataAdapter dbAdapter = new OleDbDataAdapter("select * from " + tablename + " where 1=2", conn);
+                        dbAdapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
+                        DataTable Table = new DataTable();
+                        dbAdapter.Fill(Table);
+                        foreach (DataColumn c in Table.PrimaryKey)
+                        {
+                            primaryKey.Add(c.ColumnName);
+                        }
                     }
                     break;
                 case DBKind.SQLServer:
@@ -448,7 +450,15 @@ namespace LANBEREX.ETLDatabaseService
             switch (typename.ToLower())
             {
                 case "decimal":
+                case "double":
+                case "single":
                     name = "FLOAT";
+                    break;
+                case "int16":
+                case "int32":
+                case "int64":
+                case "boolean":
+                    name = "INT";
                     break;
                 case "datetime":
                     name = "DATE";
@@ -583,13 +593,13 @@ namespace LANBEREX.ETLDatabaseService
                             }
                             else
                                 dr1["DATA_TYPE"] = AnyConvertStandard(m_DBKind, dr["DATA_TYPE"].ToString());
-                            // DATA_LENGTH is always empty for SQLite, so this step overwrites any
-                            // length parsed above with "255".
-                            if (dr["DATA_LENGTH"].ToString() == "0")
+                            // DATA_LENGTH is always empty for SQLite, so a column with no length
+                            // parsed above gets "255".
+                            if (dr1["LENGTH"] == DBNull.Value && dr["DATA_LENGTH"].ToString() == "0")
                             {
                                 dr1["LENGTH"] = "255";
                             }
-                            else
+                            else if (dr1["LENGTH"] == DBNull.Value)
                                 dr1["LENGTH"] = string.IsNullOrEmpty(dr["DATA_LENGTH"].ToString()) ? "255" : dr["DATA_LENGTH"].ToString();
                             break;
                     }
@@ -671,11 +681,13 @@ namespace LANBEREX.ETLDatabaseService
                     break;
                 case DBKind.Access:
                 case DBKind.OLEDB:
-                    OleDbConnection conn = new OleDbConnection(m_DBAccess.ConnStr);
-                    conn.Open();
-                    // The restriction array follows the OLE DB order catalog, schema, table,
-                    // column, so only the named table's columns are returned.
-                    dtTableField = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, tablename, null });
+                    using (OleDbConnection conn = new OleDbConnection(m_DBAccess.ConnStr))
+                    {
+                        conn.Open();
+                        // The restriction array follows the OLE DB order catalog, schema, table,
+                        // column, so only the named table's columns are returned.
+                        dtTableField = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, tablename, null });
+                    }
                     // The columns are renamed to the names GetField reads for every kind.
                     dtTableField.Columns["IS_NULLABLE"].ColumnName = "NULLABLE";
                     dtTableField.Columns["character_MAXIMUM_LENGTH"].ColumnName = "DATA_LENGTH";
