@@ -40,11 +40,11 @@ namespace LANBEREX.ETLDatabaseService
                 if (File.Exists(dicPath + "\\updatelog.xml"))
                 {
                     ds.ReadXml(dicPath + "\\updatelog.xml");
-                    dtUpdateLog = ds.Tables["DTUPDATELOG"];
+                    dtUpdateLog = ds.Tables["DTUPDATELOG"] ?? new DataTable();
                 }
-                else
+                if (dtUpdateLog.Columns.Count == 0)
                 {
-                    // When no log file exists yet, an empty table with RQ and SCN columns is used,
+                    // When no log file exists yet or it holds no rows, an empty table with RQ and SCN columns is used,
                     // so every change counts as new.
                     dtUpdateLog.TableName = "DTUPDATELOG";
                     ds.Tables.Add(dtUpdateLog);
@@ -204,9 +204,9 @@ namespace LANBEREX.ETLDatabaseService
                 if (File.Exists(dicPath + "\\updatelog.xml"))
                 {
                     ds.ReadXml(dicPath + "\\updatelog.xml");
-                    dtUpdateLog = ds.Tables["DTUPDATELOG"];
+                    dtUpdateLog = ds.Tables["DTUPDATELOG"] ?? new DataTable();
                 }
-                else
+                if (dtUpdateLog.Columns.Count == 0)
                 {
                     // The fallback schema also has TABLENAME, which matches the columns
                     // WriteFinishLog creates.
@@ -224,8 +224,8 @@ namespace LANBEREX.ETLDatabaseService
 
                 //{视图查询所有的以前操作}
                 //7 获取结果数据
-                string strSql = "select scn, table_name, to_char(timestamp,'yyyyMMdd') rq, operation, SQL_UNDO\r\n" +
-                              "                              from GV$LOGMNR_CONTENTS  where  SEG_OWNER='" + EscapeSqlLiteral(DataBaseUser) + "'" + " AND SQL_UNDO IS NOT NULL  and rownum>=" + i + " and rownum <" + b + "  order by timestamp asc";
+                string strSql = "select scn, table_name, rq, operation, SQL_UNDO from (select t.*, rownum rn from (select scn, table_name, to_char(timestamp,'yyyyMMdd') rq, operation, SQL_UNDO\r\n" +
+                              "                              from GV$LOGMNR_CONTENTS  where  SEG_OWNER='" + EscapeSqlLiteral(DataBaseUser) + "'" + " AND SQL_UNDO IS NOT NULL  order by timestamp asc) t where rownum <" + b + ") where rn>=" + i;
 
                 DataTable dt = m_DBAccess.GetDataTable(strSql);
                 //8  去重
@@ -269,9 +269,9 @@ namespace LANBEREX.ETLDatabaseService
                 if (File.Exists(dicPath + "\\updatelog.xml"))
                 {
                     ds.ReadXml(dicPath + "\\updatelog.xml");
-                    dtUpdateLog = ds.Tables["DTUPDATELOG"];
+                    dtUpdateLog = ds.Tables["DTUPDATELOG"] ?? new DataTable();
                 }
-                else
+                if (dtUpdateLog.Columns.Count == 0)
                 {
                     dtUpdateLog.TableName = "DTUPDATELOG";
                     ds.Tables.Add(dtUpdateLog);
@@ -280,15 +280,15 @@ namespace LANBEREX.ETLDatabaseService
                     dtUpdateLog.Columns.Add("SCN", typeof(string));
                 }
                 // Unlike the single-table overload, these bounds are not scaled and the upper
-                // bound is inclusive. For example, beginIndex 5 with length 10 asks for rownum 5
+                // bound is inclusive. For example, beginIndex 5 with length 10 asks for rows 6
                 // through 15.
                 int i = beginIndex;
                 int b = beginIndex + length;
 
                 //{视图查询所有的以前操作}
                 //7 获取结果数据
-                string strSql = "select scn, table_name, to_char(timestamp,'yyyyMMdd') rq, operation, SQL_UNDO\r\n" +
-                              "                              from GV$LOGMNR_CONTENTS  where   " + DataBasesCommon.GetTableName(tableNames) + " and SEG_OWNER='" + EscapeSqlLiteral(DataBaseUser) + "'" + " AND SQL_UNDO IS NOT NULL  and rownum>=" + i + " and rownum <=" + b + "  order by timestamp asc";
+                string strSql = "select scn, table_name, rq, operation, SQL_UNDO from (select t.*, rownum rn from (select scn, table_name, to_char(timestamp,'yyyyMMdd') rq, operation, SQL_UNDO\r\n" +
+                              "                              from GV$LOGMNR_CONTENTS  where   " + DataBasesCommon.GetTableName(tableNames) + " and SEG_OWNER='" + EscapeSqlLiteral(DataBaseUser) + "'" + " AND SQL_UNDO IS NOT NULL  order by timestamp asc) t where rownum <=" + b + ") where rn>" + i;
 
                 DataTable dt = m_DBAccess.GetDataTable(strSql);
                 //8  去重
@@ -368,9 +368,9 @@ namespace LANBEREX.ETLDatabaseService
                 if (File.Exists(dicPath + "\\updatelog.xml"))
                 {
                     ds.ReadXml(dicPath + "\\updatelog.xml");
-                    dtUpdateLog = ds.Tables["DTUPDATELOG"];
+                    dtUpdateLog = ds.Tables["DTUPDATELOG"] ?? new DataTable();
                 }
-                else
+                if (dtUpdateLog.Columns.Count == 0)
                 {
                     dtUpdateLog.TableName = "DTUPDATELOG";
                     ds.Tables.Add(dtUpdateLog);
@@ -381,13 +381,14 @@ namespace LANBEREX.ETLDatabaseService
                 //2.2 修改更新日志
                 foreach (DataRow dr in dtLog.Rows)
                 {
-                    // The rows in dtLog must carry SCN, RQ and table_name columns. A missing
+                    // The rows in dtLog must carry an SCN column. RQ defaults to today when absent,
+                    // and the table name is read from table_name or TABLENAME. A missing SCN
                     // column throws, and the catch below then discards the whole write, so no
                     // partial file is saved.
                     DataRow dtLogRow = dtUpdateLog.NewRow();
                     dtLogRow["SCN"] = dr["SCN"].ToString();
-                    dtLogRow["RQ"] = dr["RQ"].ToString();
-                    dtLogRow["TABLENAME"] = dr["table_name"].ToString();
+                    dtLogRow["RQ"] = dtLog.Columns.Contains("RQ") ? dr["RQ"].ToString() : DateTime.Now.ToString("yyyyMMdd");
+                    dtLogRow["TABLENAME"] = dtLog.Columns.Contains("table_name") ? dr["table_name"].ToString() : dr["TABLENAME"].ToString();
                     dtUpdateLog.Rows.Add(dtLogRow);
                 }
                 // The whole data set is written back, holding both the old entries and the newly
