@@ -226,6 +226,25 @@ namespace LANBEREX.ETLDatabaseService
             }
         }
 
+        private void GetUncheckedTables(TreeNode selTN, List<string> LData)
+        {
+            foreach (TreeNode node in selTN.Nodes)
+            {
+                if (node.Tag.ToString() == "1")
+                {
+                    if (!node.Checked)
+                    {
+                        LData.Add(node.Name);
+                        LData.Add(node.Text);
+                    }
+                }
+                else if (node.Tag.ToString() == "0")
+                {
+                    GetUncheckedTables(node, LData);
+                }
+            }
+        }
+
         private void tooltxt_TextChanged(object sender, EventArgs e)
         {
             try
@@ -233,7 +252,12 @@ namespace LANBEREX.ETLDatabaseService
                 // The current ticks are merged into the remembered set before the tree is cleared,
                 // so tables ticked in the previous view stay ticked after the search rebuilds the
                 // tree.
-                TableCollectNames = TableCollectNames.Union(GetTableNames()).ToList();
+                List<string> uncheckedNames = new List<string>();
+                foreach (TreeNode node in tv_table.Nodes)
+                {
+                    GetUncheckedTables(node, uncheckedNames);
+                }
+                TableCollectNames = TableCollectNames.Where(n => !uncheckedNames.Contains(n, StringComparer.OrdinalIgnoreCase)).Union(GetTableNames(), StringComparer.OrdinalIgnoreCase).ToList();
                 tv_table.Nodes.Clear();
                 TreeNode rootNode = new TreeNode();
                 rootNode.Text = RootName;
@@ -248,15 +272,22 @@ namespace LANBEREX.ETLDatabaseService
                 foreach (DataRow row in array)
                 {
                     TreeNode tableNode = new TreeNode();
-                    tableNode.Text = row["TABLENAME"].ToString() + "[" + row["TABLEMC"].ToString() + "]";
+                    if (string.IsNullOrEmpty(row["TABLEMC"].ToString()))
+                    {
+                        tableNode.Text = row["TABLENAME"].ToString();
+                    }
+                    else
+                    {
+                        tableNode.Text = row["TABLENAME"].ToString() + "[" + row["TABLEMC"].ToString() + "]";
+                    }
                     tableNode.ToolTipText = row["TABLEMC"].ToString();
                     tableNode.Tag = "1";
                     tableNode.ImageIndex = 1;
                     tableNode.SelectedImageIndex = 1;
                     tableNode.Name = row["TABLENAME"].ToString();
-                    // This matches on the display text, the same form that GetTableNames returns.
-                    // The ordinal-ignore-case name match used in InitTreeData is not used here.
-                    if (TableCollectNames.Contains(tableNode.Text))
+                    // This matches the display text that GetTableNames returns, or the bare table
+                    // name that InitTreeData takes, ignoring case as InitTreeData does.
+                    if (TableCollectNames.Contains(tableNode.Name, StringComparer.OrdinalIgnoreCase) || TableCollectNames.Contains(tableNode.Text, StringComparer.OrdinalIgnoreCase))
                     {
                         tableNode.Checked = true;
                     }
