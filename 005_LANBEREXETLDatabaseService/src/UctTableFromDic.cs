@@ -189,7 +189,7 @@ namespace LANBEREX.ETLDatabaseService
         {
             // The climb stops at the root, which is recognised only by Name "0"; a search-mode
             // root has no such Name.
-            if (rootTreenode.Name != "0")
+            if (rootTreenode != null && rootTreenode.Name != "0")
             {
                 rootTreenode.Checked = true;
                 SetDaughterNode(rootTreenode.Parent);
@@ -266,7 +266,7 @@ namespace LANBEREX.ETLDatabaseService
 
                 // Ticks made in the current tree are merged in before it is cleared, so changing
                 // the search text does not lose them.
-                SelectTables = SelectTables.Union(GetTableNames()).ToList();//当前已选
+                SelectTables = SelectTables.Where(s => !tv_table.Nodes.Find(s.Split('[')[0], true).Any(n => "1".Equals(n.Tag))).Union(GetTableNames()).ToList();//当前已选
                 tv_table.Nodes.Clear();
                 TreeNode tn = new TreeNode();
                 tn.Text = RootName;
@@ -277,21 +277,22 @@ namespace LANBEREX.ETLDatabaseService
                 tn.SelectedImageIndex = 2;
 
                 tv_table.Nodes.Add(tn);
-                // The whole search text is matched anywhere in NAME; empty text lists every row of
-                // ResultTable, folders included, flat under the root.
+                // The whole search text is matched anywhere in NAME; empty text lists every table
+                // row of ResultTable, folders excluded, flat under the root.
                 foreach (DataRow dr in ResultTable.Select("NAME LIKE '%" + EscapeLikeValue(tooltxt.Text) + "%'"))
                 {
+                    if (dr["TYPE"].ToString() == "0") continue;
                     TreeNode child = new TreeNode();
-                    child.Text = dr["NAME"].ToString() + "[" + dr["MC"].ToString() + "]";
+                    child.Text = string.IsNullOrEmpty(dr["MC"].ToString()) ? dr["NAME"].ToString() : dr["NAME"].ToString() + "[" + dr["MC"].ToString() + "]";
                     child.Name = dr["NAME"].ToString();
                     child.ToolTipText = dr["MC"].ToString();
                     child.Tag = "1";
                     child.ImageIndex = 1;
                     child.SelectedImageIndex = 1;
 
-                    // The check is on Text, case-sensitive, so it finds names taken from
-                    // GetTableNames but not bare names passed into InitTreeData.
-                    if (SelectTables.Contains(child.Text))
+                    // The check is on Text or Name, ignoring case, so it finds names taken from
+                    // GetTableNames and bare names passed into InitTreeData.
+                    if (SelectTables.Contains(child.Name, StringComparer.OrdinalIgnoreCase) || SelectTables.Contains(child.Text, StringComparer.OrdinalIgnoreCase))
                     {
                         child.Checked = true;
                     }
