@@ -15,6 +15,7 @@ namespace SyveNia
     /// </summary>
     public class CFolderSourceOpEngine
     {
+        private readonly object updateThreadLock = new object();
         private CTaskRunInfoStruct curTaskStruct;
 
         /// <summary>
@@ -290,15 +291,18 @@ namespace SyveNia
             }
 
             //如果当前执行操作的线程为一个 则认为当前为最后一个线程 则运行任务事件
-            if (curTaskStruct.curRunState.UpdateThreadCount == 1)
+            lock (updateThreadLock)
             {
-                RunTaskEvent();
-                curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
-                curTaskStruct.logInfo.SaveLogInfo(true);
-                curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.End;
-            }
+                if (curTaskStruct.curRunState.UpdateThreadCount == 1)
+                {
+                    RunTaskEvent();
+                    curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
+                    curTaskStruct.logInfo.SaveLogInfo(true);
+                    curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.End;
+                }
 
-            curTaskStruct.curRunState.SubtractUpdateThreadCount();
+                curTaskStruct.curRunState.SubtractUpdateThreadCount();
+            }
         }
 
         /// <summary>

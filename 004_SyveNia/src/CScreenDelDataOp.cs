@@ -13,6 +13,7 @@ namespace SyveNia
 {
     public class CScreenDelDataOp
     {
+        private readonly object updateThreadLock = new object();
         public CScreenDelDataOp(CTaskRunInfoStruct curTaskStruct)
         {
             this.curTaskStruct = new CTaskRunInfoStruct();
@@ -783,22 +784,25 @@ namespace SyveNia
             // Only the worker that still sees UpdateThreadCount at 1 runs the task events, saves
             // the log and closes the shared connections. This check has to stay before
             // SubtractUpdateThreadCount below.
-            if (curTaskStruct.curRunState.UpdateThreadCount == 1)
+            lock (updateThreadLock)
             {
+                if (curTaskStruct.curRunState.UpdateThreadCount == 1)
+                {
 
-                RunTaskEvent();
+                    RunTaskEvent();
 
-                curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
-                curTaskStruct.logInfo.SaveLogInfo(true);
+                    curTaskStruct.curRunState.TaskEndTime = DateTime.Now;
+                    curTaskStruct.logInfo.SaveLogInfo(true);
 
-                curTaskStruct.dbAccess_Source.CloseConnection();
-                curTaskStruct.dbAccess_Target.CloseConnection();
+                    curTaskStruct.dbAccess_Source.CloseConnection();
+                    curTaskStruct.dbAccess_Target.CloseConnection();
 
-                GC.Collect();
-                GC.WaitForPendingFinalizers();
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
+                }
+
+                curTaskStruct.curRunState.SubtractUpdateThreadCount();
             }
-
-            curTaskStruct.curRunState.SubtractUpdateThreadCount();
             curTaskStruct.curRunState.taskRunMoments = TaskRunMoments.End;
 
         }
