@@ -706,17 +706,18 @@ namespace TeldeZa
                     dbOp.GetDataTable(strSQL, ref dt);
                     // Tables with par '0' have no foreign key of their own and get level 1. Their
                     // children get 2 and grandchildren get 3. Deeper tables get no entry.
-                    // Dictionary.Add throws if a table is reached twice, for example a table with
-                    // two parents, or a table with both a parent and a child.
+                    // A table reached twice, for example a table with two parents, keeps the
+                    // highest level.
                     foreach(DataRow dr in dt.Select("par='0'")){
 
-                        dic.Add(dr["table_name"].ToString(),1);
+                        dic[dr["table_name"].ToString()] = 1;
                         foreach (DataRow dr1 in dt.Select("par='" + dr["table_name"].ToString() + "'"))
                         {
-                            dic.Add(dr1["table_name"].ToString(), 2);
+                            if (!dic.ContainsKey(dr1["table_name"].ToString()) || dic[dr1["table_name"].ToString()] < 2)
+                                dic[dr1["table_name"].ToString()] = 2;
                             foreach (DataRow dr2 in dt.Select("par='" + dr1["table_name"].ToString() + "'"))
                             {
-                                dic.Add(dr2["table_name"].ToString(), 3);
+                                dic[dr2["table_name"].ToString()] = 3;
 
                             }
 
