@@ -182,8 +182,8 @@ namespace SyveNia
 
             foreach (DataRow dr in dtLogInfo.Rows)
             {
-                strSQL = dr["REDO_SQL"].ToString();
-                strTableName = dr["TABLE_NAME"].ToString();
+                strSQL = dr["SQL"].ToString();
+                strTableName = dr["TABLENAME"].ToString();
 
 
                 DataRow NewRow = dt.NewRow();
