@@ -467,7 +467,7 @@ namespace LorlaLio.DBAccess
 		}
 
 		/// <summary>
-		/// Only Access and SQLite open a picker; for other types the path is set to "". A cancelled
+		/// Access, SQLite and FileDb open a picker; for other types the path is set to "". A cancelled
 		/// picker returns before the path is touched.
 		/// </summary>
 		private void btnSelPath_Click(object sender, EventArgs e)
@@ -489,13 +489,21 @@ namespace LorlaLio.DBAccess
 				}
 				str = OpenSQLiteFileDialog.FileName;
 			}
+			if (FileDb.Checked)
+			{
+				if (OpenFileDbDialog.ShowDialog() != DialogResult.OK)
+				{
+					return;
+				}
+				str = OpenFileDbDialog.FileName;
+			}
             DBPath.Text = str;
 		}
 
 		/// <summary>
 		/// Validates the form before a connection test. Access and SQLite need only a path with a
-		/// matching extension, compared case-sensitively, so "X.MDB" is rejected. The other types
-		/// require a user name, password and database name.
+		/// matching extension, compared case-sensitively, so "X.MDB" is rejected. FileDb needs only
+		/// a path. The other types require a user name, password and database name.
 		/// </summary>
 		private bool CanTestConnected()
 		{
@@ -537,6 +545,10 @@ namespace LorlaLio.DBAccess
 					ShowMessage("请选择合适的SQLite数据库！");
 	                return false;
 				}
+				return true;
+			}
+			if (FileDb.Checked)
+			{
 				return true;
 			}
 			if (UserName.Text == "")
