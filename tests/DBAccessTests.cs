@@ -167,6 +167,7 @@ namespace ETL.Tests
                 param.Columns.Add(c, typeof(string));
             param.Rows.Add("ID", "数字", "", "");
             param.Rows.Add("NAME", "字符", "", "");
+            param.Rows.Add("D", "无类型", "本周一", "");
             string sqlFile = Path.ChangeExtension(dataFile, ".bdsql");
             file.WriteXml(sqlFile, XmlWriteMode.WriteSchema);
 
@@ -175,6 +176,22 @@ namespace ETL.Tests
             Assert.True(db.ExecSqlEx("新增", new[] { new SQLParams("ID", 7), new SQLParams("NAME", "O'Neil") }));
             DataTable t = db.GetDataTableEx("查询", new[] { new SQLParams("ID", 7) });
             Assert.Equal("O'Neil", t.Rows.Cast<DataRow>().Single()[0]);
+            // a parameter left out takes its default, here this week's Monday
+            Assert.EndsWith(DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7)).ToShortDateString(), db.GetOPParamStr("select * from T_SQL where D >= :D", new SQLParams[0]));
+        }
+
+        [Fact]
+        public void GuidKeyIsWrittenBack()
+        {
+            DBAccess db = TestDb.Open(DBKind.MySQL, "T_GUID");
+            db.ExecSql("create table T_GUID (ID char(36) not null primary key, NAME varchar(20))");
+            DataTable t = db.GetDataTable("select * from T_GUID", true);
+            t.TableName = "T_GUID";
+            Guid id = Guid.NewGuid();
+            t.Rows.Add(id, "a");
+            db.CurUpdateType = UpdateTableType.ParseSqlUpdate;
+            Assert.True(db.UpdateDateTable(t, "select * from T_GUID"), db.ErrMsg);
+            Assert.Equal(id.ToString(), db.ExecuteScalar("select ID from T_GUID").ToString());
         }
 
         [Fact]

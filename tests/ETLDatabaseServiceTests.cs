@@ -18,6 +18,8 @@ namespace ETL.Tests
             return db;
         }
 
+        static ToolStripTextBox Search(Control picker) => picker.Controls.OfType<ToolStrip>().Single().Items.OfType<ToolStripTextBox>().Single();
+
         static IEnumerable<string> Col(DataTable t, string name) => t.Rows.Cast<DataRow>().Select(r => r[name].ToString());
 
         [Fact]
@@ -81,6 +83,12 @@ namespace ETL.Tests
             TreeNode letter = fromDb.Controls.OfType<TreeViewEx>().Single().Nodes[0].Nodes[0];
             Assert.Equal(new[] { "T_GOODS", "T_SHOP" }, letter.Nodes.Cast<TreeNode>().Select(n => n.Name));
             Assert.Equal(new[] { "T_SHOP[T_SHOP]" }, fromDb.GetTableNames());
+            // a search keeps the table picked by its bare name, and a table unticked in the search stays unticked
+            Search(fromDb).Text = "T_S";
+            Assert.Equal(new[] { "T_SHOP[T_SHOP]" }, fromDb.GetTableNames());
+            fromDb.Controls.OfType<TreeViewEx>().Single().Nodes.Find("T_SHOP", true).Single().Checked = false;
+            Search(fromDb).Text = "T_SH";
+            Assert.Empty(fromDb.GetTableNames());
 
             db.ExecSql("create table BD_DICT_CATEGORY (CATEGORY varchar(50), SUPERCATEGORY varchar(50))");
             db.ExecSql("create table BD_DICT_TABLE (TABLENAME varchar(50), TABLEMC varchar(50), CATEGORY varchar(50))");
@@ -93,6 +101,10 @@ namespace ETL.Tests
             Assert.Equal("商品", folder.Text);
             Assert.Equal(new[] { "T_GOODS[货物]", "T_SHOP" }, folder.Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal(new[] { "T_GOODS[货物]" }, fromDic.GetTableNames());
+            // a search keeps both the table picked by its bare name and a ticked table without MC
+            folder.Nodes[1].Checked = true;
+            Search(fromDic).Text = "T_";
+            Assert.Equal(new[] { "T_GOODS[货物]", "T_SHOP" }, fromDic.GetTableNames());
         });
     }
 }

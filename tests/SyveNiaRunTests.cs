@@ -85,6 +85,30 @@ namespace ETL.Tests
             Assert.Equal(2, wh.GetDataTable("select * from ETL_TaskRunLogErrList").Rows.Count);
         }
 
+        [Fact]
+        public void TablesAfterOneTheRunCreatesAreCheckedAsTheyAre()
+        {
+            dst.ExecSql("drop table A");
+            dst.ExecSql("drop table B");
+            dst.ExecSql("create table B (ID integer, NAME varchar(20))");
+            TaskConfigInfo task = NewTask("A", "B");
+            task.TaskDBAdvanceConfig.AutoCreateTableStruct = true;
+            Run(task);
+            Assert.Equal("1,a1;2,a2", Rows(dst, "select ID,NAME from A order by ID"));
+            Assert.Equal("", Rows(dst, "select ID,NAME from B"));
+            Assert.Contains("跳过表B无主键的表,不继续处理", Rows(wh, "select ErrContent from ETL_TaskRunLogErrList"));
+        }
+
+        [Fact]
+        public void TaskWhoseSettingsCannotBeLoadedEndsInError()
+        {
+            CTaskExecuteEngine engine = new CTaskExecuteEngine(Guid.NewGuid().ToString("N"), wh);
+            engine.BeginExecute(true);
+            for (int i = 0; i < 100 && !engine.curTaskStruct.curRunState.RunEnded; i++)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal(TaskRunMoments.TaskRunError, engine.curTaskStruct.curRunState.taskRunMoments);
+        }
+
         [Theory]
         [InlineData(InncrementSynType.RowMarkUpdate, "FLAG")]
         [InlineData(InncrementSynType.TimeBlock, "UPD")]

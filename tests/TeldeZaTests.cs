@@ -181,6 +181,13 @@ namespace ETL.Tests
             Assert.Equal(new[] { "2", "乙b" }, new[] { picked.MeberValue, picked.DisplayValue });
             Assert.Equal("2", combo.opComb.UserSelValue);
             Assert.Equal("乙b", combo.Text);
+            // a name typed by hand is looked up when the box is left, also one with an apostrophe
+            foreach (string typed in new[] { "乙'b", "甲" })
+            {
+                combo.Text = typed;
+                typeof(C_FormComboBox).GetMethod("curCombo_DropDownClosed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(combo.opComb, new object[] { combo, new System.ComponentModel.CancelEventArgs() });
+            }
+            Assert.Equal("1", combo.opComb.UserSelValue);
         });
 
         [Theory]
