@@ -400,7 +400,7 @@ namespace SyveNia
             bwInitDB.WorkerSupportsCancellation = true;
             bwInitDB.DoWork += new DoWorkEventHandler(BwInitDB_DoWork);
             this.formProgress = new ProgressForm("正在处理数据源,请稍候...");
-            this.formProgress.Show((IWin32Window)this);
+            this.formProgress.Show(this);
             bwInitDB.RunWorkerAsync(); 
 
             // Blocks the caller until the worker ends, while DoEvents keeps messages pumping.
@@ -555,11 +555,11 @@ namespace SyveNia
             InitDBAccessObject();
             if (!this.SourceDBEnable)
             {
-                MyMethod.ShowMessage((IWin32Window)this, "连接源数据库超时.");
+                MyMethod.ShowMessage(this, "连接源数据库超时.");
                 return;
             }
             TableAddForm fmTableAdd = new  TableAddForm(dbAccessSourceDB.curDBKind, dbAccessSourceDB.ConnStr, TaskConfigStructInfo.TaskTableMappingConfig.GetCurSelTableList());
-            fmTableAdd.ShowDialog((IWin32Window)this);
+            fmTableAdd.ShowDialog(this);
             if (fmTableAdd.DialogResult == DialogResult.OK)
             {
                 this.InsertUserSelTable(fmTableAdd.lsSelAddTable);
@@ -588,7 +588,7 @@ namespace SyveNia
             fmTableFiledConfig.TargetDBEnable = this.TargetDBEnable;
             fmTableFiledConfig.dbAccessSourceDB = dbAccessSourceDB;
             fmTableFiledConfig.dbAccessTargetDB = dbAccessTargetDB;
-            fmTableFiledConfig.ShowDialog((IWin32Window)this);
+            fmTableFiledConfig.ShowDialog(this);
             if (fmTableFiledConfig.DialogResult == DialogResult.OK)
             {
                 InitUI();
@@ -610,7 +610,7 @@ namespace SyveNia
             {
                 Prompt = "您选中了 " + lvwSelDataTableList.SelectedItems[0].Text +"\n是否从列表中删除?";
             }
-            if(!MyMethod.GetUserSel((IWin32Window)this, Prompt))
+            if(!MyMethod.GetUserSel(this, Prompt))
                 return;
 
             foreach (ListViewItem lvSelFiled in lvwSelDataTableList.SelectedItems)
@@ -627,7 +627,7 @@ namespace SyveNia
             fmTaskEvenConfig.TaskConfigStructInfo = TaskConfigStructInfo;
 
 
-            fmTaskEvenConfig.ShowDialog((IWin32Window)this);
+            fmTaskEvenConfig.ShowDialog(this);
 
             fmTaskEvenConfig.Dispose();
         }
@@ -638,7 +638,7 @@ namespace SyveNia
             fmVariableConfig.TaskConfigStructInfo = TaskConfigStructInfo;
 
 
-            fmVariableConfig.ShowDialog((IWin32Window)this);
+            fmVariableConfig.ShowDialog(this);
 
             fmVariableConfig.Dispose();
         }
@@ -646,7 +646,7 @@ namespace SyveNia
         private void toolImportFromOtherTask_Click(object sender, EventArgs e)
         {
             ImportTableConfigFromOtherTaskForm fmImporFromOtherTask = new ImportTableConfigFromOtherTaskForm(this.TaskConfigStructInfo, this.opDB);
-            fmImporFromOtherTask.ShowDialog((IWin32Window)this);
+            fmImporFromOtherTask.ShowDialog(this);
             if (fmImporFromOtherTask.DialogResult == DialogResult.OK)
             {
                 //加载成功 需重新加载..
@@ -668,7 +668,7 @@ namespace SyveNia
 
             fmVirtrualTable.TaskConfigStructInfo = TaskConfigStructInfo;
 
-            fmVirtrualTable.ShowDialog((IWin32Window)this);
+            fmVirtrualTable.ShowDialog(this);
             if (fmVirtrualTable.DialogResult == DialogResult.OK)
             {
                 this.TaskConfigStructInfo.TaskTableMappingConfig.TableMappingList.Add(curTableMaping);
@@ -686,7 +686,7 @@ namespace SyveNia
             LoadDllConfigForm fmLoadDllConfig = new LoadDllConfigForm();
             fmLoadDllConfig.TaskConfigStructInfo = TaskConfigStructInfo;
 
-            fmLoadDllConfig.ShowDialog((IWin32Window)this);
+            fmLoadDllConfig.ShowDialog(this);
 
             fmLoadDllConfig.Dispose();
         }
@@ -698,13 +698,13 @@ namespace SyveNia
         {
             if (this.lvwSelDataTableList.SelectedItems.Count == 0)
             {
-                MyMethod.ShowMessage((IWin32Window)this, "请选中一个源表!");
+                MyMethod.ShowMessage(this, "请选中一个源表!");
                 return;
             }
             ETLWebInterface.TableMapping curTableMaping = (ETLWebInterface.TableMapping)lvwSelDataTableList.SelectedItems[0].Tag;
             if (curTableMaping.TaskSourceTableConfig.sourceTableType == ETLWebInterface.TableType.VirtualTable)
             {
-                MyMethod.ShowMessage((IWin32Window)this, "当前表是虚拟表.\r\n不能进行设置!!");
+                MyMethod.ShowMessage(this, "当前表是虚拟表.\r\n不能进行设置!!");
                 return;
             }
             string strSourceTableName = curTableMaping.TaskSourceTableConfig.SourceTableName;
@@ -853,7 +853,7 @@ namespace SyveNia
         {
             if (this.lvwSelDataTableList.SelectedItems.Count == 0)
             {
-                MyMethod.ShowMessage((IWin32Window)this, "请选中一个源表!");
+                MyMethod.ShowMessage(this, "请选中一个源表!");
                 return;
             }
             InitDBAccessObject();
@@ -863,7 +863,7 @@ namespace SyveNia
             fmTableEventConfig.TaskConfigStructInfo = TaskConfigStructInfo;
 
 
-            fmTableEventConfig.ShowDialog((IWin32Window)this);
+            fmTableEventConfig.ShowDialog(this);
 
             if (fmTableEventConfig.DialogResult == DialogResult.OK)
             {
