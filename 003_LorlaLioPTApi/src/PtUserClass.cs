@@ -138,7 +138,6 @@ namespace LorlaLio.PTApi
                       string InsertRole = "insert into gtuserroleinfo(login,rolename) values ('" + SqlEscape(Login) + "','"+ SqlEscape(RoleName) + "')" ;
                       m_PTDB.ExecSql(InsertRole);
                   }
-                    dtQueryResult = m_PTDB.GetDataTable(sqlstr);
                     User = GetUserInfo(Login);
                 }
                 else
