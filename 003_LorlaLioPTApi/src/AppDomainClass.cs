@@ -855,10 +855,11 @@ namespace LorlaLio.PTApi
 
             //本地进程数
             Process[] Process_s = Process.GetProcesses();
+            int curProcessId = Process.GetCurrentProcess().Id;
             // Every other process is visited here, including those whose MainWindowHandle is zero.
             foreach (Process MProcess in Process_s)
             {
-                if (MProcess.Id == Process.GetCurrentProcess().Id)
+                if (MProcess.Id == curProcessId)
                     continue;
                 IntPtr nPtr = MProcess.MainWindowHandle;
                 m_Proess = MProcess;
