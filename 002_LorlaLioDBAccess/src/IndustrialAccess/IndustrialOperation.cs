@@ -273,11 +273,7 @@ namespace IndustrialAccess
                             {
                                 cached = SubscribeDataRecDic.TryGetValue(tagName, out record);
                             }
-                            if (cached)
-                            {
-                                // record was read from the cache above
-                            }
-                            else
+                            if (!cached)
                             {
                                 // An uncached tag is read once directly and then queued for
                                 // subscription; later calls are served from the dictionary.
