@@ -169,7 +169,7 @@ namespace SyveNia
             // The enable flag is compared as text against the integer value of
             // TaskEnStartFlag.Enable, so a stored value with padding or a different numeric format
             // counts as disabled and the task is skipped.
-            if (dtTemp.Rows[0][TaskConfigTableField.TaskEnRun.ToString()].ToString() != ((int)TaskEnStartFlag.Enable).ToString()) return false;
+            if (dtTemp.Rows[0][TaskConfigTableField.TaskEnRun].ToString() != ((int)TaskEnStartFlag.Enable).ToString()) return false;
 
             TaskSaveAndLoad tsk = new TaskSaveAndLoad();
             RunCycleConfig runCycleConfig = new RunCycleConfig();
