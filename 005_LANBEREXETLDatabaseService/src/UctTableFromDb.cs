@@ -226,38 +226,14 @@ namespace LANBEREX.ETLDatabaseService
             }
         }
 
-        private void GetUncheckedTables(TreeNode selTN, List<string> LData)
-        {
-            foreach (TreeNode node in selTN.Nodes)
-            {
-                if (node.Tag.ToString() == "1")
-                {
-                    if (!node.Checked)
-                    {
-                        LData.Add(node.Name);
-                        LData.Add(node.Text);
-                    }
-                }
-                else if (node.Tag.ToString() == "0")
-                {
-                    GetUncheckedTables(node, LData);
-                }
-            }
-        }
-
         private void tooltxt_TextChanged(object sender, EventArgs e)
         {
             try
             {
-                // The current ticks are merged into the remembered set before the tree is cleared,
-                // so tables ticked in the previous view stay ticked after the search rebuilds the
-                // tree.
-                List<string> uncheckedNames = new List<string>();
-                foreach (TreeNode node in tv_table.Nodes)
-                {
-                    GetUncheckedTables(node, uncheckedNames);
-                }
-                TableCollectNames = TableCollectNames.Where(n => !uncheckedNames.Contains(n, StringComparer.OrdinalIgnoreCase)).Union(GetTableNames(), StringComparer.OrdinalIgnoreCase).ToList();
+                // Tables shown in the current view are taken out of the remembered set and their
+                // current ticks merged in before the tree is cleared, so tables ticked in the
+                // previous view stay ticked and unticked ones stay unticked after the search.
+                TableCollectNames = TableCollectNames.Where(n => !tv_table.Nodes.Find(n.Split('[')[0], true).Any(t => "1".Equals(t.Tag))).Union(GetTableNames(), StringComparer.OrdinalIgnoreCase).ToList();
                 tv_table.Nodes.Clear();
                 TreeNode rootNode = new TreeNode();
                 rootNode.Text = RootName;
