@@ -113,10 +113,7 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
-                if (m_WorkerException != null)
-                {
-                    throw m_WorkerException;
-                }
+                ThrowWorkerException();
                 // Returns whatever the worker last stored; ErrMsg carries the message of a failed
                 // query.
                 return m_DataTable;
@@ -128,6 +125,17 @@ namespace LorlaLio.DBAccess
         /// Runs on the worker thread and reads the query from e.Argument. ErrMsg is copied from the
         /// operation so callers can see a failure without an exception.
         /// </summary>
+        /// <summary>
+        /// Rethrows, on the caller's thread, the exception a worker kept when the operation asks for it.
+        /// </summary>
+        private void ThrowWorkerException()
+        {
+            if (m_WorkerException != null)
+            {
+                throw m_WorkerException;
+            }
+        }
+
         private void GetDataTableBody(object sender, DoWorkEventArgs e)
         {
             try
@@ -201,10 +209,7 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
-                if (m_WorkerException != null)
-                {
-                    throw m_WorkerException;
-                }
+                ThrowWorkerException();
                 return m_DataTable;
             }
         }
@@ -268,10 +273,7 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
-                if (m_WorkerException != null)
-                {
-                    throw m_WorkerException;
-                }
+                ThrowWorkerException();
                 return m_DataTable;
             }
         }
@@ -338,10 +340,7 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
-                if (m_WorkerException != null)
-                {
-                    throw m_WorkerException;
-                }
+                ThrowWorkerException();
                 return m_DataTable;
             }
         }
@@ -412,10 +411,7 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
-                if (m_WorkerException != null)
-                {
-                    throw m_WorkerException;
-                }
+                ThrowWorkerException();
                 // Reports the outcome of the last completed attempt.
                 return m_IsSuccess;
             }
@@ -480,10 +476,7 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
-                if (m_WorkerException != null)
-                {
-                    throw m_WorkerException;
-                }
+                ThrowWorkerException();
                 return m_IsSuccess;
             }
         }
@@ -546,10 +539,7 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
-                if (m_WorkerException != null)
-                {
-                    throw m_WorkerException;
-                }
+                ThrowWorkerException();
 
                 return m_IsSuccess;
             }
@@ -615,10 +605,7 @@ namespace LorlaLio.DBAccess
             {
                 m_TimeOutTimer.Enabled = false;
                 
-                if (m_WorkerException != null)
-                {
-                    throw m_WorkerException;
-                }
+                ThrowWorkerException();
                 return m_IsSuccess;
             }
         }
