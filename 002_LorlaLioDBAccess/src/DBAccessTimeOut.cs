@@ -122,10 +122,6 @@ namespace LorlaLio.DBAccess
         }
 
         /// <summary>
-        /// Runs on the worker thread and reads the query from e.Argument. ErrMsg is copied from the
-        /// operation so callers can see a failure without an exception.
-        /// </summary>
-        /// <summary>
         /// Rethrows, on the caller's thread, the exception a worker kept when the operation asks for it.
         /// </summary>
         private void ThrowWorkerException()
@@ -136,6 +132,10 @@ namespace LorlaLio.DBAccess
             }
         }
 
+        /// <summary>
+        /// Runs on the worker thread and reads the query from e.Argument. ErrMsg is copied from the
+        /// operation so callers can see a failure without an exception.
+        /// </summary>
         private void GetDataTableBody(object sender, DoWorkEventArgs e)
         {
             try
