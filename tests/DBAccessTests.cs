@@ -39,6 +39,8 @@ namespace ETL.Tests
             Assert.Equal(5, Convert.ToInt32(db.ExecuteScalar("select count(*) from T_ITEM")));
             Assert.Equal(4, db.GetSqlRecordCount("select * from T_ITEM where ID > 1 order by ID"));
             Assert.Equal(2, db.ExecSqlReturnCount("delete from T_ITEM where ID > 3"));
+            // the builder of a query makes the table's write commands
+            Assert.StartsWith("INSERT INTO", db.CommandBuilder("select ID, NAME from T_ITEM").GetInsertCommand().CommandText, StringComparison.OrdinalIgnoreCase);
         }
 
         [Theory]
@@ -63,7 +65,10 @@ namespace ETL.Tests
             t.Rows.Add(3, "c");
 
             db.CurUpdateType = mode;
+            db.IsMarkOperation = true;
             Assert.True(db.UpdateDateTable(t, "select * from T_UPD"), db.ErrMsg);
+            if (mode == UpdateTableType.Normal)
+                Assert.Equal("Add,Delete,Modify", string.Join(",", db.LastOperationMsgInfo.Records.Select(r => r.Type).OrderBy(x => x)));
 
             db.CurUpdateType = UpdateTableType.Normal;
             DataTable back = db.GetDataTable("select ID, NAME from T_UPD order by ID");
@@ -176,6 +181,10 @@ namespace ETL.Tests
             Assert.True(db.ExecSqlEx("新增", new[] { new SQLParams("ID", 7), new SQLParams("NAME", "O'Neil") }));
             DataTable t = db.GetDataTableEx("查询", new[] { new SQLParams("ID", 7) });
             Assert.Equal("O'Neil", t.Rows.Cast<DataRow>().Single()[0]);
+            // without a SQL file the parameters take their own types; a number that is none is compared as text
+            DBAccessEx plain = new DBAccessEx(DBKind.SQLite, dataFile);
+            Assert.Equal("O'Neil", plain.GetDataSet("select NAME from T_SQL where ID = :ID", new[] { new SQLParams("ID", 7) { curType = FieldType.NUMBER } }).Tables[0].Rows[0][0]);
+            Assert.Empty(plain.GetDataSet("select NAME from T_SQL where ID = :ID", new[] { new SQLParams("ID", "7a") { curType = FieldType.NUMBER } }).Tables[0].Rows);
             // a parameter left out takes its default, here this week's Monday
             Assert.EndsWith(DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7)).ToShortDateString(), db.GetOPParamStr("select * from T_SQL where D >= :D", new SQLParams[0]));
         }

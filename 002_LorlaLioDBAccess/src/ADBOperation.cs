@@ -758,13 +758,15 @@ namespace LorlaLio.DBAccess
 
             try
             {
+                //更新会接受改动，操作记录取更新前的改动行
+                DataTable changedTable = isMarkOperation ? curTable.GetChanges() : null;
                 da.Update(curTable);
                 da.Dispose();
 
-                if (isMarkOperation)
+                if (changedTable != null)
                 {
                     //操作记录
-                    this.OperationSaveDateTableRecord(curTable);
+                    this.OperationSaveDateTableRecord(changedTable);
                 }
             }
             catch (System.Exception ex)
@@ -1366,8 +1368,10 @@ namespace LorlaLio.DBAccess
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual DbCommandBuilder CommandBuilder(string sql)
         {
-            IDataReader idr = GetDataReader(sql);
-            return GetCommandBuilder((DbDataAdapter)idr);
+            OpenConnection();
+            DbDataAdapter da = GetDbDataAdapter();
+            da.SelectCommand = (DbCommand)GetDbCommand(sql, CommandType.Text);
+            return GetCommandBuilder(da);
         }
 
         /// <summary>

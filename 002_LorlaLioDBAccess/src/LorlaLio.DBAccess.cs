@@ -93,6 +93,7 @@ namespace LorlaLio.DBAccess
             : base()
         {
             this.Init(curDBKind, ConnStr);
+            this.m_SQLReplaceClass = new SQLParameReplaceClass(new DataSet(), this.curDBKind);
         }
 
         /// <summary>
@@ -105,6 +106,7 @@ namespace LorlaLio.DBAccess
             : base()
         {
             this.Init(curDBKind, ConnStr, UsePooling);
+            this.m_SQLReplaceClass = new SQLParameReplaceClass(new DataSet(), this.curDBKind);
         }
 
         /// <summary>

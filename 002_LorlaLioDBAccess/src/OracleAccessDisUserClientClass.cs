@@ -1822,7 +1822,7 @@ namespace LorlaLio.DBAccess
                     }
                     TempWhere += curFd.Name + "=" + curFd.HeadStr + EscapeSqlValue(curRow[curFd.Name, DataRowVersion.Original].ToString()) + curFd.EndStr;
                 }
-                if (curRow[curFd.Name].ToString() == curRow[curFd.Name, DataRowVersion.Original].ToString())
+                if (curFd.IsBLOB ? System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(curRow[curFd.Name], curRow[curFd.Name, DataRowVersion.Original]) : curRow[curFd.Name].ToString() == curRow[curFd.Name, DataRowVersion.Original].ToString())
                 {
                     continue;
                 }

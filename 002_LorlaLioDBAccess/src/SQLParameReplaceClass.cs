@@ -1536,6 +1536,11 @@ String b = StrSql.Substring(i + 1).Replace("\r\n", " ");
                     }
                     break;
                 case "数字":
+                    double curDou = 0;
+                    if (!double.TryParse(result, out curDou))
+                    {
+                        result = "'" + EscapeLiteral(result) + "'";
+                    }
                     break;
                 case "日期":
                     //允许使用传入时间来处理
