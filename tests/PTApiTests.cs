@@ -106,6 +106,17 @@ namespace ETL.Tests
         }
 
         [Fact]
+        public void AddressBookRelationMovesToAnotherCategory()
+        {
+            DBAccess db = NewPtDb();
+            db.ExecSql("create table GTAddressDirRelation (fileid varchar(36), userid varchar(20), fromtype int, primary key (fileid, userid))");
+            PtAddressBook book = new PtAddressBook();
+            book.AddRelation("d1", "u1", false);
+            book.UpdateRelation("d2", "u1");
+            Assert.Equal("d2", db.ExecuteScalar("select fileid from GTAddressDirRelation where userid = 'u1'"));
+        }
+
+        [Fact]
         public void UserRolesAddedAndDeletedThroughUserClass()
         {
             DBAccess db = NewPtDb();

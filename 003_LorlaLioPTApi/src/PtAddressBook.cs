@@ -476,7 +476,7 @@ namespace LorlaLio.PTApi
         public void UpdateRelation(string FeildId,string UserId)
         {
             DataTable dt = new DataTable();
-            string sql = "select * from GTAddressDirRelation where UserID='" + EscapeSql(UserId) + "' and FileID='" + EscapeSql(FeildId) + "'";
+            string sql = "select * from GTAddressDirRelation where UserID='" + EscapeSql(UserId) + "'";
             dt = this.m_dbaccess.GetDataTable(sql);
             if (dt.Rows.Count == 1)
             {

@@ -1015,7 +1015,7 @@ namespace LorlaLio.PTApi
         {
             List<UserInfo> UserInfoList = new List<UserInfo>();
 
-            string sqlstr = "select  a.*,b.dwscgs from gtuser a,gtunit b  where  a.dwdm=b.dwdm(+)" + "and  a.dwdm in (select dwdm from GTUNIT start with dwdm in(" + Dwdm + ") connect by prior dwdm=sjdwdm)";
+            string sqlstr = "select  a.*,b.dwscgs from gtuser a,gtunit b  where  a.dwdm=b.dwdm(+)" + "and  a.dwdm in (select dwdm from GTUNIT start with dwdm in(" + string.Join(",", Array.ConvertAll(Dwdm.Split(','), d => "'" + SqlEscape(d.Trim().Trim('\'')) + "'")) + ") connect by prior dwdm=sjdwdm)";
             DataTable dt = m_PTDB.GetDataTable(sqlstr);
             foreach (DataRow dr in dt.Select())
             {
