@@ -154,6 +154,16 @@ namespace ETL.Tests
         }
 
         [Fact]
+        public void ScreeningQueryListsRowsOutsideTheConditions()
+        {
+            DBAccess db = SQLiteDb("create table T_S (ID int primary key, NAME text, N int)", "insert into T_S values (1, 'a''b', 1)", "insert into T_S values (2, 'c', 2)", "insert into T_S values (3, 'd', 3)");
+            TableScreenCondition cond = new TableScreenCondition { TableName = "T_S" };
+            cond.FieldConditionList.Add(new FieldCondition { ZDDM = "NAME", YSF = "=", CSZ = "a'b" });
+            cond.FieldConditionList.Add(new FieldCondition { ZDDM = "N", YSF = "=", CSZ = "2", LJYS = "or" });
+            Assert.Equal(new[] { "3" }, db.GetDataTable(new CDataScreeningQuery(db, cond).GetReverseScreeningQuerySql()).Rows.Cast<DataRow>().Select(r => r["ID"].ToString()));
+        }
+
+        [Fact]
         public void AutoMappingOfOneTableUsesTheTaskConnections()
         {
             DBAccess src = SQLiteDb("create table T_A (ID int, NAME text)");

@@ -225,7 +225,7 @@ namespace ETLWebInterface
                 else
                 {
                     FieldInfo curFiledInfo = _GetFieldInfo1(fieldCondition.ZDDM.ToLower().Trim());
-                    result = result + " " + fieldCondition.YSF + " " + curFiledInfo.HeadStr + fieldCondition.CSZ + curFiledInfo.EndStr;  //运算符 + 参数头 + 参数值 + 参数尾
+                    result = result + " " + fieldCondition.YSF + " " + _GetConditionValue(curFiledInfo, fieldCondition.CSZ);  //运算符 + 参数头 + 参数值 + 参数尾
                 }
 
                 if (fieldCondition.YKH == true)
@@ -238,6 +238,19 @@ namespace ETLWebInterface
             if (string.IsNullOrEmpty(s) == false)
                 result = "(" + result + ") and (" + s + ")";
             return result;
+        }
+
+        /// <summary>
+        /// 参数头 + 参数值 + 参数尾，值中的单引号双写；不带参数头的值不是数字时按字符串加引号
+        /// </summary>
+        private static string _GetConditionValue(FieldInfo curFiledInfo, string value)
+        {
+            double number = 0;
+            if (curFiledInfo.HeadStr == "" && !double.TryParse(value, out number))
+            {
+                return "'" + value.Replace("'", "''") + "'";
+            }
+            return curFiledInfo.HeadStr + value.Replace("'", "''") + curFiledInfo.EndStr;
         }
 
         /// <summary>
@@ -277,7 +290,7 @@ namespace ETLWebInterface
                 else
                 {
                     FieldInfo curFiledInfo = _GetFieldInfo1(fieldCondition.ZDDM.ToLower().Trim());
-                    result = result + " " + fieldCondition.YSF + " " + curFiledInfo.HeadStr + fieldCondition.CSZ + curFiledInfo.EndStr;  //运算符 + 参数头 + 参数值 + 参数尾
+                    result = result + " " + fieldCondition.YSF + " " + _GetConditionValue(curFiledInfo, fieldCondition.CSZ);  //运算符 + 参数头 + 参数值 + 参数尾
                 }
 
                 if (fieldCondition.YKH == true)

@@ -1263,6 +1263,7 @@ namespace ETLWebInterface
 				obj = default(T);
 
 				IFormatter formatter = new BinaryFormatter();
+				formatter.Binder = new TableMappingConfigBinder();
 				MemoryStream stream = new MemoryStream(o);
 				obj = (T)formatter.Deserialize(stream);
 				stream.Flush();
@@ -1273,6 +1274,30 @@ namespace ETLWebInterface
 				throw new Exception("反序列化失败,原因:" + E.Message);
 			}
 			return obj;
+		}
+
+		/// <summary>
+		/// 表映射配置只由本程序的配置类、它们的列表和简单类型组成，其他类型不予反序列化
+		/// </summary>
+		private class TableMappingConfigBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName, true);
+				if (!IsTableMappingConfigType(type))
+				{
+					throw new SerializationException("表映射配置中不允许的类型:" + type.FullName);
+				}
+				return type;
+			}
+
+			private static bool IsTableMappingConfigType(Type type)
+			{
+				if (type.IsArray) return IsTableMappingConfigType(type.GetElementType());
+				if (type.IsPrimitive || type == typeof(string)) return true;
+				if (type.IsGenericType) return type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>) && IsTableMappingConfigType(type.GetGenericArguments()[0]);
+				return type.Assembly == typeof(TableMappingConfig).Assembly || type.Assembly == typeof(TeldeZa.DBLinkConfig).Assembly || type.Assembly == typeof(DBKind).Assembly || type.Assembly == typeof(TableMatchState).Assembly;
+			}
 		}
 	}
 
