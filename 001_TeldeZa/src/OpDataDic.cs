@@ -303,12 +303,13 @@ namespace TeldeZa  {
                     break;
                 case DBKind.Access:
                 case DBKind.OLEDB:
-                    OleDbConnection conn = new OleDbConnection(p_curDB.ConnStr);
-                    conn.Open();
-                    // For Access, the restriction on the last position keeps user tables only.
-                    // strTableName is not applied, so every table is returned, and this connection
-                    // is never closed.
-                    dt = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "Table" });
+                    using (OleDbConnection conn = new OleDbConnection(p_curDB.ConnStr))
+                    {
+                        conn.Open();
+                        // For Access, the restriction on the last position keeps user tables only,
+                        // and the one before it keeps the table named strTableName.
+                        dt = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, strTableName, "Table" });
+                    }
                     dt.Columns["TABLE_NAME"].ColumnName = "TABLENAME";
                     dt.Columns["description"].ColumnName = "TABLEMC";
                     break;
@@ -356,11 +357,13 @@ namespace TeldeZa  {
                     break;
                 case DBKind.Access:
                 case DBKind.OLEDB:
-                    OleDbConnection conn = new OleDbConnection(p_curDB.ConnStr);
-                    conn.Open();
-                    // For Access, the columns are filtered by table name, and the schema names are
-                    // renamed to the keys that ImportToFiledTable reads.
-                    dt = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, selTableName, null });
+                    using (OleDbConnection conn = new OleDbConnection(p_curDB.ConnStr))
+                    {
+                        conn.Open();
+                        // For Access, the columns are filtered by table name, and the schema names are
+                        // renamed to the keys that ImportToFiledTable reads.
+                        dt = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, selTableName, null });
+                    }
                     dt.Columns["IS_NULLABLE"].ColumnName = "NULLABLE";
                     dt.Columns["character_MAXIMUM_LENGTH"].ColumnName = "DATA_LENGTH";
                     dt.Columns["DESCRIPTION"].ColumnName = "MC";
