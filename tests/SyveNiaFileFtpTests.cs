@@ -56,14 +56,19 @@ namespace ETL.Tests
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            Process ftp = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -u etl -P etl -d " + root) { UseShellExecute = false, RedirectStandardError = true });
+            Process Serve(string write)
+            {
+                Process p = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p " + port + write + " -u etl -P etl -d " + root) { UseShellExecute = false, RedirectStandardError = true });
+                for (int i = 0; i < 50 && !FileHandle.CheckConn("127.0.0.1", port.ToString(), "etl", "etl"); i++)
+                    Thread.Sleep(100);
+                return p;
+            }
+            Process ftp = Serve(" -w");
             TaskConfigInfo up = NewTask();
             up.TaskDBTargetConfig.CurDataTargetType = DataSourceType.FTP;
             up.TaskDBTargetConfig.TargetFTPConfig = new FTPConfig { IP = "127.0.0.1", Port = port, UserName = "etl", UserPwd = "etl" };
             try
             {
-                for (int i = 0; i < 50 && !FileHandle.CheckConn("127.0.0.1", port.ToString(), "etl", "etl"); i++)
-                    Thread.Sleep(100);
                 Assert.Equal("", Run(up));
             }
             finally
@@ -79,6 +84,18 @@ namespace ETL.Tests
             Assert.Equal("", Run(down));
             Assert.Equal("1,a;2,b;3,c", string.Join(";", dst.GetDataTable("select ID,NAME from T_SRC order by ID").Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray))));
 
+            // a server that refuses the upload, then none
+            ftp = Serve("");
+            try
+            {
+                up.TaskBaseInfoConfig.TaskID = Guid.NewGuid().ToString("N");
+                Assert.Equal(((int)ExecErrType.FtpServerError).ToString(), Run(up));
+            }
+            finally
+            {
+                ftp.Kill();
+                ftp.WaitForExit();
+            }
             up.TaskBaseInfoConfig.TaskID = Guid.NewGuid().ToString("N");
             Assert.Equal(((int)ExecErrType.FtpServerError).ToString(), Run(up));
         }

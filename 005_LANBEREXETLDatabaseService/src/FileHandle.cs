@@ -50,6 +50,7 @@ namespace LANBEREX.ETLDatabaseService
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
@@ -78,6 +79,7 @@ namespace LANBEREX.ETLDatabaseService
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
