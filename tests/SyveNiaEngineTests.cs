@@ -8,6 +8,7 @@ using System.Net.WebSockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using ETLWebInterface;
 using LorlaLio.DBAccess;
 using SyveNia;
 using Xunit;
@@ -16,6 +17,14 @@ namespace ETL.Tests
 {
     public class SyveNiaEngineTests
     {
+        [Fact]
+        public void EveryDayTaskIsDueOnceADay()
+        {
+            RunCycleConfig cycle = new RunCycleConfig { taskRunModel = RunModel.Auto };
+            Assert.True(new JugeTaskEnRun(DateTime.Today.AddMinutes(-1).ToString(), cycle).NeedRun());
+            Assert.False(new JugeTaskEnRun(DateTime.Now.ToString(), cycle).NeedRun());
+        }
+
         [Fact]
         public async Task SocketServerAnswersStateAndPassesRunStop()
         {

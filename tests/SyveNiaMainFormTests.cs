@@ -82,8 +82,9 @@ namespace ETL.Tests
                     TestDb.WaitFor(() => item.SubItems[1].Text != firstEnd);
                     CTaskRunInfoStruct second = (CTaskRunInfoStruct)((System.Collections.Hashtable)typeof(MainForm).GetField("hashTaskRunInfoStruct", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form))[failing.TaskBaseInfoConfig.TaskID];
                     Assert.Equal(second.curRunState.TaskEndTime.ToString("yyyy-MM-dd HH:mm:ss"), item.SubItems[1].Text);
-                    ((CSocketServer)typeof(MainForm).GetField("opSocket", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Stop();
-                    form.Dispose();
+                    // answering yes to the close prompt closes the window
+                    Assert.Single(TestDb.Messages(() => form.Close()));
+                    Assert.True(form.IsDisposed);
                 });
             }
             finally

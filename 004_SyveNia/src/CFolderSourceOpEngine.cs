@@ -252,6 +252,10 @@ namespace SyveNia
                 else
                 {
                     CNeedSaveDataBlock curDataBlockInfo = curTaskStruct.dataBlockQueue.Dequeue();
+                    if (curDataBlockInfo == null)
+                    {
+                        continue;
+                    }
                     UpdateDataBlock(curDataBlockInfo, dbAccessTarget, curTreadRunProgress);
                     n++;
                     if (dbAccessTarget != null)

@@ -63,16 +63,16 @@ namespace SyveNia
             string curRunTime = "";
             DateTime curDateTime = DateTime.Now;
             // With RunCount.Once the returned time is either now, which makes the task due, or
-            // the end of tomorrow when the last finish is later than the end of today.
+            // the start of tomorrow when the task last finished today.
             if (curRunCount == RunCount.Once)
             {
                 curDateTime = DateTime.Now;
-                curRunTime = curDateTime.ToString("yyyy-MM-dd") + " " + "23:59:59";
-                if (DateTime.Parse(curRunTime) < LastRunTime)
+                curRunTime = curDateTime.ToString("yyyy-MM-dd") + " " + "00:00:00";
+                if (DateTime.Parse(curRunTime) <= LastRunTime)
                 {
                     curDateTime = DateTime.Now;
                     curDateTime = curDateTime.AddDays(1.0);
-                    curRunTime = curDateTime.ToString("yyyy-MM-dd") + " " + "23:59:59";
+                    curRunTime = curDateTime.ToString("yyyy-MM-dd") + " " + "00:00:00";
                     curDateTime = DateTime.Parse(curRunTime);
                 }
                 else

@@ -159,6 +159,7 @@ namespace SyveNia
                 catch (Exception ex)
                 {
                     this.curTaskStruct.logInfo.WriteLog(ExecErrType.QueryDataError, "在 数据库中 创建日志分页表 出错:" + ex.Message);
+                    isRun = false;
                 }
 
             }
@@ -238,6 +239,10 @@ namespace SyveNia
                 else
                 {
                     CNeedSaveDataBlock curDataBlockInfo = curTaskStruct.dataBlockQueue.Dequeue();
+                    if (curDataBlockInfo == null)
+                    {
+                        continue;
+                    }
                     UpdateDataBlock(curDataBlockInfo, dbAccessTarget, curTreadRunProgress);
                     n++;
                     if (dbAccessTarget != null)

@@ -765,22 +765,16 @@ namespace SyveNia
 
             strFiledSynCondition += ">";
 
-            // Date columns compare against a quoted literal, for example UpdTime>'<last value>'.
             if ((strFieldType == "datetime") || (strFieldType == "smalldatetime"))
             {
-                strFiledSynCondition += "'" + strLastTime + "'";
-            }
-            else if (strFieldType == "int32")
-            {
-                // The delimiter around the value depends on the source database kind. Access,
-                // Oracle and MDB get #value#, and the rest get 'value'.
+                // The delimiter around a date depends on the source database kind. Access and MDB
+                // get #value#, and the rest get 'value', for example UpdTime>'<last value>'.
                 switch (this.curTaskStruct.dbAccess_Source.curDBKind)
                 {
                     case DBKind.SQLServer:
                         strFiledSynCondition = strFiledSynCondition + "'" + strLastTime + "'";
                         break;
                     case DBKind.Access:
-                    case DBKind.Oracle:
                     case DBKind.OLEDB:
                         strFiledSynCondition = strFiledSynCondition + "#" + strLastTime + "#";
                         break;

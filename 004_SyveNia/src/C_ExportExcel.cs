@@ -500,7 +500,7 @@ namespace SyveNia
                     strCurValue = DataCodeCovert(curDefine, curTable.Columns[ixCol].ColumnName, myVal);
                     ICell curCell = curRow.CreateCell(ixCol);
                     curCell.CellStyle = this.ContentStyle;
-                    curCell.SetCellValue(myVal);
+                    curCell.SetCellValue(strCurValue);
 
                 }
                 ++CurRowIndex;

@@ -508,7 +508,7 @@ namespace SyveNia
 						{
                             if(strFieldValue.Length > 10)
                             {
-                                strFieldValue = DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd").Trim();
+                                strFieldValue = DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd HH:mm:ss").Trim();
                                 if (strFieldValue.EndsWith("00:00:00.0"))
                                 {
                                     strFieldValue = strFieldValue.Substring(0, 10);
@@ -516,7 +516,7 @@ namespace SyveNia
                                 }
                                 else
                                 {
-                                    strPrimaryTemp = strPrimaryTemp + fi.FieldHeadStr + fi.Name + fi.FieldEndStr + " = '" + strFieldValue + "'";
+                                    strPrimaryTemp = strPrimaryTemp + fi.FieldHeadStr + fi.Name + fi.FieldEndStr + " = TO_DATE('" + strFieldValue + "' , 'yyyy-MM-dd HH24:mi:ss')";
                                 }
                             }
                             else
@@ -593,7 +593,7 @@ namespace SyveNia
 							{
 							    if(strFieldValue.Length > 10)
                                 {
-                                    strFieldValue = DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd").Trim();
+                                    strFieldValue = DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd HH:mm:ss").Trim();
                                     if (strFieldValue.EndsWith("00:00:00.0"))
                                     {
                                         strFieldValue = strFieldValue.Substring(0, 10);
@@ -601,7 +601,7 @@ namespace SyveNia
                                     }
                                     else
                                     {
-                                        strFieldUpdateTemp = strFieldUpdateTemp + fi.HeadStr + strFieldValue + fi.EndStr;
+                                        strFieldUpdateTemp = strFieldUpdateTemp + "TO_DATE('" + strFieldValue + "' , 'yyyy-MM-dd HH24:mi:ss')";
                                     }
                                 }
                                 else
@@ -691,7 +691,7 @@ namespace SyveNia
 					{
 						if(strFieldValue.Length > 10)
 						{
-							strFieldValue = DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd").Trim();
+							strFieldValue = DateTime.Parse(strFieldValue).ToString("yyyy-MM-dd HH:mm:ss").Trim();
 							if(strFieldValue.EndsWith("00:00:00.0"))
 							{
 								strFieldValue = strFieldValue.Substring(0, 10);
@@ -699,7 +699,7 @@ namespace SyveNia
 							}
 							else
 							{
-								strFieldValueList = strFieldValueList + fi.HeadStr + strFieldValue + fi.EndStr;
+								strFieldValueList = strFieldValueList + "TO_DATE('" + strFieldValue + "' , 'yyyy-MM-dd HH24:mi:ss')";
 							}
 						}
 						else

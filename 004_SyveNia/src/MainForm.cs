@@ -212,12 +212,12 @@ namespace SyveNia
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             //将程序转为后台运行
-            if (MyMethod.GetUserSel(this, "关闭窗体将使后面的任务自动运行无法继续执行,确定要执行关闭吗?") == true)
+            if (MyMethod.GetUserSel(this, "关闭窗体将使后面的任务自动运行无法继续执行,确定要执行关闭吗?") == false)
             {
                 this.Visible = false;
                 notifyIcon1.Visible = true;
                 // Cancelling the close keeps the process alive in the tray. The timers and socket
-                // keep running until the user answers no and the form really closes.
+                // keep running until the user answers yes and the form really closes.
                 e.Cancel = true;    
             }
             else

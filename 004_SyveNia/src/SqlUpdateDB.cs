@@ -126,12 +126,12 @@ namespace SyveNia
 
                 if (dbAccessTarget.curDBKind == DBKind.Oracle)
                 {
-                    // On Oracle, a column name for which IsKeyStr is true is wrapped in single
+                    // On Oracle, a column name for which IsKeyStr is true is wrapped in double
                     // quotes wherever the name is written into SQL.
                     if (curTaskStruct.curDBObject.IsKeyStr(col.ColumnName))
                     {
-                        colTemp.FieldHeadStr = "'";
-                        colTemp.FieldEndStr = "'";
+                        colTemp.FieldHeadStr = "\"";
+                        colTemp.FieldEndStr = "\"";
                     }
                 }
 
