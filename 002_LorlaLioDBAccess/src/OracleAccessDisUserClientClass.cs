@@ -244,7 +244,6 @@ namespace LorlaLio.DBAccess
             string firstRetrunFieldName = "";
 
             bool B = true;
-            SqlStr = SqlStr.ToUpper();
             string Sql = "";
             for (int i = 0; i < LobNums; i++)
             {
@@ -1836,6 +1835,10 @@ namespace LorlaLio.DBAccess
                     TempSet += "EMPTY_BLOB()";
                     if (curRow[curFd.Name] != null)
                     {
+                        if (TempBlob == "")
+                        {
+                            TempBlob = curFd.Name;
+                        }
                         HasBlob = true;
                         BlobNum++;
                     }

@@ -195,7 +195,7 @@ namespace LorlaLio.DBAccess
         {
             RowInfo = RowInfo.Replace("\x001", "");
             RowInfo = RowInfo.Replace("\x00C", "");
-            RowInfo = RowInfo.Replace("", "");
+            RowInfo = RowInfo.Replace("\0", "");
 
             try
             {
