@@ -64,6 +64,29 @@ namespace ETL.Tests
         }
 
         [Fact]
+        public void UnitSortSwapsWithSiblingAndKeepsTheEndsInPlace()
+        {
+            DBAccess db = NewPtDb();
+            db.ExecSql("insert into GTUNIT (dwdm, dwscgs, sjdwdm, xh) values ('01', '一部', '0', 1), ('02', '二部', '0', 2)");
+            PtUnitClass units = new PtUnitClass();
+            units.UnitSort("02", 0);
+            units.UnitSort("01", 1);
+            Assert.Equal("1,2", units.Get("01").XH + "," + units.Get("02").XH);
+            units.UnitSort("01", 0);
+            Assert.Equal("2,1", units.Get("01").XH + "," + units.Get("02").XH);
+        }
+
+        [Fact]
+        public void UserMailConfigIsFoundByDocid()
+        {
+            DBAccess db = NewPtDb();
+            db.ExecSql("create table GTUSEREMAIL (docid varchar(36), emailname varchar(50), emailpwd varchar(50), emailserver varchar(50), serverport int, proxyip varchar(50), proxypassword varchar(50), proxyport int, proxyuser varchar(50), type int, userlgoin varchar(20), state int)");
+            new PtPowerClass().SaveUserMail("u1", new PtEmailInfo { Docid = "m1", EmailName = "u1@x", EmailServer = "smtp.x", ServerPort = 25, UserLgoin = "u1" });
+            PtEmailInfo mail = new PtPowerClass().GetUserMailByDocid("m1");
+            Assert.Equal("u1@x smtp.x:25", mail.EmailName + " " + mail.EmailServer + ":" + mail.ServerPort);
+        }
+
+        [Fact]
         public void RolesMembersAndRights()
         {
             DBAccess db = NewPtDb();

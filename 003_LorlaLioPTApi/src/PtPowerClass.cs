@@ -677,7 +677,7 @@ namespace LorlaLio.PTApi
         public PtEmailInfo GetUserMailByDocid(string Docid)
         {
             PtEmailInfo ResultInfo = new PtEmailInfo();
-            var strsql = "select WaitID,EmailID,MailTitle,a.Login,MailDetail,Issend,SendTime,SumitDate,IsRead,b.name LoginName  from GTWAITEMAILLIST a,gtuser b  where docid ='" + SqlText(Docid) + "'  and a.login=b.login";
+            var strsql = "select * from GTUSEREMAIL where docid ='" + SqlText(Docid) + "'";
             DataTable dt = new DataTable();
             dt = Db.GetDataTable(strsql);
             foreach (DataRow row in dt.Rows)

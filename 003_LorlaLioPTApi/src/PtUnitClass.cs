@@ -443,12 +443,13 @@ namespace LorlaLio.PTApi
                 }
                 Sjdwdm = Convert.ToString(dr1["sjdwdm"]);//得到上级单位代码
             }
+            temp2 = temp;
 
             if (Sign == 1)//上移
             {
                 // The window function LAG over siblings ordered by xh finds the previous sibling.
-                // For the first sibling it yields null, so no row comes back, the loops do
-                // nothing, and temp2 stays 0.
+                // For the first sibling it yields null, so no row comes back, and temp2 keeps
+                // the unit's own xh.
                 string GetSelectOther = "select * from gtunit where dwdm =(select c.n from (select dwdm, lag(dwdm, 1) over(order by xh asc) as n from gtunit where sjdwdm = '" + EscapeSql(Sjdwdm) + "') c where c.dwdm = '" + EscapeSql(Dwdm) + "')";
                 DataTable dtTemp1 = m_DbAccessEx.GetDataTable(GetSelectOther);
                 // The two units swap their xh values. For example, 3 and 2 become 2 and 3.
@@ -457,8 +458,7 @@ namespace LorlaLio.PTApi
                     temp2 = Convert.ToInt32(dr2["xh"]);
                     dr2["xh"] = temp;
                 }
-                // When no neighbour is found, the selected unit is set to xh 0 instead of being
-                // left unchanged.
+                // When no neighbour is found, the selected unit keeps its xh.
                 foreach (DataRow dr1 in dt1.Rows)//赋值单位的下标值
                 {
                     dr1["xh"] = temp2;
@@ -473,7 +473,7 @@ namespace LorlaLio.PTApi
             else if (Sign == 0)//下移
             {
                 // LEAD finds the next sibling. For the last sibling, as with the move up, no
-                // neighbour exists and the unit's xh is set to 0.
+                // neighbour exists and the unit's xh is left as it is.
                 string GetSelectOther = "select *  from gtunit where dwdm = (select c.n from (select dwdm, lead(dwdm, 1) over(order by xh asc) as n from gtunit where sjdwdm ='" + EscapeSql(Sjdwdm) + "') c where c.dwdm = '" + EscapeSql(Dwdm) + "')";
                 DataTable dtTemp1 = m_DbAccessEx.GetDataTable(GetSelectOther);
                 foreach (DataRow dr2 in dtTemp1.Rows)
