@@ -18,11 +18,18 @@ namespace ETL.Tests
     public class SyveNiaEngineTests
     {
         [Fact]
-        public void EveryDayTaskIsDueOnceADay()
+        public void EveryDayMonthlyAndYearlyTasksAreDueOncePerPeriod()
         {
             RunCycleConfig cycle = new RunCycleConfig { taskRunModel = RunModel.Auto };
             Assert.True(new JugeTaskEnRun(DateTime.Today.AddMinutes(-1).ToString(), cycle).NeedRun());
             Assert.False(new JugeTaskEnRun(DateTime.Now.ToString(), cycle).NeedRun());
+            DateTime month = DateTime.Today.AddDays(1 - DateTime.Today.Day), year = month.AddMonths(1 - month.Month);
+            foreach (var c in new[] { (RunCycle.Monthly, month), (RunCycle.Yearly, year) })
+            {
+                cycle.taskRunCycle = c.Item1;
+                Assert.True(new JugeTaskEnRun(c.Item2.AddMinutes(-1).ToString(), cycle).NeedRun());
+                Assert.False(new JugeTaskEnRun(c.Item2.AddMinutes(1).ToString(), cycle).NeedRun());
+            }
         }
 
         [Fact]

@@ -235,6 +235,30 @@ namespace ETL.Tests
         });
 
         [Fact]
+        public void FieldConfigSavesATypedTargetTable() => TestDb.RunUi(() =>
+        {
+            TaskConfigInfo task = Store("目标表", "A");
+            TaskGuideConfigForm w = new TaskGuideConfigForm(wh, task.TaskBaseInfoConfig.TaskID);
+            w.Show();
+            TestDb.WaitFor(() => Loaded(w));
+            for (int i = 0; i < 3; i++) Next(w).PerformClick();
+            Tables(w).Items[0].Selected = true;
+            Answer<TableFiledConfigForm>(Tool(Field<UCSelTableList>(w, "ucSelTableList"), "btnFieldConfig").PerformClick, f =>
+            {
+                ComboBox target = Field<ComboBox>(f, "combSelTargetTable");
+                if (target.DataSource == null || !Field<Button>(f, "btnOK").Enabled) return false;
+                target.SelectedIndex = -1;
+                target.Text = "A_NEW";
+                try { Field<Button>(f, "btnOK").PerformClick(); } finally { f.Close(); }
+                return true;
+            });
+            Next(w).PerformClick();
+            Next(w).PerformClick();
+            Assert.Equal("A_NEW", Stored(task.TaskBaseInfoConfig.TaskID).TaskTableMappingConfig.TableMappingList.Single().TaskTargetTableConfig.TargetTableName);
+            w.Close();
+        });
+
+        [Fact]
         public void ImportCopiesTheTableMappingsOfAnotherTask() => TestDb.RunUi(() =>
         {
             Store("来源任务", "A", "B");

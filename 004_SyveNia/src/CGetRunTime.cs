@@ -97,14 +97,13 @@ namespace SyveNia
             if (curRunCount == RunCount.Once)
             {
                 curDateTime = DateTime.Now;
-                // The "yyyy-MM 23:59:59" string carries no day, so it is left to DateTime.Parse to
-                // read it or throw.
-                curRunTime = curDateTime.ToString("yyyy-MM") + " " + "23:59:59";
-                if (DateTime.Parse(curRunTime) < LastRunTime)
+                // A task that finished this month is next due at the start of next month.
+                curRunTime = curDateTime.ToString("yyyy-MM") + "-01" + " " + "00:00:00";
+                if (DateTime.Parse(curRunTime) <= LastRunTime)
                 {
                     curDateTime = DateTime.Now;
                     curDateTime = curDateTime.AddMonths(1);
-                    curRunTime = curDateTime.ToString("yyyy-MM") + " " + "23:59:59";
+                    curRunTime = curDateTime.ToString("yyyy-MM") + "-01" + " " + "00:00:00";
                     curDateTime = DateTime.Parse(curRunTime);
                 }
                 else
@@ -127,14 +126,13 @@ namespace SyveNia
             if (curRunCount == RunCount.Once)
             {
                 curDateTime = DateTime.Now;
-                // The string holds only a year and a time, so it is left to DateTime.Parse to read
-                // it or throw.
-                curRunTime = curDateTime.ToString("yyyy") + " " + "23:59:59";
-                if (DateTime.Parse(curRunTime) < LastRunTime)
+                // A task that finished this year is next due at the start of next year.
+                curRunTime = curDateTime.ToString("yyyy") + "-01-01" + " " + "00:00:00";
+                if (DateTime.Parse(curRunTime) <= LastRunTime)
                 {
                     curDateTime = DateTime.Now;
                     curDateTime = curDateTime.AddYears(1);
-                    curRunTime = curDateTime.ToString("yyyy") + " " + "23:59:59";
+                    curRunTime = curDateTime.ToString("yyyy") + "-01-01" + " " + "00:00:00";
                     curDateTime = DateTime.Parse(curRunTime);
                 }
                 else

@@ -337,7 +337,7 @@ namespace SyveNia
             //1.字典路径是否存在
             //2.日志路径是否存在
             #region 条件1
-            if (string.IsNullOrEmpty(dicPath))
+            if (string.IsNullOrEmpty(dicPath) || dicPath.LastIndexOf("\\") < 0)
             {
                 this.curTaskStruct.logInfo.WriteLog(ExecErrType.PrepareError, @"未配置oracle字典路径 【文件 -> 包 ->数据库配置】检查包是否被移动过 或者数据库中的一致性");
                 return false;

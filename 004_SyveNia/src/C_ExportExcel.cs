@@ -278,9 +278,10 @@ namespace SyveNia
 
                     if (opDB.GetDataTable(strSql2, ref dt_CurTable))
                     {
-                        // The helper row number column is dropped so it does not become a sheet
-                        // column.
+                        // The helper row number columns are dropped so they do not become sheet
+                        // columns.
                         dt_CurTable.Columns.Remove("P_RowNumber2");
+                        dt_CurTable.Columns.Remove("P_RowNumber1");
                     }
                     else
                     {
@@ -371,10 +372,12 @@ namespace SyveNia
         {
             String strMC = "";
             // With no dictionary loaded, the caption comes from the database object. It falls back
-            // to the table name when empty.
+            // to the table name when empty. An explicit sheet title still wins.
             if (dt_TableDic == null || dt_TableDic.Rows.Count == 0)
             {
                 TableMC = curTaskStruct.curDBObject.GetTableMC(curDefine.TableName.ToUpper().Trim(), DataDirectionType.Source);
+                if (!String.IsNullOrEmpty(curDefine.SheetTitle))
+                    return curDefine.SheetTitle;
                 if (string.IsNullOrEmpty(TableMC))
                 {
                     TableMC = curDefine.TableName;

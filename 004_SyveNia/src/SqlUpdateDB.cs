@@ -1611,8 +1611,8 @@ namespace SyveNia
                         strBud.Append(" and ");
 
                     // For the SQLServer, ODBC, SQLAnyWhere and OLEDB kinds, a datetime key is compared
-                    // through CONVERT(VARCHAR(10),x,120), which gives only the "yyyy-MM-dd" part.
-                    // For example, 2020-01-02 13:45:00 becomes 2020-01-02.
+                    // through CONVERT(VARCHAR(19),x,120), which gives the "yyyy-MM-dd HH:mm:ss"
+                    // text that the IN list holds.
                     if (curField.TypeName.ToLower() == "system.datetime")
                     {
                         switch (dbAccessTarget.curDBKind)
@@ -1621,7 +1621,7 @@ namespace SyveNia
                             case DBKind.ODBC:
                             case DBKind.SQLAnyWhere:
                             case DBKind.OLEDB:
-                                strBud.Append("CONVERT(VARCHAR(10),");
+                                strBud.Append("CONVERT(VARCHAR(19),");
                                 strBud.Append(curField.FieldName);
                                 strBud.Append(",120)");
                                 break;
@@ -1668,15 +1668,16 @@ namespace SyveNia
                 }
 
                 // When a batch query counts more than 50000 target rows, smart update is turned
-                // off for this block. The source table is also added to the queue-wide disable
-                // list, so later blocks skip the count query and go straight to the row-by-row
-                // path.
+                // off for this block, unless earlier batches of it are already written. The source
+                // table is also added to the queue-wide disable list, so later blocks skip the
+                // count query and go straight to the row-by-row path.
                 if (OpRowCount > 50000)
                 {
                     curDataBlock.SmartParseSQLUpdate = false;
                     if (!curTaskStruct.dataBlockQueue.SmartParseSQLUpdateDisable.Contains(curDataBlock.strSourceTableName))
                         curTaskStruct.dataBlockQueue.SmartParseSQLUpdateDisable.Add(curDataBlock.strSourceTableName, curDataBlock.strSourceTableName);
-                    return false;
+                    if (index == 0)
+                        return false;
                 }
 
                 DataTable tableBatchGet = new DataTable();
@@ -1694,7 +1695,8 @@ namespace SyveNia
                     curDataBlock.SmartParseSQLUpdate = false;
                     if (!curTaskStruct.dataBlockQueue.SmartParseSQLUpdateDisable.Contains(curDataBlock.strSourceTableName))
                         curTaskStruct.dataBlockQueue.SmartParseSQLUpdateDisable.Add(curDataBlock.strSourceTableName, curDataBlock.strSourceTableName);
-                    return false;
+                    if (index == 0)
+                        return false;
                 }
 
                 // Target columns that are missing from the data block are dropped. Later

@@ -119,9 +119,9 @@ namespace SyveNia
             FormMapConfig.dbAccessSourceDB = dbAccessSourceDB;
             FormMapConfig.dbAccessTargetDB = dbAccessTargetDB;
             FormMapConfig.strSourceTable = txtSourceTable.Text;
-            // SelectedValue is used directly here, so the combo must be bound and have a match.
+            // A typed name that matches no bound item, or an unbound combo, gives the text.
             // Editing is already limited to database targets.
-            FormMapConfig.strTargetTable = combSelTargetTable.SelectedValue.ToString();
+            FormMapConfig.strTargetTable = (combSelTargetTable.SelectedValue ?? combSelTargetTable.Text).ToString();
             FormMapConfig.labSourceTableName.Text = txtSourceTable.Text;
             FormMapConfig.labTargetTableName.Text = combSelTargetTable.Text;
             FormMapConfig.TargetDBEnable = TargetDBEnable;
@@ -161,7 +161,7 @@ namespace SyveNia
             {
                 FormMapConfig.dbAccessTargetDB = dbAccessTargetDB;
                 if (TargetDBEnable)
-                    FormMapConfig.strTargetTable = combSelTargetTable.SelectedValue.ToString();
+                    FormMapConfig.strTargetTable = (combSelTargetTable.SelectedValue ?? combSelTargetTable.Text).ToString();
                 else
                     FormMapConfig.strTargetTable = combSelTargetTable.Text;
             }
@@ -527,10 +527,10 @@ namespace SyveNia
             if (TaskConfigStructInfo.TaskDBTargetConfig.CurDataTargetType == DataSourceType.DB)
             {
                 // SelectedValue is read only when a target database is enabled and text is
-                // present. Otherwise the typed text, or the source table name for non-database
-                // targets, becomes the target name.
+                // present, and a typed name that matches no item is kept. Otherwise the typed
+                // text, or the source table name for non-database targets, becomes the target name.
                 if (TargetDBEnable && !string.IsNullOrEmpty(combSelTargetTable.Text))
-                    curTableMapping.TaskTargetTableConfig.TargetTableName = combSelTargetTable.SelectedValue.ToString();
+                    curTableMapping.TaskTargetTableConfig.TargetTableName = (combSelTargetTable.SelectedValue ?? combSelTargetTable.Text).ToString();
                 else
                     curTableMapping.TaskTargetTableConfig.TargetTableName = combSelTargetTable.Text;
             }
@@ -620,7 +620,7 @@ namespace SyveNia
                 {
                     // The selected target name is stored before auto-mapping, since BeginMapping
                     // reads it from the shared task config to build the field mappings.
-                    curTableMapping.TaskTargetTableConfig.TargetTableName = combSelTargetTable.SelectedValue.ToString();
+                    curTableMapping.TaskTargetTableConfig.TargetTableName = (combSelTargetTable.SelectedValue ?? combSelTargetTable.Text).ToString();
                     TableMappingAutoConfig autoConfig = new TableMappingAutoConfig(TaskConfigStructInfo);
                     autoConfig.BeginMapping(curTableMapping.TaskSourceTableConfig.SourceTableName);
                 }

@@ -399,6 +399,8 @@ namespace SyveNia
 
             bwInitDB.WorkerSupportsCancellation = true;
             bwInitDB.DoWork += new DoWorkEventHandler(BwInitDB_DoWork);
+            Exception initError = null;
+            bwInitDB.RunWorkerCompleted += (s, e) => initError = e.Error;
             this.formProgress = new ProgressForm("正在处理数据源,请稍候...");
             this.formProgress.Show(this);
             bwInitDB.RunWorkerAsync(); 
@@ -411,8 +413,10 @@ namespace SyveNia
                 System.Windows.Forms.Application.DoEvents();
             }
             // This is reached even if InitDBAccess threw, because BackgroundWorker catches the
-            // exception into RunWorkerCompleted. In that case the fields can be left null.
+            // exception into RunWorkerCompleted. In that case its message is shown, and the
+            // fields can be left null.
             this.formProgress.Close();
+            if (initError != null) MyMethod.ShowMessage(this, initError.Message);
         }
 
         private void BwInitDB_DoWork(object sender, DoWorkEventArgs e)
