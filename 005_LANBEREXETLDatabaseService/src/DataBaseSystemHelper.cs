@@ -189,6 +189,8 @@ namespace LANBEREX.ETLDatabaseService
                         OleDbConnection cnn = new OleDbConnection(m_DBAccess.ConnStr);
                         cnn.Open();
                         TABLE = cnn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "Table" });
+                        TABLE.DefaultView.RowFilter = filter;
+                        TABLE = TABLE.DefaultView.ToTable();
                         TABLE.Columns["TABLE_NAME"].ColumnName = "TABLENAME";
                         TABLE.Columns["description"].ColumnName = "TABLEMC";
                         cnn.Close();

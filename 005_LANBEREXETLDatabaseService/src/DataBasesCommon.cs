@@ -74,8 +74,8 @@ namespace LANBEREX.ETLDatabaseService
         /// <summary>
         /// Builds "create table name ( ... )" for the target kind dbkind from the column rows
         /// GetTableField returns. Columns and primary keys are read through dbaccess, so its
-        /// curDBKind is the source kind. If that lookup fails, GetField returns an empty table, and
-        /// the script then has no columns.
+        /// curDBKind is the source kind. If that lookup fails, GetField throws and no script is
+        /// made.
         /// </summary>
         private static StringBuilder GetTableCreateTableSql(DBAccess dbaccess, DBKind dbkind, string tableName, bool IfHaveDic)
         {
@@ -507,8 +507,8 @@ namespace LANBEREX.ETLDatabaseService
         #region 字段获取
         /// <summary>
         /// Returns one row per column in the layout from CreateEmptyTable, with DATA_TYPE in
-        /// standard form and NULLABLE set to "N", "Y" or empty. Any exception is swallowed, and the
-        /// table filled so far is returned, which can be empty.
+        /// standard form and NULLABLE set to "N", "Y" or empty. Any exception is passed to the
+        /// caller.
         /// </summary>
         public static DataTable GetField(DBKind m_DBKind, DBAccess m_DBAccess, string tablename, bool ifhaveDIC)
         {
@@ -639,7 +639,7 @@ namespace LANBEREX.ETLDatabaseService
             }
             catch (System.Exception)
             {
-
+                throw;
             }
             return dtINF_TABLEFIELD;
         }
