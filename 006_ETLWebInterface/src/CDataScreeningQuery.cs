@@ -319,7 +319,7 @@ namespace ETLWebInterface
 
             try
             {
-                if (_dbOp.curDBKind != DBKind.Oracle && _dbOp.curDBKind != DBKind.SQLServer && _dbOp.curDBKind != DBKind.Informix && _dbOp.curDBKind != DBKind.Access)
+                if (_dbOp.curDBKind != DBKind.Oracle && _dbOp.curDBKind != DBKind.Informix)
                 {
                     _havePrimaryInfo = false;
                 }
