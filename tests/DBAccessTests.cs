@@ -36,6 +36,8 @@ namespace ETL.Tests
             DataTable page = db.GetDataTable("select ID from T_ITEM order by ID", 2, 2);
             Assert.Equal(new[] { 3, 4 }, page.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
             Assert.Single(db.GetDataSet("select * from T_ITEM").Tables);
+            // an empty item in the query list takes no table name
+            Assert.Equal(new[] { "A", "B" }, db.GetDataSet("select 1 as X;;select 2 as X", "A;B", ";").Tables.Cast<DataTable>().Select(x => x.TableName));
             Assert.Equal(5, Convert.ToInt32(db.ExecuteScalar("select count(*) from T_ITEM")));
             Assert.Equal(4, db.GetSqlRecordCount("select * from T_ITEM where ID > 1 order by ID"));
             Assert.Equal(2, db.ExecSqlReturnCount("delete from T_ITEM where ID > 3"));
@@ -201,6 +203,19 @@ namespace ETL.Tests
             db.CurUpdateType = UpdateTableType.ParseSqlUpdate;
             Assert.True(db.UpdateDateTable(t, "select * from T_GUID"), db.ErrMsg);
             Assert.Equal(id.ToString(), db.ExecuteScalar("select ID from T_GUID").ToString());
+        }
+
+        [Fact]
+        public void OracleClientReadsHexBinaryOfSavedFile()
+        {
+            string file = Path.ChangeExtension(TestDb.NewSQLiteFile(), ".xml");
+            File.WriteAllText(file, "<xml xmlns:s='uuid:BDC6E3F0-6DA3-11d1-A2A3-00AA00C14882' xmlns:dt='uuid:C2F41010-65B3-11d1-A29F-00AA00C14882' xmlns:rs='urn:schemas-microsoft-com:rowset' xmlns:z='#RowsetSchema'>"
+                + "<s:Schema id='RowsetSchema'><s:ElementType name='row'>"
+                + "<s:AttributeType name='ID' rs:basecolumn='ID' rs:basetable='T'><s:datatype dt:type='string'/></s:AttributeType>"
+                + "<s:AttributeType name='B' rs:basecolumn='B' rs:basetable='T'><s:datatype dt:type='bin.hex'/></s:AttributeType>"
+                + "</s:ElementType></s:Schema><rs:data><z:row ID='1' B='0A0BFF'/></rs:data></xml>");
+            DataTable t = new OracleAccessDisUserClientClass("u", "p", "127.0.0.1", "1521", "s").GetDataSetFromFile(file).Tables[0];
+            Assert.Equal(new byte[] { 10, 11, 255 }, (byte[])t.Rows[0]["B"]);
         }
 
         [Fact]

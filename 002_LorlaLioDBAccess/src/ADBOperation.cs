@@ -1075,8 +1075,8 @@ namespace LorlaLio.DBAccess
 
                     if (!string.IsNullOrEmpty(SaveTableName))
                         ds.Tables[j].TableName = savetablearr[j];
+                    j++;
                 }
-                j++;
             }
             return string.IsNullOrEmpty(errMsg);
         }

@@ -274,6 +274,8 @@ namespace LorlaLio.DBAccess
                     Sql = Sql.Replace("EMPTY_BLOB", "EMPTY_CLOB");
                     B = UpLoadLobStream(Sql, fieldName, fileBytes, fileSize, false);//上传Clob流
                 }
+                if (!B)
+                    break;
             }
             return B;
         }
@@ -324,6 +326,8 @@ namespace LorlaLio.DBAccess
                     tmpSql = tmpSql.Replace("EMPTY_BLOB", "EMPTY_CLOB");
                     B = UpLoadLobStream(tmpSql, fieldName, fileBytes, fileSize, false);//上传Clob流
                 }
+                if (!B)
+                    break;
             }
             return B;
         }
@@ -933,7 +937,7 @@ namespace LorlaLio.DBAccess
                     {
                         curTable.DataSet.Tables.Remove(curTable);
                     }
-                    if (TempName.Length != 0)
+                    if (TempIndex < TempName.Length)
                     {
                         curTable.TableName = TempName[TempIndex];
                     }
@@ -983,7 +987,7 @@ namespace LorlaLio.DBAccess
                     {
                         curTable.DataSet.Tables.Remove(curTable);
                     }
-                    if (!String.IsNullOrEmpty(SaveTableName))
+                    if (!String.IsNullOrEmpty(SaveTableName) && TempIndex < TempName.Length)
                     {
                         curTable.TableName = TempName[TempIndex];
                     }
@@ -1311,7 +1315,7 @@ namespace LorlaLio.DBAccess
                     contentStr = curElement.Attributes[i].Value;
                     if (myDataTable.Columns[keyStr].DataType.ToString().ToLower() == "system.byte[]")
                     {
-                        curRow[keyHashTable[keyStr].ToString()] = System.Text.Encoding.ASCII.GetBytes(contentStr);
+                        curRow[keyHashTable[keyStr].ToString()] = System.Runtime.Remoting.Metadata.W3cXsd2001.SoapHexBinary.Parse(contentStr).Value;
                     }
                     else
                     {
@@ -1370,7 +1374,7 @@ namespace LorlaLio.DBAccess
 
         private FieldInfo[] GetFieldInfo(DataTable pTable)
         {
-            string[] PrimaryAr = this.GetPrimaryStr(pTable.TableName);
+            string[] PrimaryAr = this.GetPrimaryStr(pTable.TableName) ?? new string[0];
             FieldInfo[] Ret = new FieldInfo[pTable.Columns.Count];
             string sType = "";
             string tName = "";
@@ -1612,6 +1616,9 @@ namespace LorlaLio.DBAccess
                 return false;
             }
 
+            //事务中的各行语句不自动关闭连接,直到提交或回滚之后
+            bool AutoClose = AutoCloseConnection;
+            AutoCloseConnection = false;
             CreateTrans("UpdateBLOBTable");
             BeginTrans("UpdateBLOBTable");
 
@@ -1638,6 +1645,7 @@ namespace LorlaLio.DBAccess
                     break;
                 }
             }
+            AutoCloseConnection = AutoClose;
             if (result)
             {
                 if (!CommitTrans("UpdateBLOBTable"))
@@ -1645,6 +1653,8 @@ namespace LorlaLio.DBAccess
                     if (needThrowException)
                         throw new Exception(ErrMsg);
                 }
+                else
+                    m_Table.AcceptChanges();
             }
             else
             {
@@ -2199,19 +2209,22 @@ namespace LorlaLio.DBAccess
         {
             //如果没有开启事务禁用自动关闭连接,直到提交或回滚之后才开启自动关闭连接
             AutoCloseConnection = false;
-            OpenConnection();
+            if (!OpenConnection())
+                return false;
 
             if (!CreateTrans(TransName))
             {
                 GetError(ref ErrMsg);
                 if (needThrowException)
                     throw new Exception(ErrMsg);
+                return false;
             }
             if (!BeginTrans(TransName))
             {
                 GetError(ref ErrMsg);
                 if (needThrowException)
                     throw new Exception(ErrMsg);
+                return false;
             }
             return true;
         }
@@ -2247,6 +2260,7 @@ namespace LorlaLio.DBAccess
                     throw new Exception(ErrMsg);
                 return false;
             }
+            AutoCloseConnection = true;
             return true;
         }
 
@@ -2274,7 +2288,7 @@ namespace LorlaLio.DBAccess
         /// <returns></returns>
         public bool CommitOneTransaction(string TransName)
         {
-            if (!Transactioning)
+            if (!Transactioning && TransName == DefaultTransName)
             {
                 throw new Exception("事务已经因某种原因提前结束！");
             }
@@ -2285,6 +2299,7 @@ namespace LorlaLio.DBAccess
                     throw new Exception(ErrMsg);
                 return false;
             }
+            AutoCloseConnection = true;
             return true;
         }
 

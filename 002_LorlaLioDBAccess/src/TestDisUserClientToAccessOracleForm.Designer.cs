@@ -369,6 +369,11 @@ namespace LorlaLio.DBAccess
 		[MethodImpl(MethodImplOptions.NoInlining)]
         private void backgroundWorker1_RunWorkerCompleted(object sender, global::System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
+			if (e.Error != null)
+			{
+				global::System.Windows.Forms.MessageBox.Show(e.Error.Message);
+				return;
+			}
 			this.back_DataGridView1.DataSource = this.dataSet1.Tables[0];
 		}
 
@@ -390,6 +395,11 @@ namespace LorlaLio.DBAccess
 		[MethodImpl(MethodImplOptions.NoInlining)]
         private void backgroundWorker2_RunWorkerCompleted(object sender, global::System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
+			if (e.Error != null)
+			{
+				global::System.Windows.Forms.MessageBox.Show(e.Error.Message);
+				return;
+			}
 			this.back_DataGridView2.DataSource = this.dataSet2.Tables[0];
 		}
 
@@ -411,6 +421,11 @@ namespace LorlaLio.DBAccess
 		[MethodImpl(MethodImplOptions.NoInlining)]
         private void backgroundWorker3_RunWorkerCompleted(object sender, global::System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
+			if (e.Error != null)
+			{
+				global::System.Windows.Forms.MessageBox.Show(e.Error.Message);
+				return;
+			}
 			this.back_DataGridView3.DataSource = this.dataSet3.Tables[0];
 		}
 
