@@ -83,16 +83,39 @@ namespace ETL.Tests
         }
 
         [Fact]
-        public void ImportsSQLiteTableIntoDictionary()
+        public void ImportsSQLiteTableIntoDictionary() => TestDb.RunUi(() =>
         {
             DBAccess db = SourceWithGoods(out _);
-            db.ExecSql("create table BD_DICT_TABLE (TABLENAME varchar(50) primary key, TABLEMC varchar(100), CATEGORY varchar(50), ISVIRTUALTABLE int, ISENABLE int)");
+            db.ExecSql("create table BD_DICT_TABLE (TABLENAME varchar(50) primary key, CATEGORY varchar(50), ISVIRTUALTABLE int, ISENABLE int)");
             db.ExecSql("create table BD_DICT_FIELD (BM varchar(50), ZDDM varchar(50), XH int, MC varchar(100), LX varchar(20), KZ varchar(5), WIDTH varchar(10), MRXS int, ZM varchar(1), primary key (BM, ZDDM))");
             OpDataDic dic = new OpDataDic(db);
-            Assert.True(dic.ImportToDic(new List<string> { "T_GOODS[商品]" }, "业务"), dic.strErr);
+            // a dictionary table without TABLEMC fails the import, and the next import starts clean
+            Assert.False(dic.ImportToDicEx(new List<string> { "T_GOODS[商品]" }, "业务"));
+            Assert.NotEmpty(dic.strErr);
+            db.ExecSql("alter table BD_DICT_TABLE add column TABLEMC varchar(100)");
+            Assert.True(dic.ImportToDicEx(new List<string> { "T_GOODS[商品]" }, "业务"), dic.strErr);
             Assert.Equal("T_GOODS|业务|1", string.Join("|", db.GetDataTable("select TABLENAME, CATEGORY, ISENABLE from BD_DICT_TABLE").Rows.Cast<DataRow>().Single().ItemArray));
-            Assert.Equal(new[] { "ID", "CODE", "NAME", "PRICE", "D" }, Col(db.GetDataTable("select ZDDM from BD_DICT_FIELD where BM = 'T_GOODS' order by XH"), "ZDDM"));
-        }
+            DataTable fields = db.GetDataTable("select ZDDM, KZ from BD_DICT_FIELD where BM = 'T_GOODS' order by XH");
+            Assert.Equal(new[] { "ID", "CODE", "NAME", "PRICE", "D" }, Col(fields, "ZDDM"));
+            Assert.Equal(new[] { "N", "N", "Y", "Y", "Y" }, Col(fields, "KZ"));
+        });
+
+        [Fact]
+        public void PastedTitleMergedToTheLastColumnKeepsItsChildren() => TestDb.RunUi(() =>
+        {
+            UCComplexColumnConfig uc = new UCComplexColumnConfig();
+            MethodInfo newConfig = typeof(UCComplexColumnConfig).GetMethod("NewColumnHeadConfigTable", BindingFlags.Instance | BindingFlags.NonPublic);
+            uc.dtComplexHeadConfig = (DataTable)newConfig.Invoke(uc, null);
+            DataTable pasted = new DataTable();
+            foreach (string c in new[] { "0", "1", "2" })
+                pasted.Columns.Add(c);
+            pasted.Rows.Add("编号", "数量", "");
+            pasted.Rows.Add("", "计划", "实际");
+            typeof(UCComplexColumnConfig).GetMethod("BuildTreeConfigFromDataTable", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(uc, new object[] { pasted });
+            string parent = uc.dtComplexHeadConfig.Select("Title='数量'").Single()["ID"].ToString();
+            Assert.Equal(new[] { "计划", "实际" }, uc.dtComplexHeadConfig.Select("ParentID='" + parent + "'").Select(r => r["Title"].ToString()));
+            uc.Dispose();
+        });
 
         [Fact]
         public void EncryptCompressAndFileHelpers()

@@ -110,6 +110,7 @@ namespace TeldeZa  {
         {
             p_UserSelTableList = UserSelTableList; //导入到字典表
             p_TableCategory = TableCategory;
+            strErr = "";
 
             // The progress form is created before the worker starts, so ImportToDic can see it and
             // report progress on each table.
@@ -138,8 +139,9 @@ namespace TeldeZa  {
                 Application.DoEvents();
             }
             p_progressForm.Close();
-            // Success is judged only by strErr, because the worker discards ImportToDic's return
-            // value. A table skipped for having no rows therefore still counts as success.
+            // Success is judged only by strErr, which is cleared above and which the worker also
+            // fills with an exception's message. A table skipped for having no rows therefore
+            // still counts as success.
             if (!string.IsNullOrEmpty(strErr))
             {
                 return false;
@@ -156,7 +158,14 @@ namespace TeldeZa  {
         void bgWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             // strErr is the only way a failure in this call reaches the caller.
-            ImportToDic(p_UserSelTableList, p_TableCategory);
+            try
+            {
+                ImportToDic(p_UserSelTableList, p_TableCategory);
+            }
+            catch (Exception ex)
+            {
+                strErr = ex.Message;
+            }
         }
         #endregion
 
@@ -373,9 +382,10 @@ namespace TeldeZa  {
                     p_curDB.GetDataTable(szSql, ref dt);
                     dt.Columns["NAME"].ColumnName = "COLUMN_NAME";
                     dt.Columns["TYPE"].ColumnName = "DATA_TYPE";
-                    // For SQLite, NOTNULL holds 0 or 1 rather than Y or N. The columns added after
-                    // it are left empty to satisfy the shared readers.
-                    dt.Columns["NOTNULL"].ColumnName = "NULLABLE";
+                    // For SQLite, NOTNULL holds 1 for a not-null column; NULLABLE takes N or Y from it,
+                    // as Oracle gives. The columns added after it are left empty to satisfy the
+                    // shared readers.
+                    dt.Columns.Add("NULLABLE", typeof(string), "IIF(NOTNULL = 1, 'N', 'Y')");
                     dt.Columns.Add("DATA_LENGTH", typeof(string));
                     dt.Columns.Add("TABLE_NAME", typeof(string));
                     dt.Columns.Add("MC", typeof(string));

@@ -1996,8 +1996,8 @@ namespace TeldeZa
         {
             // Returns the index of the next non-empty cell to the right of startCol in row iRow.
             // That index is the exclusive end of the merged span. When no later cell is non-empty,
-            // -1 is returned.
-            int NewColumn = -1;
+            // the span runs to the last column and the column count is returned.
+            int NewColumn = dtResurce.Columns.Count;
             for (int i = startCol + 1; i < dtResurce.Columns.Count; i++)
             {
                 if (!string.IsNullOrEmpty(dtResurce.Rows[iRow][i].ToString()))
