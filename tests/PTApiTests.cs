@@ -107,6 +107,9 @@ namespace ETL.Tests
             roles.AddRoleSubModulePower(new List<string> { "sm1" }, "管理员");
             Assert.Equal("u1", roles.GetUserInfoList("管理员").Single().Login);
             Assert.Equal("模块", roles.GetModuleConfigInfoListEx("管理员").Single().ModuleName);
+            // a user's modules come through the roles the user is in
+            Assert.Equal("模块", roles.GetModuleConfigInfoList("u1", "s1").Single().ModuleName);
+            Assert.Throws<Exception>(() => roles.GetModuleConfigInfoList("u2", "s1"));
             Assert.Equal("子模块", roles.GetSubModuleInfoListEx("管理员").Single().SubName);
             roles.DeleteRoleInUser("u1", "管理员");
             roles.DelRoleModulePower(new List<string> { "m1" }, "管理员");

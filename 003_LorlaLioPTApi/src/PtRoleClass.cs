@@ -291,12 +291,13 @@ namespace LorlaLio.PTApi
         public List<ModuleConfigInfo> GetModuleConfigInfoList(string Login, string SysID)
         {
             List<ModuleConfigInfo> ModuleConfigInfoList = new List<ModuleConfigInfo>();
-            string Sql = "select * from GTMODULE";
+            // The user's modules are those of the roles the user is in (GTUSERPOWER_ROLE).
+            string Sql = "select * from GTMODULE where moduleguid in " +
+                " (select moduleguid from GTROLEMODULEPOWER where rolename in (select managerole from GTUSERPOWER_ROLE where login='" + SqlText(Login) + "'))";
             System.Data.DataTable Dt = new DataTable();
             Dt = m_DbAccess.GetDataTable(Sql);
-            // This checks that GTMODULE as a whole is empty. If the table has rows but none for
-            // SysID, the result is an empty list. Login is used only in the error message and does
-            // not filter rows.
+            // This checks that the user has no module at all. If the user has modules but none
+            // for SysID, the result is an empty list.
             if (Dt.Rows.Count <= 0)
             {
                 throw new Exception("没找到对应的“" + Login + "”有管理权限的模块信息");
