@@ -67,23 +67,30 @@ namespace ETL.Tests
         public void ExcelTargetGetsEachRowOnceOnTheTablesSheet()
         {
             DBAccess source = TestDb.Open(DBKind.SQLite);
-            source.ExecSql("create table T_BIG (ID integer primary key, NAME varchar(20))");
-            source.ExecSql("with recursive c(x) as (select 1 union all select x+1 from c where x<6500) insert into T_BIG select x, 'n'||x from c");
+            source.ExecSql("create table T_BIG_ORDER_LINE_ITEMS (ID integer primary key, NAME varchar(20))");
+            source.ExecSql("with recursive c(x) as (select 1 union all select x+1 from c where x<6500) insert into T_BIG_ORDER_LINE_ITEMS select x, 'n'||x from c");
             TaskConfigInfo task = new TaskConfigInfo();
             task.TaskDBTargetConfig.CurDataTargetType = DataSourceType.Excel;
             string xlsx = task.TaskDBTargetConfig.SelFileOrFolderPath = Path.ChangeExtension(TestDb.NewSQLiteFile(), ".xlsx");
-            TableMapping table = new TableMapping();
-            table.TaskSourceTableConfig.SourceTableName = "T_BIG";
-            task.TaskTableMappingConfig.TableMappingList.Add(table);
+            // the same table twice: the second sheet name is cut to Excel's 31 characters
+            for (int i = 0; i < 2; i++)
+            {
+                TableMapping table = new TableMapping();
+                table.TaskSourceTableConfig.SourceTableName = "T_BIG_ORDER_LINE_ITEMS";
+                task.TaskTableMappingConfig.TableMappingList.Add(table);
+            }
 
             Run(task, source);
 
             using (FileStream f = File.OpenRead(xlsx))
             {
-                ISheet sheet = new XSSFWorkbook(f).GetSheet("T_BIG");
-                Assert.Equal(6500, sheet.LastRowNum);
-                Assert.Equal(new[] { "ID", "NAME" }, sheet.GetRow(0).Cells.Select(c => c.StringCellValue));
-                Assert.Equal(new[] { "6500", "n6500" }, sheet.GetRow(6500).Cells.Select(c => c.StringCellValue));
+                // with two tables each sheet starts with its link back to the index sheet
+                XSSFWorkbook book = new XSSFWorkbook(f);
+                Assert.Equal(6501, book.GetSheet("T_BIG_ORDER_LINE_ITEMS_T_BIG_OR").LastRowNum);
+                ISheet sheet = book.GetSheet("T_BIG_ORDER_LINE_ITEMS");
+                Assert.Equal(6501, sheet.LastRowNum);
+                Assert.Equal(new[] { "ID", "NAME" }, sheet.GetRow(1).Cells.Select(c => c.StringCellValue));
+                Assert.Equal(new[] { "6500", "n6500" }, sheet.GetRow(6501).Cells.Select(c => c.StringCellValue));
             }
         }
     }

@@ -71,6 +71,20 @@ namespace ETL.Tests
         }
 
         [Fact]
+        public void LongTextAndBlobsReachATargetTableReadIntoTheBuffer()
+        {
+            foreach (DBAccess db in new[] { src, dst })
+                db.ExecSql("create table L (ID integer primary key, MEMO text, B blob)");
+            dst.ExecSql("insert into L (ID, MEMO) values (1, 'm')");
+            src.ExecSql("insert into L (ID, MEMO) values (1, '" + new string('x', 5000) + "')");
+            src.ExecSql("insert into L values (2, '" + new string('y', 4500) + "', x'0102')");
+            TaskConfigInfo task = NewTask("L");
+            task.TaskDBAdvanceConfig.TaskDBUpdateType = DBUpdateType.ParseSQLNormal;
+            Run(task);
+            Assert.Equal("1,5000,;2,4500,2", Rows(dst, "select ID, length(MEMO), length(B) from L order by ID"));
+        }
+
+        [Fact]
         public void TargetWithoutPrimaryKeyTakesForceInsertOnlyAndOtherModesSkipIt()
         {
             dst.ExecSql("create table N (ID integer, NAME varchar(20))");

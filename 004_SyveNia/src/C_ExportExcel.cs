@@ -235,12 +235,17 @@ namespace SyveNia
             // returned sheet name.
             String SheetName = GetSheetName(curDefine, ref TableMC); //如果在数据字典中有表的中文名称，那么取这个表的中文名称为sheet名称
             WriteLOG("sheetName=" + SheetName);
-            // Sheet names must be unique in a workbook. A duplicate caption gets the table name
-            // appended, e.g. "客户" becomes "客户_CUST".
+            // Sheet names must be unique in a workbook and hold at most 31 characters. A duplicate
+            // caption gets the table name appended, e.g. "客户" becomes "客户_CUST", the name is cut
+            // to 31 characters, and a name still taken gets a number.
             if (CurWorkBook.GetSheet(SheetName) != null)
             {
                 SheetName = SheetName + "_" + curDefine.TableName;  //如果有名称得重复的Sheet，那么就用表名称
             }
+            string baseSheetName = WorkbookUtil.CreateSafeSheetName(SheetName);
+            SheetName = baseSheetName;
+            for (int i = 2; CurWorkBook.GetSheet(SheetName) != null; i++)
+                SheetName = baseSheetName.Substring(0, Math.Min(baseSheetName.Length, 28)) + "_" + i;
 
             ISheet CurSheet = CurWorkBook.CreateSheet(SheetName);
 

@@ -293,7 +293,7 @@ namespace SyveNia
                 else
                 {
                     strColumnValue = curRow[curFiledInfo.Name].ToString();
-                    if (strColumnValue.Length > 14000)
+                    if (strColumnValue.Length > 4000)
                     {
                         curFiledInfo.IsCLOB = true;
                         return "useclob";//生成Clob需要特殊处理

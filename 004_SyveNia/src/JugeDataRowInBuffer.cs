@@ -557,7 +557,7 @@ namespace SyveNia
 						continue;
 					}
 					//说明字段不空
-					return "";
+					return "!BLOB!";
 				}
 
 				//如果当前Update值为空，略过此字段
@@ -576,7 +576,7 @@ namespace SyveNia
                     {
                         //超出数据库Varchar2（4000）大小 按照字符形式保存
                         fi.IsCLOB = true;
-                        return "";
+                        return "!BLOB!";
 					}
                   
 					if(strFieldUpdateTemp != "")
@@ -658,18 +658,18 @@ namespace SyveNia
                     if (!string.IsNullOrEmpty(curRow[fi.Name].ToString()))
                     {
                         //非空，非lob类型插入
-                        return "";
+                        return "!BLOB!";
                     }
 					strFieldValue = "empty_blob()";
 				}
 				else
 				{
 					strFieldValue = curRow[fi.Name].ToString();
-                    if (strFieldValue.Length > 14000)
+                    if (strFieldValue.Length > 4000)
                     {
-                        //超出长度限制 按照字符存储形式保存
+                        //超出数据库Varchar2（4000）大小 按照字符存储形式保存
                         fi.IsCLOB = true;
-                        return "";
+                        return "!BLOB!";
 					}
 				}
 				

@@ -520,10 +520,10 @@ namespace SyveNia
             frmProgress.Show(this);
 
             //在后台进行循环读取源操作
-            this.bgwDelTask.RunWorkerAsync();
+            this.bgwDelTask.RunWorkerAsync(lsvTaskList.SelectedItems[0].Tag);
             // DoEvents keeps the form painting and the progress window responsive while the delete
-            // worker runs. The selection must not change until the worker finishes, because both
-            // the worker and the removal below read SelectedItems[0].
+            // worker runs. The selection must not change until the worker finishes, because the
+            // removal below reads SelectedItems[0].
             while (this.bgwDelTask.IsBusy)
             {
                 Application.DoEvents();
@@ -533,8 +533,10 @@ namespace SyveNia
             //显示错误信息 或者 告知用户操作成功
             if (string.IsNullOrEmpty(strErrMsg))
             {
-                // The list item is removed only when the worker left strErrMsg empty. strErrMsg is
-                // cleared before the worker starts so that an earlier error is not reported again.
+                // The row and the list item are removed only when the worker left strErrMsg empty.
+                // strErrMsg is cleared before the worker starts so that an earlier error is not
+                // reported again. The row is marked deleted in dtTaskList here, on the UI thread.
+                ((DataRow)lsvTaskList.SelectedItems[0].Tag).Delete();
                 lsvTaskList.SelectedItems[0].Remove();               
             }
             else
@@ -545,11 +547,9 @@ namespace SyveNia
 
         private void bgwDelTask_DoWork(object sender, DoWorkEventArgs e)
         {
-            DataRow dr = (DataRow)(lsvTaskList.SelectedItems[0].Tag);
-            // dr.Delete only marks the row as deleted in dtTaskList. That happens only after
-            // DelSpecTask reports success.
-            if (opTaskObject.DelSpecTask(dr["TaskID"].ToString(), ref strErrMsg))
-                dr.Delete();
+            // The row is handed over by the UI thread, which also marks it deleted afterwards.
+            DataRow dr = (DataRow)e.Argument;
+            opTaskObject.DelSpecTask(dr["TaskID"].ToString(), ref strErrMsg);
         }
         #endregion
 

@@ -524,10 +524,10 @@ namespace SyveNia
                 else
                 {
                     strColValue = curRow[curCol.Name].ToString();
-                    // Text longer than 14000 characters marks the cached column as CLOB. This and
+                    // Text longer than 4000 characters marks the cached column as CLOB. This and
                     // every later block of the table then send that column as a parameter. For
-                    // example, a 15000-character remark takes the blob insert path.
-                    if (strColValue.Length > 14000)
+                    // example, a 5000-character remark takes the blob insert path.
+                    if (strColValue.Length > 4000)
                     {
                         curCol.IsCLOB = true;
                         return "!BLOB!";
@@ -788,9 +788,7 @@ namespace SyveNia
 
                 //获取要修改或插入的数据
                 strValue = Convert.ToString(curRow[curCol.Name]);
-                // The limit here is 4000 characters, lower than the 14000 used for inserts. For
-                // example, a 5000-character value goes inline on insert but as a CLOB parameter on
-                // update.
+                // As on insert, a value longer than 4000 characters goes as a CLOB parameter.
                 if (strValue.Length > 4000)
                 {
                     curCol.IsCLOB = true;
