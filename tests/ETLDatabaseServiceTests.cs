@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using LANBEREX.ETLDatabaseService;
@@ -106,5 +108,22 @@ namespace ETL.Tests
             Search(fromDic).Text = "T_";
             Assert.Equal(new[] { "T_GOODS[货物]", "T_SHOP" }, fromDic.GetTableNames());
         });
+
+        [Fact]
+        public void FinishLogAndFilePermissionReportFailures()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "etltests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            DataTable log = new DataTable();
+            log.Columns.Add("SCN");
+            log.Columns.Add("TABLENAME");
+            log.Rows.Add("100", "T_GOODS");
+            LogMiner.WriteFinishLog(log, dir);
+            Assert.Contains("<SCN>100</SCN>", File.ReadAllText(Path.Combine(dir, "updatelog.xml")));
+            // a log row without SCN is not saved, and the caller learns of it
+            log.Columns.Remove("SCN");
+            Assert.ThrowsAny<Exception>(() => LogMiner.WriteFinishLog(log, dir));
+            Assert.False(FileHandle.IfHaveFilePermission(Path.Combine(dir, "missing.txt")));
+        }
     }
 }

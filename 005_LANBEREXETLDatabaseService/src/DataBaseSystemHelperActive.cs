@@ -192,6 +192,8 @@ namespace LANBEREX.ETLDatabaseService
                         OleDbConnection conn = new OleDbConnection(fromAccess.ConnStr);
                         conn.Open();
                         resultDt = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "Table" });
+                        resultDt.DefaultView.RowFilter = filter;
+                        resultDt = resultDt.DefaultView.ToTable();
                         resultDt.Columns["TABLE_NAME"].ColumnName = "TABLENAME";
                         resultDt.Columns["description"].ColumnName = "TABLEMC";
                         conn.Close();

@@ -145,7 +145,7 @@ namespace LANBEREX.ETLDatabaseService
             }
             catch (Exception err)
             {
-                if (err.Message.ToString().Contains("访问被拒绝"))
+                if (err is UnauthorizedAccessException || err is IOException)
                 {
                     return false;
                 }

@@ -383,8 +383,8 @@ namespace LANBEREX.ETLDatabaseService
                 {
                     // The rows in dtLog must carry an SCN column. RQ defaults to today when absent,
                     // and the table name is read from table_name or TABLENAME. A missing SCN
-                    // column throws, and the catch below then discards the whole write, so no
-                    // partial file is saved.
+                    // column throws, and the catch below passes it to the caller before anything
+                    // is written, so no partial file is saved.
                     DataRow dtLogRow = dtUpdateLog.NewRow();
                     dtLogRow["SCN"] = dr["SCN"].ToString();
                     dtLogRow["RQ"] = dtLog.Columns.Contains("RQ") ? dr["RQ"].ToString() : DateTime.Now.ToString("yyyyMMdd");
@@ -392,11 +392,12 @@ namespace LANBEREX.ETLDatabaseService
                     dtUpdateLog.Rows.Add(dtLogRow);
                 }
                 // The whole data set is written back, holding both the old entries and the newly
-                // appended ones. Any failure, including a missing column, is swallowed silently.
+                // appended ones. Any failure, including a missing column, reaches the caller.
                 ds.WriteXml(dicPath + "\\updatelog.xml");
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
