@@ -1843,7 +1843,7 @@ namespace LorlaLio.DBAccess
                 if (curFd.IsBLOB)
                 {
                     TempSet += "EMPTY_BLOB()";
-                    if (curRow[curFd.Name] != null)
+                    if (curRow[curFd.Name] != DBNull.Value)
                     {
                         if (TempBlob == "")
                         {
@@ -1869,7 +1869,7 @@ namespace LorlaLio.DBAccess
                     {
                         continue;
                     }
-                    if (curRow[curFd.Name] == null)
+                    if (curRow[curFd.Name] == DBNull.Value || System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(curRow[curFd.Name], curRow[curFd.Name, DataRowVersion.Original]))
                     {
                         continue;
                     }
