@@ -123,6 +123,19 @@ namespace ETL.Tests
         }
 
         [Fact]
+        public void SysLogIsWrittenUnderTheLoginTheLogClassWasGiven()
+        {
+            DBAccess db = NewPtDb();
+            // the log class asks Oracle's dictionary view for the type of LOGID
+            db.ExecSql("create table user_tab_columns (table_name varchar(30), column_name varchar(30), data_type varchar(30))");
+            db.ExecSql("insert into user_tab_columns values ('GTSYSLOG', 'LOGID', 'NUMBER')");
+            db.ExecSql("create table GTSYSLOG (logid int, login varchar(20), userip varchar(50), loginfo varchar(200), logtime datetime, logtype varchar(5), moduleguid varchar(36), isptlog varchar(1))");
+            new PtLogClass("u1").WriteSysLog("启动", LogType.StartModule);
+            DataRow row = db.GetDataTable("select login, loginfo, isptlog from GTSYSLOG").Rows.Cast<DataRow>().Single();
+            Assert.Equal("u1|启动|1", string.Join("|", row.ItemArray));
+        }
+
+        [Fact]
         public void RolePowerWritesModuleRows()
         {
             DBAccess db = NewPtDb();

@@ -737,8 +737,9 @@ namespace LorlaLio.PTApi
             m_LogInfoStruct.LogId = System.Guid.NewGuid().ToString().Trim();
             m_LogInfoStruct.LogInfo = LogInfo;
             m_LogInfoStruct.m_LogType = LogType;
-            m_LogInfoStruct.UserName = m_PTPublicInfo.LoginName;
-            m_LogInfoStruct.ModuleGuid = m_PTPublicInfo.m_PtViewProgectInfo.m_ModuleConfigInfo.ModuleGuid;
+            m_LogInfoStruct.UserName = m_login;
+            if (m_PTPublicInfo.m_PtViewProgectInfo != null && m_PTPublicInfo.m_PtViewProgectInfo.m_ModuleConfigInfo != null)
+                m_LogInfoStruct.ModuleGuid = m_PTPublicInfo.m_PtViewProgectInfo.m_ModuleConfigInfo.ModuleGuid;
             m_LogInfoStruct.UserIp = m_PTPublicInfo.LocalIP;
             InsertSysLog(m_LogInfoStruct);
         }
